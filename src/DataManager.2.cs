@@ -645,7 +645,7 @@ public partial class DataManager : MonoBehaviour {
 		m_vAchievementData.Clear();
 		m_vSpecialSkillItemList.Clear();
 		// Each special skill item starts out as not owned, with one key for every type.
-		for (int ii1 = 0; ii1 < (int)DefineEnum.SpecialSkillItemType.MAX; ii1++) {
+		for (int ii1 = 0; ii1 < (int)DefineEnum.SpecialSkillItemType.SpecialSkillItemTypeMax; ii1++) {
 			m_vSpecialSkillItemList.Add ((DefineEnum.SpecialSkillItemType)ii1, false);
 		}
 		

@@ -627,7 +627,7 @@ public partial class DataManager : MonoBehaviour
     }
 
     //화면상 공격버튼 힐버튼 눌렀는지 눌르지않았는지 
-    public void AttackHealActiveSetting(bool flag)
+    public void AttackHealActiveSetting(bool flag = true)
     {
         if (flag)
         {
@@ -808,7 +808,7 @@ public partial class DataManager : MonoBehaviour
             if (GM.SkillButtonObject[i].isActiveAndEnabled == true)
                 if (m_vHeroSkillData[i].bSkillUseFlag == false)
                     if (m_vHeroSkillData[i].bSkillUnlockStateFlag == true)
-                        if (vSkillUsedInfo[i].eNowUsedState == DefineEnum.SkillUsedState.Possible)
+                        if (vSkillUsedInfo[i].eNowUsedState == DefineEnum.SkillUseDataSaveState.Possible)
 
                             return true;
         }

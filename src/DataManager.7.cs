@@ -8,7 +8,7 @@ using DefineStruct;
 using GUIAnimatorFREE;
 using System.Text;
 
-public class DataManager : MonoBehaviour
+public partial class DataManager : MonoBehaviour
 {
     /// <summary>
     /// 파일을 읽는 함수
@@ -358,7 +358,7 @@ public class DataManager : MonoBehaviour
                         ServerRealTime = new DateTime(reader.ReadInt64());
                         // The comeback reward is enabled only when a server time was saved and the
                         // NTP client reports it has loaded.
-                        ComebackRewardFlag = EvriRen.NTPClient.IsLoaded();
+                        ComebackRewardFlag = HDModel.NTPClient.IsLoaded();
                     }
                     else
                         ComebackRewardFlag = false;

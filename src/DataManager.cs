@@ -5,18 +5,6 @@ using UnityEngine;
 
 public partial class DataManager : MonoBehaviour
 {
-	/// <summary>
-	/// Parameterless callbacks used as the types of the events declared further down.
-	/// </summary>
-	public delegate void SkillButtonDelegate();
-
-	public delegate void WaveButtonDelegate();
-
-	public delegate void SuperAttackSkillDelegate();
-
-	public delegate void AchievementTitleDelegate();
-
-	public delegate void SpecialMissionDelegate();
 
 	/// <summary>
 	/// Backing field for instance, filled by the getter the first time it is read.

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Spine.Unity;
+using DefineEnum;
+using DefineStruct;
+
+public class BackgroundManager : MonoBehaviour
+{
+    public void ChangeBackground(int index) { throw new NotImplementedException(); }
+}

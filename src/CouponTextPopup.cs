@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Spine.Unity;
+using DefineEnum;
+using DefineStruct;
+
+public class CouponTextPopup : HDPopup.PopupBase
+{
+    public UILabel TextLabel;
+    public bool ResetFlag;
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+namespace HDSound
+{
+    /// <summary>
+    /// Plays the background music and the sound effects, as far as the player's BGM and sound
+    /// flags (DataManager.m_bBGMFlag, m_bSoundFlag) allow. The device's audio here is silent.
+    /// </summary>
+    public class SoundManager : MonoBehaviour
+    {
+        static SoundManager _instance;
+        public static SoundManager instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<SoundManager>();
+                    if (_instance == null)
+                    {
+                        var manager = new GameObject("SoundManager");
+                        DontDestroyOnLoad(manager);
+                        _instance = manager.AddComponent<SoundManager>();
+                    }
+                }
+                return _instance;
+            }
+        }
+
+        public eSound m_eNowBGM;
+        public bool m_bBGMPlaying;
+        public eSound m_eLastSound;
+        public int m_nPlayedSoundCount;
+
+        public void Initialize()
+        {
+            m_bBGMPlaying = false;
+            m_nPlayedSoundCount = 0;
+        }
+
+        public void PlayBGM(eSound sound)
+        {
+            m_eNowBGM = sound;
+            m_bBGMPlaying = DataManager.instance.m_bBGMFlag;
+        }
+
+        public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)
+        {
+            if (!DataManager.instance.m_bSoundFlag) return;
+            m_eLastSound = sound;
+            m_nPlayedSoundCount++;
+        }
+    }
+}

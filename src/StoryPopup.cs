@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Spine.Unity;
+using DefineEnum;
+using DefineStruct;
+
+public class StoryPopup : HDPopup.PopupBase
+{
+    public void StorySetting(int index) { throw new NotImplementedException(); }
+}
