@@ -1,12 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
 
+/// <summary>Shows the background of the world (each hundred waves) or of the boss stage.</summary>
 public class BackgroundManager : MonoBehaviour
 {
-    public void ChangeBackground(int index) { throw new NotImplementedException(); }
+    public UISprite BackgroundSprite;
+    public int m_nBackgroundIndex;
+
+    public void ChangeBackground(int index)
+    {
+        m_nBackgroundIndex = index;
+        BackgroundSprite.spriteName = "background_" + index;
+    }
 }

@@ -121,10 +121,12 @@ namespace DefineEnum
         Healer,
         MAX,
     }
+    // ORDER MATTERS: the game starts in the default mode and nothing sets Single before the first
+    // wave, so Single is 0.
     public enum GameMode
     {
-        Boss,
         Single,
+        Boss,
         Normal,
     }
     // ORDER MATTERS: NewButtonObject[(int)type], array of 5.
@@ -158,10 +160,12 @@ namespace DefineEnum
         LOSECEREMONY,
         RESTART,
     }
+    // VALUES MATTER: nothing is held at the start (the default 0), so neither Heal nor Attack
+    // runs until a touch sets one.
     public enum GameTouchState
     {
-        Heal,
-        Attack,
+        Heal = 1,
+        Attack = 2,
     }
     // ORDER MATTERS: cycled with ++ until Count, then reset to Normal (GameMain.ChangeTouchType).
     public enum GameTouchType

@@ -6,6 +6,7 @@ using Spine.Unity;
 using DefineEnum;
 using DefineStruct;
 
+/// <summary>The stats of the hero or of a monster.</summary>
 public class UnitStat
 {
     public CharacterState CharacterState;
@@ -22,14 +23,39 @@ public class UnitStat
     public float CoolTime;
 }
 
+/// <summary>The hero: its stats come from DataManager; it fights the monsters that reach it.</summary>
 public class HeroObject : MonoBehaviour
 {
-    public UnitStat Stat;
+    public UnitStat Stat = new UnitStat();
     public bool m_bPoisonFlag;
-    public void AnimationPlayRun() { throw new NotImplementedException(); }
-    public void EquipmentEffect(EquipmentType type, bool on) { throw new NotImplementedException(); }
+    // Shown while the piece of equipment is at its top level, one per EquipmentType.
+    public GameObject[] EquipmentEffectObjects = new GameObject[(int)EquipmentType.Max];
+
+    GameObject m_HpBar;
+    SkeletonAnimation m_Animation;
+
+    void Awake()
+    {
+        m_Animation = GetComponent<SkeletonAnimation>();
+    }
+
+    public void AnimationPlayRun()
+    {
+        Util.instance.PlaySpineAnimation(m_Animation, "run", true);
+    }
+
+    public void EquipmentEffect(EquipmentType type, bool on)
+    {
+        EquipmentEffectObjects[(int)type].SetActive(on);
+    }
+
     public void Pause(bool pause) { throw new NotImplementedException(); }
     public bool isMoving() { throw new NotImplementedException(); }
     public bool OnePunchRunningFlag() { throw new NotImplementedException(); }
-    public void SetGaugeBar(GameObject hpBar) { throw new NotImplementedException(); }
+
+    /// <summary>The HP bar over the hero: its foreground's width follows HP / HPMax.</summary>
+    public void SetGaugeBar(GameObject hpBar)
+    {
+        m_HpBar = hpBar;
+    }
 }

@@ -1,14 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
 
+/// <summary>The busy indicator shown while a purchase, an ad or a request is under way.</summary>
 public class Indicator : MonoBehaviour
 {
-    public static Indicator instance { get { throw new NotImplementedException(); } }
+    static Indicator _instance;
+    public static Indicator instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<Indicator>();
+                if (_instance == null)
+                {
+                    var manager = new GameObject("Indicator");
+                    DontDestroyOnLoad(manager);
+                    _instance = manager.AddComponent<Indicator>();
+                }
+            }
+            return _instance;
+        }
+    }
+
     public bool m_bIndicatorFlag;
-    public void SetIndicator(bool on) { throw new NotImplementedException(); }
+
+    public void SetIndicator(bool on)
+    {
+        m_bIndicatorFlag = on;
+    }
 }

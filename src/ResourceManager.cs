@@ -1,14 +1,19 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
 
+/// <summary>
+/// Loads the prefabs the game instantiates: the pooled missiles, coins, items, runes and
+/// tickets, and the monster prefab of each monster of the wave.
+/// </summary>
 public class ResourceManager
 {
-    public static ResourceManager GetInstance() { throw new NotImplementedException(); }
+    static ResourceManager _instance;
+    public static ResourceManager GetInstance()
+    {
+        if (_instance == null) _instance = new ResourceManager();
+        return _instance;
+    }
+
     public GameObject BonusObject;
     public GameObject SwordObject;
     public GameObject SuperMissileObject;
@@ -25,14 +30,63 @@ public class ResourceManager
     public GameObject RuneAObject;
     public GameObject RuneHObject;
     public GameObject TicketObject;
-    public List<MonsterObjectEntry> MonsterObjectList;
-    public void GeneralResourceLoad() { throw new NotImplementedException(); }
-    public void GameStartMonsterObjectInitialize() { throw new NotImplementedException(); }
-    public void BossGameStartLoadMonsterObject(int monsterIndex, string prefabName) { throw new NotImplementedException(); }
-    public UnityEngine.Object GetMonsterObject(int monsterIndex) { throw new NotImplementedException(); }
-    // element type of MonsterObjectList: name unknown; has a field MonsterObject read `as GameObject`.
+    public List<MonsterObjectEntry> MonsterObjectList = new List<MonsterObjectEntry>();
+
     public class MonsterObjectEntry
     {
-        public UnityEngine.Object MonsterObject;
+        public int nMonsterIndex;
+        public Object MonsterObject;
+    }
+
+    static GameObject Load(string name)
+    {
+        return Resources.Load("Prefab/Object/" + name) as GameObject;
+    }
+
+    public void GeneralResourceLoad()
+    {
+        BonusObject = Load("BonusMissile");
+        SwordObject = Load("SwordEnergy");
+        SuperMissileObject = Load("SuperMissile");
+        GameCoinObject = Load("Coin");
+        GameBonusCoinObject = Load("BonusCoin");
+        NGUICoinObject = Load("NGUICoin");
+        GameItem1Object = Load("Item1");
+        GameItem2Object = Load("Item2");
+        GameItem3Object = Load("Item3");
+        GameItem4Object = Load("Item4");
+        RuneSObject = Load("RuneS");
+        RuneCObject = Load("RuneC");
+        RuneEObject = Load("RuneE");
+        RuneAObject = Load("RuneA");
+        RuneHObject = Load("RuneH");
+        TicketObject = Load("Ticket");
+    }
+
+    /// <summary>Loads the prefab of each monster the current wave creates.</summary>
+    public void GameStartMonsterObjectInitialize()
+    {
+        DataManager DM = DataManager.instance;
+        MonsterObjectList.Clear();
+        for (int i = 0; i < DM.vGameWaveData.Count; i++)
+        {
+            int index = DM.vGameWaveData[i].nMonsterIndex;
+            BossGameStartLoadMonsterObject(index, DM.vMonsterStat[index].strPrefabName);
+        }
+    }
+
+    public void BossGameStartLoadMonsterObject(int monsterIndex, string prefabName)
+    {
+        if (MonsterObjectList.Exists(e => e.nMonsterIndex == monsterIndex)) return;
+        MonsterObjectEntry entry = new MonsterObjectEntry();
+        entry.nMonsterIndex = monsterIndex;
+        entry.MonsterObject = Resources.Load("Prefab/Monster/" + prefabName);
+        MonsterObjectList.Add(entry);
+    }
+
+    public Object GetMonsterObject(int monsterIndex)
+    {
+        MonsterObjectEntry entry = MonsterObjectList.Find(e => e.nMonsterIndex == monsterIndex);
+        return entry == null ? null : entry.MonsterObject;
     }
 }

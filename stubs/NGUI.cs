@@ -50,6 +50,8 @@ public class UIButtonColor : UIWidgetContainer { }
 
 public class UIButton : UIButtonColor
 {
+    // The button whose click is being handled, as NGUI sets it while it calls the click's receivers.
+    public static UIButton current;
     [SerializeField] string mNormalSprite = string.Empty;
     public bool isEnabled = true;
     public string normalSprite { get { return mNormalSprite; } set { mNormalSprite = value; } }

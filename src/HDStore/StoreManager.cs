@@ -3,10 +3,41 @@ using UnityEngine;
 
 namespace HDStore
 {
+    /// <summary>
+    /// The purchase flow: the buy button being clicked (a store cell's or a package popup's)
+    /// gets the result of the purchase it started.
+    /// </summary>
     public class StoreManager : MonoBehaviour
     {
-        public static StoreManager instance { get { throw new NotImplementedException(); } }
+        static StoreManager _instance;
+        public static StoreManager instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<StoreManager>();
+                    if (_instance == null)
+                    {
+                        var manager = new GameObject("StoreManager");
+                        DontDestroyOnLoad(manager);
+                        _instance = manager.AddComponent<StoreManager>();
+                    }
+                }
+                return _instance;
+            }
+        }
+
         public bool m_bNowBuyFlag;
-        public void SetPurchaseDelegate() { throw new NotImplementedException(); }
+        // The store cell or package popup whose buy button was clicked.
+        MonoBehaviour m_PurchaseOwner;
+
+        public void SetPurchaseDelegate()
+        {
+            m_PurchaseOwner = null;
+            if (UIButton.current == null) return;
+            m_PurchaseOwner = UIButton.current.GetComponentInParent<StoreCellObject>();
+            if (m_PurchaseOwner == null) m_PurchaseOwner = UIButton.current.GetComponentInParent<PackagePopup>();
+        }
     }
 }

@@ -433,9 +433,8 @@ namespace UnityEngine
             root.name = srcRoot.name + "(Clone)";
             if (parent != null) { root.transform.m_Parent = parent; parent.m_Children.Add(root.transform); }
             var all = Hierarchy(root).ToList();
-            foreach (var go in all)
-                foreach (var c in go.m_Components)
-                    if (!(c is Transform)) CopyFields(map.First(kv => kv.Value == (object)c).Key, c, map);
+            foreach (var kv in map.ToList())
+                if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);
             foreach (var go in all)
                 foreach (var c in go.m_Components.ToArray())
                 {
@@ -484,8 +483,15 @@ namespace UnityEngine
         {
             if (src is Behaviour sb) ((Behaviour)dst).enabled = sb.enabled;
             foreach (var f in SerializedFields(src.GetType()))
-                f.SetValue(dst, CopyValue(f.GetValue(src), map));
+                if (SerializedType(f.FieldType)) f.SetValue(dst, CopyValue(f.GetValue(src), map));
         }
+        static bool SerializedType(Type t)
+        {
+            if (t.IsArray) return SerializedType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializedType(t.GetGenericArguments()[0]);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t));
+        }
+        static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             switch (v)
@@ -497,7 +503,11 @@ namespace UnityEngine
                     var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) copy.SetValue(CopyValue(a.GetValue(i), map), i);
                     return copy;
-                default: return v;
+                case IList list when v.GetType().IsGenericType:
+                    var newList = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var item in list) newList.Add(CopyValue(item, map));
+                    return newList;
+                default: return v.GetType().IsValueType ? v : s_MemberwiseClone.Invoke(v, null);
             }
         }
     }

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The game's three scenes, by name, and the lengths of the arrays the Game scene fills (the
+/// counts the code indexes: enum counts, skill slots, the two touch sides). Everything else a
+/// scene held is a blank placeholder.
+/// </summary>
+public static class Scenes
+{
+    static readonly (string, int)[] GameMainArrays =
+    {
+        ("NewButton", 5), ("SkillButtonObject", 10), ("TabObjects", 6),
+        ("BuffButton", 5), ("BuffButtonLabel", 5), ("BuffButtonTimeLabel", 5), ("BuffAddPopup", 5), ("BuffAddPopupLabel", 5),
+        ("WaveLimitLockObject", 7), ("LockObjects", 7), ("NormalUIParent", 1), ("LoadingTweenPos", 2),
+        ("LeftTouchLabel", 2), ("RightTouchLabel", 2), ("LeftTouchObject", 2), ("RightTouchObject", 2), ("AttackHealLabel", 2),
+        ("SpecialFairyObjects", 4), ("SpecialFairySAs", 4), ("RichCatSprites", 1), ("FairyQueenSprites", 1), ("GroundCollider2D", 2),
+    };
+
+    public static void Register()
+    {
+        foreach (var (field, length) in GameMainArrays) Engine.SceneArrayLengths["GameMain." + field] = length;
+
+        SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
+        SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
+        SceneManager.Register("Game", () => Engine.CreateSceneObject("GameMain").AddComponent<GameMain>());
+    }
+}
