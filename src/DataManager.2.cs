@@ -155,12 +155,12 @@ public partial class DataManager : MonoBehaviour {
 		nCreateHelmetEquipTime = new SecValueFloat();
 		CreateHelmetEquipTime = 0.0f;
 
-		for (int ii = 0; ii < (int)DefineEnum.FairyType.MAX; ii++) {			
+		for (int ii = 0; ii < fFairyAttacker.Length; ii++) {			
 			fFairyAttacker[ii] = new SecValueFloat ();
 			fFairyAttacker[ii].Value = 0;
 		}
 		
-		for (int ii2 = 0; ii2 < (int)DefineEnum.FairyType.MAX; ii2++) {			
+		for (int ii2 = 0; ii2 < fFairyHeal.Length; ii2++) {			
 			fFairyHeal[ii2] = new SecValueFloat ();
 			fFairyHeal[ii2].Value = 0;
 		}

@@ -465,7 +465,6 @@ namespace UnityEngine
                 if (c is Transform || c.m_Destroyed) continue;
                 var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.m_GameObject = dst;
-                copy.name = dst.name;
                 dst.m_Components.Add(copy);
                 map[c] = copy;
             }

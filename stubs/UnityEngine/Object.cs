@@ -14,7 +14,9 @@ namespace UnityEngine
         string m_Name;
         internal bool m_Destroyed;
 
-        public string name { get { return m_Name ?? string.Empty; } set { m_Name = value; } }
+        public string name { get { return NameHolder.m_Name ?? string.Empty; } set { NameHolder.m_Name = value; } }
+        // A component's name is its GameObject's, as in Unity.
+        Object NameHolder { get { return this is Component c && !ReferenceEquals(c.m_GameObject, null) ? c.m_GameObject : this; } }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
         public static bool operator ==(Object x, Object y)
@@ -127,7 +129,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
-            c.name = name;
             m_Components.Add(c);
             Engine.ComponentAdded(c);
             return c;
