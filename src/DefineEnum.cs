@@ -91,12 +91,13 @@ namespace DefineEnum
         AddHeal10Percent,
         AutoHeal,
     }
-    // VALUES MATTER: read as Int32 from the save file.
+    // VALUES MATTER: read as Int32 from the save file. Purchase (not bought) must be 0: ReadFairyData
+    // sets only fairy 0 of each type to Use and leaves the rest at the default.
     public enum FairyState
     {
+        Purchase,
         Use,
         Open,
-        Purchase,
         UnlockWithSkill,
     }
     public enum FairyTipType
