@@ -192,9 +192,9 @@ table('Item', [i32(i) + key('Item_Name_%d' % i, name + ' material')
                + key('Item_Text_%d' % i, 'Used to upgrade the %s.' % name.lower())
                for i, name in enumerate(EQUIP)])
 
-# Data/Store_Cash: index (Purchaser.IAPProduct, CommonHeader.ShopCost), base stones,
-# reward stones (what a purchase adds), bonus stones, iOS price (x0.001), Android price (won),
-# Android US price (x0.001)
+# Data/Store_Cash: index (Purchaser.IAPProduct, CommonHeader.ShopCost), base stones, reward
+# stones (base + bonus: what a purchase adds), bonus stones, iOS price (x0.001), Android price
+# (won), Android US price (x0.001)
 PACKS = [(100, 10, 0.99, 1200), (300, 40, 2.99, 3500), (500, 80, 4.99, 5900),
          (1000, 200, 9.99, 11000), (3000, 700, 29.99, 33000), (5000, 1500, 49.99, 55000)]
 table('Store_Cash', [i32(i, base, base + bonus, bonus, milli(usd), won, milli(usd))
@@ -369,7 +369,7 @@ StoreCell_BuyEquipMaterialText = Equipment materials
 StoreCell_FailedText = The purchase failed.
 StoreCell_GoldTreasureComment = Get {0} gold.
 StoreCell_GoldTreasureOpenText = Gold chest
-StoreCell_MagicStoneBonusText = {0} magic stones + {1} bonus ({2} in all)
+StoreCell_MagicStoneBonusText = {1} magic stones ({0} + bonus)
 Store_RuneComment = Get random runes.
 Store_RuneTitle = Rune chest
 Store_TicketComment = Get {0} boss tickets.
