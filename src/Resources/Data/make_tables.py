@@ -381,6 +381,13 @@ TabText_Skill = Skills
 TabText_Store = Store
 TabText_Story = Story
 TreasurePopup_ButtonText2 = Watch ad
+StoryPopupTitle = Story
+Tutorial_NextStage = Tap Next to go on to the next wave.
+Tutorial_Part1 = Monsters are coming! Defend the hero.
+Tutorial_Part2_2 = Hide the tabs to see the whole field.
+Tutorial_Part3 = Spend gold here to make the hero stronger.
+Tutorial_Part4 = Upgrade equipment with materials from monsters.
+Tutorial_Wave1LevelUp = You have gold: level up the hero's attack!
 Tutorial_Part112_1_2 = Keep tapping to attack!
 Tutorial_Part2_1_1 = Tap here to heal!
 Tutorial_Part2_1_2 = Tap here to attack!
@@ -390,5 +397,7 @@ buffButtonLabel_AutoSkill = Auto skill
 buffButtonLabel_GameSpeed = 2x speed
 buffButtonLabel_Gold2X = 2x gold
 """.strip().splitlines())
+# The story pictures' texts (StoryPopup shows each picture with the text of its name).
+TEXT.update(('story_%02d_%d' % (c, p), 'Chapter %d, picture %d' % (c, p)) for c in range(1, 11) for p in (1, 2))
 # skipped Int32, key, then KR, US, ES, JP, FR, CN, TW
 table('Text', [i32(i) + s(name) + s(text) * 7 for i, (name, text) in enumerate(TEXT.items())])
