@@ -782,6 +782,7 @@ public partial class DataManager : MonoBehaviour
     public void GoBossWave(int bossWave)
     {
         eGameMode = GameMode.Boss;
+        BossStageIndex = bossWave;
 
         m_eGameState = DefineEnum.GameState.LoadingFadeIn;
         GM.LoadingPageStart();

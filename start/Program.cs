@@ -14,6 +14,7 @@ using UnityEngine.SceneManagement;
 ///                             component type), as a button wired in the scene would
 ///   show                      prints the screen: active labels and open popups
 ///   pause / resume            the device pauses or resumes the game
+///   key KEY                   the device's key (Escape: Android's back key) is pressed
 ///   quit                      the game quits; the program ends
 /// The save folder is the first argument, else GAME_DATA_DIR, else ./save.
 /// </summary>
@@ -46,6 +47,7 @@ public static class Program
                     case "show": Console.Write(Screen()); break;
                     case "pause": Engine.Pause(true); break;
                     case "resume": Engine.Pause(false); break;
+                    case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                     case "quit": Engine.Quit(); return 0;
                     default: Console.WriteLine("unknown command: " + words[0]); break;
                 }
