@@ -6,4 +6,26 @@ using Spine.Unity;
 using DefineEnum;
 using DefineStruct;
 
-public class BonusMissile : MonoBehaviour { }
+/// <summary>
+/// The attacker fairy's bonus missile (pooled by DataManager, fired by CreateBonusMissile): flies
+/// to its target and hits the monster nearest it there (DataManager.AttackBonusMissileMonster).
+/// </summary>
+public class BonusMissile : MonoBehaviour
+{
+    // World units a second.
+    const float Speed = 2f;
+
+    public Vector3 TargetPosition;
+
+    void Update()
+    {
+        DataManager DM = DataManager.instance;
+        transform.localPosition = Vector3.MoveTowards(transform.localPosition, TargetPosition, Speed * Time.deltaTime * DM.GameSpeed);
+        if (transform.localPosition != TargetPosition)
+            return;
+        MonsterObject monster = DM.GetNearMonster(transform.localPosition);
+        if (monster != null)
+            DM.AttackBonusMissileMonster(monster);
+        gameObject.SetActive(false);
+    }
+}

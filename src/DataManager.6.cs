@@ -337,7 +337,7 @@ public partial class DataManager : MonoBehaviour
                 switch (nowType)
                 {
                     case DefineEnum.FairyAbilityType.AddHeal10Percent:
-                        float value = GetFairyLevelAbility(DefineEnum.FairyType.Attaker, vHealerFairyInfo[i].nFairyIndex);
+                        float value = GetFairyLevelAbility(DefineEnum.FairyType.Attaker, vAttackerFairyInfo[i].nFairyIndex);
                         addFairyAttacker(nowType, value);
                         break;
                     case DefineEnum.FairyAbilityType.Revival:

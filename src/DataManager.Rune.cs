@@ -36,5 +36,5 @@ public partial class DataManager : MonoBehaviour
         return data.fAbillity;
     }
 
-    public void AddRune(RuneType type, int count) { throw new NotImplementedException(); }
+    public void AddRune(RuneType type, int count) { m_vRuneInfoList[type].nRuneValue += count; }
 }

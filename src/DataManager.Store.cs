@@ -5,7 +5,10 @@ using DefineEnum;
 public partial class DataManager : MonoBehaviour
 {
     // packages
-    public bool GetPackagePopupActivePossible() { throw new NotImplementedException(); }
+    // Seconds of play between two package offers.
+    const float PackagePopupCycleTime = 600f;
+    /// <summary>A package offer may open again once enough play time passed since the last.</summary>
+    public bool GetPackagePopupActivePossible() { return TotalPlayTime - PackagePopupActiveTimeCycle >= PackagePopupCycleTime; }
     public int GetPackageProduct(int equipmentLevel) { throw new NotImplementedException(); }
     public bool GetFairyPackageBuyPossible() { throw new NotImplementedException(); }
     public bool GetFairyPackage2BuyPossible() { throw new NotImplementedException(); }

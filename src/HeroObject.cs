@@ -23,7 +23,11 @@ public class UnitStat
     public float CoolTime;
 }
 
-/// <summary>The hero: its stats come from DataManager; it fights the monsters that reach it.</summary>
+/// <summary>
+/// The hero: its stats come from DataManager; it runs (MOVE) until a monster reaches it, then hits
+/// the front monster of DataManager.MonsterAttackList once each cool-down. A hit that kills while
+/// the hero runs is a one-punch: the hero keeps running. DYING turns to DIE and loses the wave.
+/// </summary>
 public class HeroObject : MonoBehaviour
 {
     public UnitStat Stat = new UnitStat();
@@ -33,6 +37,10 @@ public class HeroObject : MonoBehaviour
 
     GameObject m_HpBar;
     SkeletonAnimation m_Animation;
+    bool m_bPause;
+    bool m_bOnePunch;
+    // Game time since the last hit.
+    float m_fAttackTime;
 
     void Awake()
     {
@@ -49,13 +57,110 @@ public class HeroObject : MonoBehaviour
         EquipmentEffectObjects[(int)type].SetActive(on);
     }
 
-    public void Pause(bool pause) { throw new NotImplementedException(); }
-    public bool isMoving() { throw new NotImplementedException(); }
-    public bool OnePunchRunningFlag() { throw new NotImplementedException(); }
+    public void Pause(bool pause)
+    {
+        m_bPause = pause;
+        m_Animation.timeScale = pause ? 0f : 1f;
+    }
+
+    public bool isMoving()
+    {
+        return Stat.CharacterState == CharacterState.MOVE;
+    }
+
+    public bool OnePunchRunningFlag()
+    {
+        return m_bOnePunch;
+    }
 
     /// <summary>The HP bar over the hero: its foreground's width follows HP / HPMax.</summary>
     public void SetGaugeBar(GameObject hpBar)
     {
         m_HpBar = hpBar;
+    }
+
+    void Update()
+    {
+        if (m_HpBar != null)
+        {
+            m_HpBar.transform.localPosition = Util.instance.UbpToUsp(transform.position + new Vector3(0f, 0.15f, 0f));
+            float percent = Stat.HPMax > 0 ? Mathf.Clamp01((float)Stat.HP / Stat.HPMax) : 0f;
+            m_HpBar.transform.FindChild("GaugeForground").localScale = new Vector3(percent, 1f, 1f);
+            m_HpBar.transform.FindChild("GaugeLabel").GetComponent<UILabel>().text = Stat.HP + "/" + Stat.HPMax;
+        }
+        if (m_bPause)
+            return;
+
+        DataManager DM = DataManager.instance;
+        if (Stat.CharacterState == CharacterState.DYING)
+        {
+            Stat.CharacterState = CharacterState.DIE;
+            m_bOnePunch = false;
+            Util.instance.PlaySpineAnimation(m_Animation, "dead", false);
+            if (DM.m_eGameState == GameState.PLAY)
+            {
+                DM.SetGameResult(GameResultType.LOSE);
+                DM.m_eGameState = GameState.LOSECEREMONY;
+            }
+            return;
+        }
+        if (Stat.CharacterState == CharacterState.DIE || DM.m_eGameState != GameState.PLAY)
+            return;
+
+        m_fAttackTime += Time.deltaTime * DM.GameSpeed;
+        if (!DM.GetAttackPossibleMonster())
+        {
+            m_bOnePunch = false;
+            if (Stat.CharacterState != CharacterState.MOVE)
+            {
+                Stat.CharacterState = CharacterState.MOVE;
+                AnimationPlayRun();
+            }
+            return;
+        }
+
+        // AttSpeed (with the speed rune) and the Quick Hands skill shorten the cool-down.
+        float coolTime = Stat.CoolTime / Stat.AttSpeed;
+        if (DM.m_vHeroSkillData[(int)SkillType.AttackSpeedUp].bSkillUseFlag)
+            coolTime /= 1f + DM.m_vHeroSkillData[(int)SkillType.AttackSpeedUp].fSkillAbility * 0.01f;
+        if (DM.MonsterAttackList.Count == 0 || m_fAttackTime < coolTime)
+        {
+            if (Stat.CharacterState == CharacterState.MOVE && !m_bOnePunch)
+                Util.instance.PlaySpineAnimation(m_Animation, "waiting", true);
+            if (!m_bOnePunch)
+                Stat.CharacterState = CharacterState.ATTACK;
+            return;
+        }
+        m_fAttackTime = 0f;
+
+        float damage = Stat.Att;
+        if (DM.m_vHeroSkillData[(int)SkillType.AttackUp].bSkillUseFlag)
+            damage += damage * DM.m_vHeroSkillData[(int)SkillType.AttackUp].fSkillAbility * 0.01f;
+        float criticalPercent = Stat.CriticalPercent;
+        if (DM.m_vHeroSkillData[(int)SkillType.CriticalPercentUp].bSkillUseFlag)
+            criticalPercent += DM.m_vHeroSkillData[(int)SkillType.CriticalPercentUp].fSkillAbility;
+        bool isCritical = UnityEngine.Random.Range(0, 100) < criticalPercent;
+        if (isCritical)
+        {
+            float critical = Stat.Critical;
+            if (DM.m_vHeroSkillData[(int)SkillType.CriticalUp].bSkillUseFlag)
+                critical += critical * DM.m_vHeroSkillData[(int)SkillType.CriticalUp].fSkillAbility * 0.01f;
+            damage *= critical;
+        }
+
+        bool onePunch = DM.AttackOnePunchMonster(damage);
+        if (onePunch && Stat.CharacterState == CharacterState.MOVE)
+        {
+            m_bOnePunch = true;
+            Util.instance.PlaySpineAnimation(m_Animation, "attack2", false);
+        }
+        else
+        {
+            m_bOnePunch = false;
+            Stat.CharacterState = CharacterState.ATTACKING;
+            Util.instance.PlaySpineAnimation(m_Animation, "attack1", false);
+        }
+        DM.AddSpecialMissionValue(SpecialMissionType.HeroAttack, 1);
+        DM.AttackOneMonster(damage, isCritical, onePunch);
     }
 }

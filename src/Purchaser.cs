@@ -5,6 +5,7 @@ using UnityEngine;
 using Spine.Unity;
 using DefineEnum;
 using DefineStruct;
+using UnityEngine.Purchasing;
 
 public class Purchaser : MonoBehaviour
 {
@@ -19,8 +20,33 @@ public class Purchaser : MonoBehaviour
         PACKAGE_SPECIALGOLD_1,
         PACKAGE_SPECIALFAIRY_1,
     }
-    public static Purchaser Instance { get { throw new NotImplementedException(); } }
-    public bool IsInitialized() { throw new NotImplementedException(); }
+    static Purchaser _instance;
+    public static Purchaser Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<Purchaser>();
+                if (_instance == null)
+                {
+                    var manager = new GameObject("Purchaser");
+                    DontDestroyOnLoad(manager);
+                    _instance = manager.AddComponent<Purchaser>();
+                }
+            }
+            return _instance;
+        }
+    }
+
+    // Set when the billing store has initialized (Unity IAP's IStoreListener.OnInitialized).
+    static IStoreController m_StoreController;
+    static IExtensionProvider m_StoreExtensionProvider;
+
+    public bool IsInitialized()
+    {
+        return m_StoreController != null && m_StoreExtensionProvider != null;
+    }
     public string GetLocalizePrice(IAPProduct product) { throw new NotImplementedException(); }
     public void BuyProduct(IAPProduct product) { throw new NotImplementedException(); }
 }

@@ -20,6 +20,8 @@ public static class Scenes
     public static void Register()
     {
         foreach (var (field, length) in GameMainArrays) Engine.SceneArrayLengths["GameMain." + field] = length;
+        // The treasure box prefab opens when tapped.
+        ((GameObject)Resources.Load("Prefab/Object/Treasure")).GetComponent<TreasureBox>();
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());

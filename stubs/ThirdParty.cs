@@ -1,6 +1,7 @@
 // Stand-ins for the third-party SDKs under the game: the AppLovin ad plugin (a plain stand-in
-// ad that is always loaded, plays at once and reports to the listener object by name), and the
-// Google Play plugin (signed out: nothing is sent, each call prints what it would send). The
+// ad that is always loaded, plays at once and reports to the listener object by name), the
+// Google Play plugin (signed out: nothing is sent, each call prints what it would send), and
+// Unity IAP's billing store (never reached here, so it never initializes and nothing is paid). The
 // namespaces at the end are imported by the game's files but none of their types is used.
 using System;
 using UnityEngine;
@@ -54,6 +55,12 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
     {
         Debug.Log("GooglePlay (signed out, not sent): unlock achievement " + achievementId);
     }
+}
+
+namespace UnityEngine.Purchasing
+{
+    public interface IStoreController { }
+    public interface IExtensionProvider { }
 }
 
 namespace BezierSolution { internal class NotUsed { } }

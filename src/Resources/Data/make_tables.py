@@ -305,6 +305,7 @@ ElfQueenProductText = Fairy Queen
 ElfknightProductText = Dog Knight
 FiaryQueenLabel = Fairy Queen: upgrades cost less
 Gold = Gold
+HudleRewardText = Wave {0} reached! A reward is yours.
 MagicStoneLack = Not enough magic stones.
 MissionRewardGetText = received
 MissionToastText_BossHunt = Boss mission {0}% done
