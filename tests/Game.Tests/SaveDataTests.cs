@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DefineEnum;
+using DefineStruct;
+using UnityEngine;
+using Xunit;
+
+// Job 21: SaveDataFile writes what ReadDataFile reads back (PlayerPrefs and the backup file),
+// ReadGoogleSaveDataFile reads the cloud layout, and a bad save starts a new game.
+[Collection("Engine")]
+public class SaveDataTests
+{
+    // A DataManager as GameMain.Awake readies it: tables, then the save.
+    static DataManager Load(string folder, bool backup = false)
+    {
+        Engine.Reset();
+        Application.persistentDataPath = folder;
+        DataManager dm = new GameObject("DataManager").AddComponent<DataManager>();
+        dm.InternalStoragePathLoad();
+        dm.LocalDataRead();
+        // DataAllReset (it needs the Game scene) keys these by type.
+        for (int i = 0; i < (int)RuneType.Max; i++) dm.m_vRuneInfoList[(RuneType)i] = new RuneInfo();
+        for (int i = 0; i < (int)SpecialSkillItemType.SpecialSkillItemTypeMax; i++) dm.m_vSpecialSkillItemList[(SpecialSkillItemType)i] = false;
+        dm.m_bBackupFileLoadFlag = backup;
+        dm.ReadDataFile(false);
+        return dm;
+    }
+
+    static byte[] Crypt(DataManager dm, string name, byte[] data)
+    {
+        return (byte[])typeof(DataManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dm, new object[] { data });
+    }
+
+    static byte[] Plain(DataManager dm)
+    {
+        return Crypt(dm, "DecryptFile", Convert.FromBase64String(PlayerPrefs.GetString("SaveData")));
+    }
+
+    // One changed value in every field group and counted block.
+    static void Play(DataManager dm)
+    {
+        dm.m_bFirstPlayFlag = false;
+        dm.m_nGold = 12345678901;
+        dm.m_nMagicStone = 77;
+        dm.m_nBuyAccMagicStone = 5;
+        dm.m_nNowWave = 42;
+        dm.m_nLastPlayWave = 45;
+        dm.Storyinitialize();
+        dm.m_nHeroAttLevel = 7;
+        dm.m_nHeroRecoveryLevel = 3;
+        dm.TotalPlayTime = 321;
+        dm.m_bSoundFlag = false;
+        dm.m_nFreeRevivalCount = 2;
+        dm.m_vEquipStorage[EquipmentType.Shield] = 3;
+        dm.m_vAchievementData[(AchievementConditionType)1].nRewardConditionCount = 9;
+        dm.m_vStoryData[0].nWantedNowCount = 4;
+        dm.m_vStoryData[0].bCompleteFlag = true;
+        dm.m_vMonsterDeathCountData[2] = 11;
+        dm.m_vHeroSkillData[1].nSkillLevel = 4;
+        dm.m_vHeroSkillData[1].bSkillUnlockStateFlag = true;
+        dm.m_vHeroItemData[0].nItemCount = 6;
+        dm.m_vStoreBuffData[4].fTime = 2.5f;
+        dm.m_vStoreBuffData[4].bUseFlag = true;
+        dm.vAttackerFairyInfo[1].ePurchaseState = FairyState.Open;
+        dm.vHealerFairyInfo[2].ePurchaseState = FairyState.Open;
+        dm.m_vPlayRewardData[0].bRewardCompleteFlag = true;
+        dm.PlayRewardTime = 99;
+        dm.nReviewPopupActiveCount = 3;
+        dm.m_vStoreBuffAddData[2] = 8;
+        dm.m_vStoreBuffActiveFlag[2] = true;
+        dm.vSkillUsedInfo[3].eNowUsedState = (SkillUseDataSaveState)1;
+        dm.vSkillUsedInfo[3].nWaitTime = 15;
+        dm.m_bTutorialProgress[12] = true;
+        dm.vHudleRewardData[0].bCompleteFlag = true;
+        dm.vPackageProductData[0].bPackageBuyFlag = true;
+        dm.vGPAchievementInfo[0].bCompleteFlag = true;
+        dm.AdLimitTimeDate[1] = new DateTime(2030, 1, 2);
+        dm.m_bPaidVersionFlag = true;
+        dm.m_vRuneInfoList[RuneType.Attack].nRuneLevel = 2;
+        dm.m_vRuneInfoList[RuneType.Attack].nRuneValue = 30;
+        dm.UniqueID = "player-uuid";
+        dm.nNowMissionIndex = 6;
+        dm.vFairyLevelInfo[dm.vFairyLevelInfo.Count - 1].nFairyNowLevel = 3;
+        dm.BossTicket = 4;
+        dm.CreateTicketTime = 120;
+        dm.vWorldBossStageData[0].nBestScore = 5000000000;
+        dm.vWorldBossStageData[0].bStageClearFlag = true;
+        dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight] = true;
+    }
+
+    [Fact]
+    public void SavedGameComesBackFieldForField()
+    {
+        string folder = GameRun.NewSaveFolder();
+        DataManager dm = Load(folder);
+        Play(dm);
+        dm.SaveDataFile();
+        byte[] saved = Plain(dm);
+
+        dm = Load(folder);
+        Assert.False(dm.m_bFirstPlayFlag);
+        Assert.Equal(12345678901, dm.m_nGold);
+        Assert.Equal(77, dm.m_nMagicStone);
+        Assert.Equal(42, dm.m_nNowWave);
+        Assert.Equal(7, dm.m_nHeroAttLevel);
+        Assert.Equal(3, dm.m_vEquipStorage[EquipmentType.Shield]);
+        Assert.Equal(9, dm.m_vAchievementData[(AchievementConditionType)1].nRewardConditionCount);
+        Assert.True(dm.m_vStoryData[0].bCompleteFlag);
+        Assert.Equal(2.5f, dm.m_vStoreBuffData[4].fTime, 3);
+        Assert.Equal(15, dm.vSkillUsedInfo[3].nWaitTime);
+        Assert.True(dm.m_bTutorialProgress[12]);
+        Assert.Equal(30, dm.m_vRuneInfoList[RuneType.Attack].nRuneValue);
+        Assert.Equal("player-uuid", dm.UniqueID);
+        Assert.Equal(3, dm.vFairyLevelInfo[dm.vFairyLevelInfo.Count - 1].nFairyNowLevel);
+        Assert.Equal(5000000000, dm.vWorldBossStageData[0].nBestScore);
+        Assert.True(dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight]);
+        // Everything else: saving the loaded game writes the same bytes.
+        dm.SaveDataFile();
+        Assert.Equal(saved, Plain(dm));
+    }
+
+    [Fact]
+    public void BackupFileLoadsWhenAsked()
+    {
+        string folder = GameRun.NewSaveFolder();
+        DataManager dm = Load(folder);
+        Play(dm);
+        dm.SaveDataFile();
+        PlayerPrefs.DeleteKey("SaveData");
+
+        dm = Load(folder, backup: true);
+        Assert.Equal(12345678901, dm.m_nGold);
+        Assert.Equal(42, dm.m_nNowWave);
+        Assert.False(dm.m_bBackupFileLoadFlag);
+    }
+
+    [Fact]
+    public void CloudSaveReadsItsOwnLayout()
+    {
+        string folder = GameRun.NewSaveFolder();
+        DataManager dm = Load(folder);
+        Play(dm);
+        dm.PurchaseFlag = true;
+        dm.SaveDataFile();
+        // The cloud layout is the local one without the bought-stone count after the stones.
+        byte[] local = Plain(dm);
+        byte[] cloud = local.Take(21).Concat(local.Skip(25)).ToArray();
+
+        dm = Load(GameRun.NewSaveFolder());
+        dm.m_nMagicStone = 10;
+        dm.ReadGoogleSaveDataFile(default(GoogleCloudDataType), Crypt(dm, "EncryptFile", cloud));
+        Assert.Equal(12345678901, dm.m_nGold);
+        Assert.Equal(42, dm.m_nNowWave);
+        Assert.Equal(45, dm.m_nLastPlayWave);
+        Assert.Equal(10, dm.m_nMagicStone);
+        Assert.Equal(0, dm.m_nBuyAccMagicStone);
+        Assert.Equal(default(DateTime), dm.AdLimitTimeDate[1]);
+        Assert.True(dm.PurchaseFlag);
+        Assert.True(dm.m_bPaidVersionFlag);
+        Assert.True(dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight]);
+    }
+
+    [Fact]
+    public void CorruptOrMissingSaveStartsNewGame()
+    {
+        string folder = GameRun.NewSaveFolder();
+        DataManager dm = Load(folder);
+        Assert.True(dm.m_bFirstPlayFlag);
+
+        PlayerPrefs.SetString("SaveData", Convert.ToBase64String(new byte[100]));
+        dm = Load(folder);
+        Assert.True(dm.m_bFirstPlayFlag);
+        Assert.Equal(0, dm.m_nGold);
+        Assert.Equal(1, dm.m_nNowWave);
+        // The next save replaces the bad one.
+        dm.m_nGold = 20000;
+        dm.m_bFirstPlayFlag = false;
+        dm.SaveDataFile();
+        dm = Load(folder);
+        Assert.False(dm.m_bFirstPlayFlag);
+        Assert.Equal(20000, dm.m_nGold);
+    }
+}
