@@ -5,6 +5,7 @@ using System.Reflection;
 using DefineEnum;
 using DefineStruct;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // Job 21: SaveDataFile writes what ReadDataFile reads back (PlayerPrefs and the backup file),
@@ -88,6 +89,29 @@ public class SaveDataTests
         dm.vWorldBossStageData[0].nBestScore = 5000000000;
         dm.vWorldBossStageData[0].bStageClearFlag = true;
         dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight] = true;
+    }
+
+    [Fact]
+    public void QuitAndStartAgainKeepsTheGame()
+    {
+        string folder = GameRun.NewSaveFolder();
+        GameRun.Start(folder);
+        Engine.Run(5);
+        DataManager dm = DataManager.instance;
+        Assert.NotNull(Object.FindObjectOfType<StoryPopup>());
+        Assert.False(dm.m_bFirstPlayFlag);
+        dm.m_nMagicStone = 7;
+        dm.m_nHeroAttLevel = 4;
+        long gold = dm.m_nGold;
+        Engine.Quit();
+
+        GameRun.Start(folder);
+        dm = DataManager.instance;
+        Assert.Equal(gold, dm.m_nGold);
+        Assert.Equal(7, dm.m_nMagicStone);
+        Assert.Equal(4, dm.m_nHeroAttLevel);
+        Engine.Run(5);
+        Assert.Null(Object.FindObjectOfType<StoryPopup>());
     }
 
     [Fact]
