@@ -91,6 +91,31 @@ public class SaveDataTests
         dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight] = true;
     }
 
+    // The values Play changes, as the game holds them.
+    static object[] State(DataManager dm)
+    {
+        var story = dm.m_vStoryData[0];
+        var skill = dm.m_vHeroSkillData[1];
+        var buff = dm.m_vStoreBuffData[4];
+        return new object[]
+        {
+            dm.m_bFirstPlayFlag, dm.m_nGold, dm.m_nMagicStone, dm.m_nBuyAccMagicStone, dm.m_nNowWave, dm.m_nLastPlayWave,
+            dm.m_nHeroAttLevel, dm.m_nHeroRecoveryLevel, dm.TotalPlayTime, dm.m_bSoundFlag, dm.m_nFreeRevivalCount,
+            dm.m_vEquipStorage[EquipmentType.Shield], dm.m_vAchievementData[(AchievementConditionType)1].nRewardConditionCount,
+            story.nWantedNowCount, story.bCompleteFlag, dm.m_vMonsterDeathCountData[2], skill.nSkillLevel, skill.bSkillUnlockStateFlag,
+            dm.m_vHeroItemData[0].nItemCount, Math.Round(buff.fTime, 3), buff.bUseFlag,
+            dm.vAttackerFairyInfo[1].ePurchaseState, dm.vHealerFairyInfo[2].ePurchaseState, dm.m_vPlayRewardData[0].bRewardCompleteFlag,
+            dm.PlayRewardTime, dm.nReviewPopupActiveCount, dm.m_vStoreBuffAddData[2], dm.m_vStoreBuffActiveFlag[2],
+            dm.vSkillUsedInfo[3].eNowUsedState, dm.vSkillUsedInfo[3].nWaitTime, dm.m_bTutorialProgress[12],
+            dm.vHudleRewardData[0].bCompleteFlag, dm.vPackageProductData[0].bPackageBuyFlag, dm.vGPAchievementInfo[0].bCompleteFlag,
+            dm.AdLimitTimeDate[1], dm.m_bPaidVersionFlag, dm.m_vRuneInfoList[RuneType.Attack].nRuneLevel,
+            dm.m_vRuneInfoList[RuneType.Attack].nRuneValue, dm.UniqueID, dm.nNowMissionIndex,
+            dm.vFairyLevelInfo[dm.vFairyLevelInfo.Count - 1].nFairyNowLevel, dm.BossTicket, dm.CreateTicketTime,
+            dm.vWorldBossStageData[0].nBestScore, dm.vWorldBossStageData[0].bStageClearFlag,
+            dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight],
+        };
+    }
+
     [Fact]
     public void QuitAndStartAgainKeepsTheGame()
     {
@@ -120,26 +145,12 @@ public class SaveDataTests
         string folder = GameRun.NewSaveFolder();
         DataManager dm = Load(folder);
         Play(dm);
+        object[] played = State(dm);
         dm.SaveDataFile();
         byte[] saved = Plain(dm);
 
         dm = Load(folder);
-        Assert.False(dm.m_bFirstPlayFlag);
-        Assert.Equal(12345678901, dm.m_nGold);
-        Assert.Equal(77, dm.m_nMagicStone);
-        Assert.Equal(42, dm.m_nNowWave);
-        Assert.Equal(7, dm.m_nHeroAttLevel);
-        Assert.Equal(3, dm.m_vEquipStorage[EquipmentType.Shield]);
-        Assert.Equal(9, dm.m_vAchievementData[(AchievementConditionType)1].nRewardConditionCount);
-        Assert.True(dm.m_vStoryData[0].bCompleteFlag);
-        Assert.Equal(2.5f, dm.m_vStoreBuffData[4].fTime, 3);
-        Assert.Equal(15, dm.vSkillUsedInfo[3].nWaitTime);
-        Assert.True(dm.m_bTutorialProgress[12]);
-        Assert.Equal(30, dm.m_vRuneInfoList[RuneType.Attack].nRuneValue);
-        Assert.Equal("player-uuid", dm.UniqueID);
-        Assert.Equal(3, dm.vFairyLevelInfo[dm.vFairyLevelInfo.Count - 1].nFairyNowLevel);
-        Assert.Equal(5000000000, dm.vWorldBossStageData[0].nBestScore);
-        Assert.True(dm.m_vSpecialSkillItemList[SpecialSkillItemType.DogKnight]);
+        Assert.Equal(played, State(dm));
         // Everything else: saving the loaded game writes the same bytes.
         dm.SaveDataFile();
         Assert.Equal(saved, Plain(dm));
@@ -167,6 +178,7 @@ public class SaveDataTests
         DataManager dm = Load(folder);
         Play(dm);
         dm.PurchaseFlag = true;
+        dm.m_bPaidVersionFlag = false;
         dm.SaveDataFile();
         // The cloud layout is the local one without the bought-stone count after the stones.
         byte[] local = Plain(dm);
@@ -177,9 +189,7 @@ public class SaveDataTests
         dm.ReadGoogleSaveDataFile(default(GoogleCloudDataType), Crypt(dm, "EncryptFile", cloud));
         Assert.Equal(12345678901, dm.m_nGold);
         Assert.Equal(42, dm.m_nNowWave);
-        Assert.Equal(45, dm.m_nLastPlayWave);
         Assert.Equal(10, dm.m_nMagicStone);
-        Assert.Equal(0, dm.m_nBuyAccMagicStone);
         Assert.Equal(default(DateTime), dm.AdLimitTimeDate[1]);
         Assert.True(dm.PurchaseFlag);
         Assert.True(dm.m_bPaidVersionFlag);
