@@ -1,14 +1,91 @@
 using System;
+using System.Collections;
+using System.Text;
 using UnityEngine;
+using UnityEngine.Networking;
 
 namespace HDNetwork
 {
+    /// <summary>Called once a request has ended, after its Receive.</summary>
     public delegate void NetworkCallBack();
 
+    /// <summary>
+    /// Sends the game's server requests: POSTs a request's JSON to its URL and hands the answer to
+    /// its Receive, with -1 when the request failed. Web_DirectRequest sends a plain GET whose
+    /// answer is ignored.
+    /// </summary>
     public class NetworkManager : MonoBehaviour
     {
-        public static NetworkManager instance { get { throw new NotImplementedException(); } }
-        public string DefaultURL;
-        public void Web_DirectRequest(string url) { throw new NotImplementedException(); }
+        static NetworkManager _instance;
+        public static NetworkManager instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<NetworkManager>();
+                    if (_instance == null)
+                    {
+                        var manager = new GameObject("NetworkManager");
+                        DontDestroyOnLoad(manager);
+                        _instance = manager.AddComponent<NetworkManager>();
+                    }
+                }
+                return _instance;
+            }
+        }
+
+        // The game server: the GAME_SERVER_URL setting, else the server stand-in's default port on
+        // this machine.
+        public string DefaultURL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:5080/";
+
+        /// <summary>Signs in; the reply sets DataManager.bSignFlag (see Web_RegistPushToken).</summary>
+        public void Web_RegistPushToken(NetworkCallBack del = null)
+        {
+            SendRequest(new Web_RegistPushToken(del), del);
+        }
+
+        /// <summary>Redeems a coupon code; Web_Coupon's Receive takes the indicator down.</summary>
+        public void Web_Coupon(string couponText, NetworkCallBack del = null)
+        {
+            Web_Coupon request = new Web_Coupon(del);
+            request.couponText = couponText;
+            Indicator.instance.SetIndicator(true);
+            SendRequest(request, del);
+        }
+
+        public void SendRequest(NetworkBase request, NetworkCallBack del = null)
+        {
+            StartCoroutine(Send(request, del));
+        }
+
+        IEnumerator Send(NetworkBase request, NetworkCallBack del)
+        {
+            using (UnityWebRequest www = new UnityWebRequest(request.GetURL(), "POST"))
+            {
+                www.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(request.Request()));
+                www.downloadHandler = new DownloadHandlerBuffer();
+                yield return www.SendWebRequest();
+
+                request.m_bIsSuccess = string.IsNullOrEmpty(www.error);
+                request.Receive(request.m_bIsSuccess ? (int)www.responseCode : -1, www.downloadHandler.text, www.error);
+                request.m_bIsFinished = true;
+            }
+            if (del != null) del();
+        }
+
+        public void Web_DirectRequest(string url)
+        {
+            StartCoroutine(DirectRequest(url));
+        }
+
+        IEnumerator DirectRequest(string url)
+        {
+            using (UnityWebRequest www = UnityWebRequest.Get(url))
+            {
+                yield return www.SendWebRequest();
+                if (!string.IsNullOrEmpty(www.error)) Debug.Log("Web_DirectRequest failed: " + url + " : " + www.error);
+            }
+        }
     }
 }
