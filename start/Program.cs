@@ -15,7 +15,8 @@ using UnityEngine.SceneManagement;
 ///   show                      prints the screen: active labels and open popups
 ///   pause / resume            the device pauses or resumes the game
 ///   quit                      the game quits; the program ends
-/// The save folder is the first argument, else GAME_DATA_DIR, else ./save.
+/// The save folder is the first argument, else GAME_DATA_DIR, else ./save. The game server is
+/// GAME_SERVER_URL, else the server stand-in (stubs/Server), started here on a free port.
 /// </summary>
 public static class Program
 {
@@ -26,6 +27,8 @@ public static class Program
         string folder = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "save";
         Directory.CreateDirectory(folder);
         Application.persistentDataPath = System.IO.Path.GetFullPath(folder);
+        if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null)
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameServer.Start(0).Prefixes.First());
 
         Scenes.Register();
         SceneManager.LoadScene("Logo");

@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Net;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Jobs 19 and 20: sign-in and coupons through NetworkManager, against the server stand-in
+// started here on a free port and named by GAME_SERVER_URL, as the start does.
+[Collection("Engine")]
+public class NetworkTests : IDisposable
+{
+    readonly HttpListener server = GameServer.Start(0);
+
+    public NetworkTests() { Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Prefixes.First()); }
+    public void Dispose() { server.Stop(); Environment.SetEnvironmentVariable("GAME_SERVER_URL", null); }
+
+    [Fact]
+    public void TitleSignsInAndKeepsItsUuid()
+    {
+        string folder = GameRun.NewSaveFolder();
+        GameRun.Start(folder);
+        string uuid = DataManager.instance.UniqueID;
+        Assert.False(string.IsNullOrEmpty(uuid));
+        Assert.Equal(uuid, PlayerPrefs.GetString("UUID"));
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+
+        // The next start signs in with the uuid it was given and keeps it.
+        GameRun.Start(folder);
+        Assert.Equal(uuid, DataManager.instance.UniqueID);
+    }
+
+    [Fact]
+    public void CouponGrantsItsRewardsUnknownAndNetworkErrorGrantNothing()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        long gold = dm.m_nGold;
+        int stones = dm.m_nMagicStone;
+
+        Redeem("WELCOME");
+        Assert.Equal(gold + 50000, dm.m_nGold);
+        Assert.Equal(stones + 100, dm.m_nMagicStone);
+        CouponTextPopup popup = UnityEngine.Object.FindObjectOfType<CouponTextPopup>();
+        Assert.StartsWith(string.Format(Text("Coupon_GoldText"), 50000) + "\n" + string.Format(Text("Coupon_GemText"), 100), popup.TextLabel.text);
+        Assert.False(Indicator.instance.m_bIndicatorFlag);
+        popup.ClosePopup();
+
+        Redeem("NOT-A-COUPON");
+        Assert.Equal(Text("Coupon_NotCouponText"), TextPopupText());
+
+        server.Stop();
+        Redeem("WELCOME");
+        Assert.Equal(Text("Common_NetworkError"), TextPopupText());
+        Assert.Equal(gold + 50000, dm.m_nGold);
+        Assert.Equal(stones + 100, dm.m_nMagicStone);
+    }
+
+    static void Redeem(string code)
+    {
+        HDNetwork.NetworkManager.instance.Web_Coupon(code);
+        Engine.Run(0.1f);
+    }
+
+    static string Text(string key) { return HDTextLanguage.TextManager.instance.GetText(key); }
+
+    static string TextPopupText()
+    {
+        GameObject popup = GameObject.Find("TextPopup");
+        string text = popup.transform.FindChild("TextLabel").GetComponent<UILabel>().text;
+        popup.GetComponent<HDPopup.PopupBase>().ClosePopup();
+        Engine.Step();
+        return text;
+    }
+}
