@@ -25,8 +25,11 @@ public class NetworkTests : IDisposable
         Assert.Equal(uuid, PlayerPrefs.GetString("UUID"));
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
 
-        // The next start signs in with the uuid it was given and keeps it.
-        GameRun.Start(folder);
+        // The next start signs in with the uuid it was given (checked before Game reads the save).
+        Engine.Reset();
+        SceneManager.LoadScene("Logo");
+        for (int frame = 0; frame < 600 && !DataManager.instance.bSignFlag; frame++) Engine.Step();
+        Assert.Equal("Title", SceneManager.GetActiveScene().name);
         Assert.Equal(uuid, DataManager.instance.UniqueID);
     }
 
