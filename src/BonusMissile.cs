@@ -20,8 +20,10 @@ public class BonusMissile : MonoBehaviour
     void Update()
     {
         DataManager DM = DataManager.instance;
-        transform.localPosition = Vector3.MoveTowards(transform.localPosition, TargetPosition, Speed * Time.deltaTime * DM.GameSpeed);
-        if (transform.localPosition != TargetPosition)
+        // Flies in the screen's plane: its own depth stays.
+        Vector3 target = new Vector3(TargetPosition.x, TargetPosition.y, transform.localPosition.z);
+        transform.localPosition = Vector3.MoveTowards(transform.localPosition, target, Speed * Time.deltaTime * DM.GameSpeed);
+        if (transform.localPosition != target)
             return;
         MonsterObject monster = DM.GetNearMonster(transform.localPosition);
         if (monster != null)

@@ -25,6 +25,21 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => Engine.CreateSceneObject("GameMain").AddComponent<GameMain>());
+        SceneManager.Register("Game", () => RevivalButtons(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>()));
+    }
+
+    // The revival buttons hold their labels and are hidden until a wave is lost.
+    static void RevivalButtons(GameMain main)
+    {
+        Nest(main.RevivalToAdButton, main.RevivalTextLabel, main.RevivalToAdLabel1, main.RevivalToAdLabel2);
+        Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
+        Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
+        Nest(main.PrevWaveButton, main.PreWaveButtonLebel, main.PreWaveTimeLabel);
+    }
+
+    static void Nest(GameObject button, params UILabel[] labels)
+    {
+        foreach (UILabel label in labels) label.transform.parent = button.transform;
+        button.SetActive(false);
     }
 }

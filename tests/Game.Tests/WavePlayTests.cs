@@ -45,7 +45,7 @@ public class WavePlayTests
     }
 
     [Fact]
-    public void TheTouchAttackKillsAMonsterBeforeItReachesTheHero()
+    public void TheTouchAttackAndTheFairysMissileKillAMonsterBeforeItReachesTheHero()
     {
         GameMain main = StartWave();
         DataManager dm = DataManager.instance;
@@ -53,10 +53,15 @@ public class WavePlayTests
         MonsterObject first = dm.MonsterManager[0];
 
         // Still walking: the hero cannot hit it.
-        Engine.Run(1.5f);
+        Engine.Run(1f);
         Assert.Equal(first.Stat.HPMax, first.Stat.HP);
 
-        for (int i = 0; i < 10; i++)
+        // The attacker fairy's bonus missile flies to the monster nearest the hero.
+        dm.CreateBonusMissile(main.AttackerFairy.transform.localPosition, dm.GetNearMonsterPosition());
+        Engine.Run(0.6f);
+        Assert.Equal(first.Stat.HPMax - dm.HeroManager[0].Stat.SwordEnergyAtt, first.Stat.HP);
+
+        for (int i = 0; i < 6; i++)
         {
             main.AttackTouchProcess();
             Engine.Run(0.1f);
