@@ -25,12 +25,15 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => RevivalButtons(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>()));
+        SceneManager.Register("Game", () => WaveEndSigns(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>()));
     }
 
-    // The revival buttons hold their labels and are hidden until a wave is lost.
-    static void RevivalButtons(GameMain main)
+    // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
+    // until a wave is won, the revival buttons until it is lost.
+    static void WaveEndSigns(GameMain main)
     {
+        Nest(main.WaveClearObject);
+        Nest(main.PerfectClearObject, main.PerfectWaveCount);
         Nest(main.RevivalToAdButton, main.RevivalTextLabel, main.RevivalToAdLabel1, main.RevivalToAdLabel2);
         Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
         Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
