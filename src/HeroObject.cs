@@ -36,6 +36,8 @@ public class HeroObject : MonoBehaviour
     public GameObject[] EquipmentEffectObjects = new GameObject[(int)EquipmentType.Max];
 
     GameObject m_HpBar;
+    Transform m_HpGauge;
+    UILabel m_HpLabel;
     SkeletonAnimation m_Animation;
     bool m_bPause;
     bool m_bOnePunch;
@@ -73,10 +75,13 @@ public class HeroObject : MonoBehaviour
         return m_bOnePunch;
     }
 
-    /// <summary>The HP bar over the hero: its foreground's width follows HP / HPMax.</summary>
+    /// <summary>The HP bar over the hero: its foreground's width follows HP / HPMax, its label
+    /// shows both.</summary>
     public void SetGaugeBar(GameObject hpBar)
     {
         m_HpBar = hpBar;
+        m_HpGauge = hpBar.transform.FindChild("GaugeForground");
+        m_HpLabel = hpBar.transform.FindChild("GaugeLabel").GetComponent<UILabel>();
     }
 
     void Update()
@@ -85,8 +90,8 @@ public class HeroObject : MonoBehaviour
         {
             m_HpBar.transform.localPosition = Util.instance.UbpToUsp(transform.position + new Vector3(0f, 0.15f, 0f));
             float percent = Stat.HPMax > 0 ? Mathf.Clamp01((float)Stat.HP / Stat.HPMax) : 0f;
-            m_HpBar.transform.FindChild("GaugeForground").localScale = new Vector3(percent, 1f, 1f);
-            m_HpBar.transform.FindChild("GaugeLabel").GetComponent<UILabel>().text = Stat.HP + "/" + Stat.HPMax;
+            m_HpGauge.localScale = new Vector3(percent, 1f, 1f);
+            m_HpLabel.text = Stat.HP + "/" + Stat.HPMax;
         }
         if (m_bPause)
             return;
