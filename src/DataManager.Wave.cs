@@ -5,7 +5,7 @@ using DefineEnum;
 public partial class DataManager : MonoBehaviour
 {
     // fairy tips
-    public void FairyTipTimeReset(FairyTipType type) { throw new NotImplementedException(); }
+    public void FairyTipTimeReset(FairyTipType type) { FairyTipTime[(int)type] = 0; }
     public string GetFairyTipText() { throw new NotImplementedException(); }
 
     // bonus missile

@@ -1,0 +1,139 @@
+using DefineEnum;
+using HDPopup;
+using UnityEngine;
+using Xunit;
+
+// Jobs 5-9: growing the hero, driven as the list cells and the HUD buttons drive DataManager.
+[Collection("Engine")]
+public class GrowthTests
+{
+    static DataManager Game()
+    {
+        GameRun.Start();
+        return DataManager.instance;
+    }
+
+    [Fact]
+    public void StatLevelUpSpendsItsCostAndRaisesAttack()
+    {
+        DataManager dm = Game();
+        long gold = dm.m_nGold, att = dm.HeroManager[0].Stat.Att;
+        int cost = dm.GetHeroStatToUpgradeCostData(HeroStatType.Att);
+        dm.CharacterStatLevelUp(HeroStatType.Att);
+        Assert.Equal(2, dm.m_nHeroAttLevel);
+        Assert.Equal(gold - cost, dm.m_nGold);
+        Assert.Equal(att + CommonHeader.GetInstance().HeroStatAttackAcc, dm.HeroManager[0].Stat.Att);
+        Assert.True(dm.GetHeroStatToUpgradeCostData(HeroStatType.Att) > cost);
+    }
+
+    [Fact]
+    public void SkillUnlocksAtItsStatLevelThenUsesAndCoolsDown()
+    {
+        DataManager dm = Game();
+        SkillButton golden = dm.GM.SkillButtonObject[(int)SkillType.GoldUp];
+        for (int i = 0; i < 3; i++) dm.CharacterStatLevelUp(HeroStatType.Heal);
+        golden.UseSkill();
+        Assert.False(dm.m_vHeroSkillData[9].bSkillUseFlag);
+        dm.CharacterStatLevelUp(HeroStatType.Heal);
+        Assert.False(golden.LockObject.activeSelf);
+        Assert.True(golden.isComplete());
+
+        golden.UseSkill();
+        long gold = dm.m_nGold;
+        dm.AddGold(100);
+        Assert.True(dm.m_nGold - gold > 100);
+        Engine.Run(dm.m_vHeroSkillData[9].nSkillCoolTime - 1);
+        Assert.True(dm.m_vHeroSkillData[9].bSkillUseFlag);
+        Assert.Equal(SkillUseDataSaveState.NotUse, dm.vSkillUsedInfo[9].eNowUsedState);
+        Engine.Run(2);
+        Assert.False(dm.m_vHeroSkillData[9].bSkillUseFlag);
+        Assert.True(golden.isComplete());
+    }
+
+    [Fact]
+    public void SkillUpgradeRaisesItsLevelAndAbility()
+    {
+        DataManager dm = Game();
+        float ability = dm.m_vHeroSkillData[9].fSkillAbility;
+        Assert.True(dm.SkillUpgrade(9, 1));
+        Assert.Equal(1, dm.m_vHeroSkillData[9].nSkillLevel);
+        Assert.True(dm.m_vHeroSkillData[9].fSkillAbility > ability);
+    }
+
+    [Fact]
+    public void BoughtFairiesGiveTheirAbilitiesAndLevelsRaiseThem()
+    {
+        DataManager dm = Game();
+        dm.FairyBuy(FairyType.Attaker, 2);
+        Assert.Equal(FairyState.Use, dm.vAttackerFairyInfo[2].ePurchaseState);
+        Assert.Equal(1f, dm.GetFairyAbility(FairyType.Attaker, FairyAbilityType.AutoHeal));
+        dm.FairyBuy(FairyType.Healer, 1);
+        dm.LevelupFairy(FairyType.Healer, 1);
+        Assert.Equal(0.1f, dm.GetFairyAbility(FairyType.Healer, FairyAbilityType.AddHeal10Percent), 4);
+    }
+
+    [Fact]
+    public void AutoUpgradeBuysTheCheapestStatsUntilGoldRunsShort()
+    {
+        DataManager dm = Game();
+        dm.m_nGold = dm.GetHeroStatToUpgradeCostData(HeroStatType.CtPower) + dm.GetHeroStatToUpgradeCostData(HeroStatType.CtPower, 1)
+            + dm.GetHeroStatToUpgradeCostData(HeroStatType.Att) + 10;
+        dm.GM.AutoUpgradeButtonClick();
+        Assert.Equal(new[] { 2, 1, 1, 1, 3, 1 }, new[] { dm.m_nHeroAttLevel, dm.m_nHeroSwordLevel, dm.m_nHeroHpLevel,
+            dm.m_nHeroDefLevel, dm.m_nHeroCriticalLevel, dm.m_nHeroRecoveryLevel });
+        Assert.Equal(10, dm.m_nGold);
+        Assert.False(dm.HeroStatAutoUpgrade());
+        Assert.Equal(10, dm.m_nGold);
+        Assert.Equal(2, dm.m_nHeroAttLevel);
+    }
+
+    [Fact]
+    public void FairyQueenCutsUpgradeCostsToEightyPercent()
+    {
+        DataManager dm = Game();
+        int att = dm.GetHeroStatToUpgradeCostData(HeroStatType.Att, 3), ct = dm.GetHeroStatToUpgradeCostData(HeroStatType.CtPower, 1);
+        dm.m_vSpecialSkillItemList[SpecialSkillItemType.FairyQueen] = true;
+        Assert.Equal((int)(att * 0.8f), dm.GetHeroStatToUpgradeCostData(HeroStatType.Att, 3));
+        Assert.Equal((int)(ct * 0.8f), dm.GetHeroStatToUpgradeCostData(HeroStatType.CtPower, 1));
+    }
+
+    // A skill rises to one below its table's top level; upgrades need it unlocked and affordable.
+    [Fact]
+    public void SkillUpgradeStopsBelowItsTopLevel()
+    {
+        DataManager dm = Game();
+        dm.m_nGold = 1000000;
+        Assert.False(dm.isSkillUpgradePossible());
+        dm.CharacterStatLevelUp(HeroStatType.Heal, 4);
+        dm.CheckSkillUnlock();
+        Assert.True(dm.isSkillUpgradePossible());
+        for (int level = 1; level < dm.SkillUpgradeMax[9] - 1; level++) Assert.True(dm.SkillUpgrade(9, level));
+        Assert.False(dm.SkillUpgrade(9, dm.SkillUpgradeMax[9] - 1));
+        Assert.Equal(dm.SkillUpgradeMax[9] - 1, dm.m_vHeroSkillData[9].nSkillLevel);
+        Assert.False(dm.isSkillUpgradePossible());
+    }
+
+    // The super attack stays in use until its hit or until the auto skill is turned off; its
+    // cool-down goes on either way, and SkillTimeReset ends every cool-down.
+    [Fact]
+    public void SuperAttackEndsWithItsHitOrWhenAutoSkillStops()
+    {
+        DataManager dm = Game();
+        SkillButton super = dm.GM.SkillButtonObject[(int)SkillType.SuperAttack];
+        dm.CharacterStatLevelUp(HeroStatType.SwordAtt, 4);
+        dm.CheckSkillUnlock();
+        super.UseSkill();
+        Assert.True(dm.m_vHeroSkillData[1].bSkillUseFlag);
+        dm.SuperSkillAttack();
+        Assert.False(dm.m_vHeroSkillData[1].bSkillUseFlag);
+        Assert.False(super.isComplete());
+
+        dm.GM.SkillTimeReset();
+        Engine.Step();
+        Assert.True(super.isComplete());
+        dm.GM.AutoSkillCheck();
+        super.UseSkill();
+        dm.GM.AutoSkillCheck();
+        Assert.False(dm.m_vHeroSkillData[1].bSkillUseFlag);
+    }
+}
