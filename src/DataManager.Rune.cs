@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DefineEnum;
@@ -36,5 +35,21 @@ public partial class DataManager : MonoBehaviour
         return data.fAbillity;
     }
 
-    public void AddRune(RuneType type, int count) { throw new NotImplementedException(); }
+    /// <summary>Runes picked up, bought or given by a coupon; counted for the rune mission.</summary>
+    public void AddRune(RuneType type, int count)
+    {
+        m_vRuneInfoList[type].nRuneValue += count;
+        AddSpecialMissionValue(SpecialMissionType.Rune, count);
+        if (isPossibleRuneLevelup(type)) SetNewButtonActive(GameNewButtonUIType.CHARACTER, true);
+    }
+
+    /// <summary>Spends the runes the next level costs and raises the rune's level and the hero's stats.</summary>
+    public void RuneLevelup(RuneType type)
+    {
+        if (!isPossibleRuneLevelup(type)) return;
+        RuneInfo info = m_vRuneInfoList[type];
+        info.nRuneValue -= GetRuneDataList(type)[info.nRuneLevel].nCost;
+        info.nRuneLevel++;
+        GameHeroDataInit(true);
+    }
 }

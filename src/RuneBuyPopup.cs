@@ -1,12 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
 using DefineEnum;
-using DefineStruct;
+using HDTextLanguage;
 
+/// <summary>
+/// The store's rune chest: runes of one type, picked at random, in a random count within the
+/// store's gamble range, and the popup says what came out.
+/// </summary>
 public class RuneBuyPopup : HDPopup.PopupBase
 {
-    public void GambleMaterial() { throw new NotImplementedException(); }
+    public UILabel TextLabel;
+
+    public void GambleMaterial()
+    {
+        int type = Random.Range(0, (int)RuneType.Max);
+        int count = Random.Range(CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax + 1);
+        DataManager.instance.AddRune((RuneType)type, count);
+        TextLabel.text = string.Format(TextManager.instance.GetText("Coupon_RuneText" + (type + 1)), count);
+    }
 }

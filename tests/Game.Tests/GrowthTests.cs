@@ -1,3 +1,4 @@
+using System.Linq;
 using DefineEnum;
 using HDPopup;
 using UnityEngine;
@@ -72,6 +73,41 @@ public class GrowthTests
         Assert.Equal(0.1f, dm.GetFairyAbility(FairyType.Healer, FairyAbilityType.AddHeal10Percent), 4);
     }
 
+    [Fact]
+    public void MaterialsUpgradeEquipmentIntoTheHerosStats()
+    {
+        DataManager dm = Game();
+        long att = dm.HeroManager[0].Stat.Att;
+        dm.AddDropItem(0, 10);
+        dm.EquipmentAutoUpgrade();
+        Assert.Equal(1, dm.m_vEquipStorage[EquipmentType.Weapon]);
+        Assert.Equal(0, dm.m_vEquipStorage[EquipmentType.Armor]);
+        Assert.Equal(7, dm.GetDroptItemCount(0));
+        Assert.Equal(att + (long)(att * dm.GetEquipAbility(0)), dm.HeroManager[0].Stat.Att);
+
+        int items = dm.GetAllItemGetCount();
+        PopupManager.instance.CreatePopup(PopupType.EquipmentMaterialPopup).GetComponent<EquipmentMaterialPopup>()
+            .GambleMaterial(CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
+        Assert.InRange(dm.GetAllItemGetCount() - items, CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
+    }
+
+    [Fact]
+    public void RunesLevelUpIntoTheHerosStats()
+    {
+        DataManager dm = Game();
+        float speed = dm.HeroManager[0].Stat.AttSpeed;
+        dm.AddRune(RuneType.Speed, 15);
+        for (int i = 0; i < 3; i++) dm.RuneLevelup(RuneType.Speed);
+        Assert.Equal(2, dm.m_vRuneInfoList[RuneType.Speed].nRuneLevel);
+        Assert.Equal(0, dm.m_vRuneInfoList[RuneType.Speed].nRuneValue);
+        Assert.Equal(speed + dm.GetRuneAbillityValue(RuneType.Speed, 0), dm.HeroManager[0].Stat.AttSpeed);
+        Assert.True(dm.GetRuneAbillityValue(RuneType.Speed, 0) > 0);
+
+        PopupManager.instance.CreatePopup(PopupType.RuneBuyPopup).GetComponent<RuneBuyPopup>().GambleMaterial();
+        Assert.InRange(dm.m_vRuneInfoList.Values.Sum(r => r.nRuneValue), CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
+    }
+
+    // The auto upgrade buys the cheapest stat (Att on a tie) until none is affordable.
     [Fact]
     public void AutoUpgradeBuysTheCheapestStatsUntilGoldRunsShort()
     {
