@@ -147,6 +147,12 @@ public class HeroObject : MonoBehaviour
                 critical += critical * DM.m_vHeroSkillData[(int)SkillType.CriticalUp].fSkillAbility * 0.01f;
             damage *= critical;
         }
+        // The super attack skill makes this blow its own and ends (SkillButton.StopSkill).
+        if (DM.m_vHeroSkillData[(int)SkillType.SuperAttack].bSkillUseFlag)
+        {
+            damage *= DM.m_vHeroSkillData[(int)SkillType.SuperAttack].fSkillAbility;
+            DM.SuperSkillAttack();
+        }
 
         bool onePunch = DM.AttackOnePunchMonster(damage);
         if (onePunch && Stat.CharacterState == CharacterState.MOVE)

@@ -149,18 +149,22 @@ public class GrowthTests
         Assert.False(dm.isSkillUpgradePossible());
     }
 
-    // The super attack stays in use until its hit or until the auto skill is turned off; its
-    // cool-down goes on either way, and SkillTimeReset ends every cool-down.
+    // The super attack stays in use until the hero's next blow or until the auto skill is turned
+    // off; its cool-down goes on either way, and SkillTimeReset ends every cool-down.
     [Fact]
-    public void SuperAttackEndsWithItsHitOrWhenAutoSkillStops()
+    public void SuperAttackEndsWithItsBlowOrWhenAutoSkillStops()
     {
         DataManager dm = Game();
         SkillButton super = dm.GM.SkillButtonObject[(int)SkillType.SuperAttack];
         dm.CharacterStatLevelUp(HeroStatType.SwordAtt, 4);
         dm.CheckSkillUnlock();
         super.UseSkill();
+        Engine.Run(5);
+        Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
+        dm.GM.ReTryButtonProcess();
+        Engine.Run(2);
         Assert.True(dm.m_vHeroSkillData[1].bSkillUseFlag);
-        dm.SuperSkillAttack();
+        Engine.Run(6);
         Assert.False(dm.m_vHeroSkillData[1].bSkillUseFlag);
         Assert.False(super.isComplete());
 
