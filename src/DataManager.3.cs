@@ -566,6 +566,7 @@ public partial class DataManager : MonoBehaviour
 
         while (isSkillUpgradePossible())
         {
+            nextCost = 0;
             for (int i = 0; i < m_vHeroSkillData.Count; i++)
             {
                 if (m_vHeroSkillData[i].bSkillUnlockStateFlag == true && m_vHeroSkillData[i].nSkillUpCost <= m_nGold)

@@ -25,12 +25,12 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => WaveEndSigns(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>()));
+        SceneManager.Register("Game", () => PauseAndBossSigns(WaveEndSigns(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>())));
     }
 
     // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
     // until a wave is won, the revival buttons until it is lost.
-    static void WaveEndSigns(GameMain main)
+    static GameMain WaveEndSigns(GameMain main)
     {
         Nest(main.WaveClearObject);
         Nest(main.PerfectClearObject, main.PerfectWaveCount);
@@ -38,6 +38,16 @@ public static class Scenes
         Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
         Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
         Nest(main.PrevWaveButton, main.PreWaveButtonLebel, main.PreWaveTimeLabel);
+        return main;
+    }
+
+    // Hidden until they are needed: the continue button until the game comes back from a pause,
+    // the boss stage's bottom bar until a boss stage starts.
+    static void PauseAndBossSigns(GameMain main)
+    {
+        Nest(main.ContinueButton, main.ContinuButtonLabel);
+        Nest(main.BossBottomUI, main.BossBottomUITitleLabel, main.BossBottomUIScoreLabel, main.BossBottomUIScoreTitleLabel,
+            main.BossBottomUIHealLabel, main.BossBottomUIAttackLabel, main.BossBottomUIPercentLabel, main.BossBottomUIBoxLabel);
     }
 
     static void Nest(GameObject button, params UILabel[] labels)

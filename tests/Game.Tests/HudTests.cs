@@ -4,6 +4,7 @@ using DefineEnum;
 using HDPopup;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Jobs 17, 18, 22, 23, 25, 26, 27, 28: the HUD buttons and settings, run as the player does.
 [Collection("Engine")]
@@ -11,6 +12,92 @@ public class HudTests
 {
     static DataManager DM { get { return DataManager.instance; } }
     static bool Open(PopupType type) { return PopupManager.instance.IsActivePopup(type); }
+    static string Gold(long gold) { return string.Format("{0:#,##0}", gold); }
+
+    static void RunUntil(Func<bool> done, float seconds)
+    {
+        for (int frame = 0; frame < seconds * 60 && !done(); frame++) Engine.Step();
+        Assert.True(done());
+    }
+
+    static OfflineMoneyPopup Comeback(GameMain gm)
+    {
+        gm.ClickComebackGoldButton();
+        Engine.Step();
+        return Object.FindObjectOfType<OfflineMoneyPopup>();
+    }
+
+    [Fact] // job 16
+    public void BossStageFromTheButtonToTheResultAndBackToWaves()
+    {
+        GameMain gm = GameRun.Start();
+        gm.ClickBossStageButton();
+        Assert.Equal("The boss stage opens at wave 21.", GameRun.Label("TextLabel"));
+        Assert.False(Open(PopupType.BossStagePopup));
+
+        DM.m_nLastPlayWave = DM.m_nNowWave = 21;
+        gm.GameMoney1000Button();
+        gm.AutoUpgradeButtonClick();
+        gm.ClickBossStageButton();
+        Assert.True(Open(PopupType.BossStagePopup));
+        PopupManager.instance.PopupReset();
+        DM.AddTicket(1);
+        DM.UseTicket(1);
+        Assert.Equal("[000000]x0[-]", gm.BossStageTicketLabel.text);
+        DM.GoBossWave(1);
+        RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
+        Assert.Equal("Boss Lv.1", gm.BossBottomUITitleLabel.text);
+        Assert.True(gm.BossBottomUI.activeSelf && DM.MonsterManager[0].bBossMonsterFlag);
+        RunUntil(() => Open(PopupType.BossResultPopup), 130);
+        Assert.Equal("Boss Lv.6", gm.BossBottomUITitleLabel.text);
+        Assert.True(DM.BossClearFlag);
+
+        PopupManager.instance.PopupReset();
+        DM.StartGameMode(GameMode.Single);
+        RunUntil(() => DM.m_eGameState == GameState.PLAY && DM.MonsterManager.Count > 0, 10);
+        Assert.False(gm.BossBottomUI.activeSelf);
+        Assert.Equal(21, DM.m_nNowWave);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact] // the boss steps: each lasts its own time, steps past the sixth repeat the sixth
+    public void BossStepTimesAndAttackAddUp()
+    {
+        GameRun.Start();
+        DM.BossStageIndex = 2;
+        DefineStruct.WorldBossMonsterInfo boss = DM.vWorldBossMonsterInfo[1];
+        for (int i = 0; i < 6; i++) { boss.TimeStep[i] = i + 1; boss.CrayzyStep[i] = 10 * (i + 1); }
+        DM.BossStageStep = 0;
+        Assert.Equal(1, DM.GetBossStageUpStepTime());
+        DM.BossStageStep = 7;
+        Assert.Equal(1 + 2 + 3 + 4 + 5 + 6 * 3, DM.GetBossStageUpStepTime());
+        Assert.Equal(3.3f, DM.GetBossStageUpStepAttack(), 3);
+    }
+
+    [Fact] // tickets: one drop per 30 s of play (15 s with the fairy queen), from wave 21, to twice the need
+    public void TicketTimerWaveAndCap()
+    {
+        GameMain gm = GameRun.Start();
+        DM.m_nLastPlayWave = 20;
+        DM.TotalPlayTime = 100;
+        DM.CreateTicket(Vector3.zero, 1, 1);
+        Assert.Equal(100, DM.CreateTicketTime);
+        DM.m_nLastPlayWave = 21;
+        DM.TotalPlayTime = 129;
+        DM.CreateTicket(Vector3.zero, 1, 1);
+        Assert.Empty(DM.m_vTicketObjectList);
+        DM.TotalPlayTime = 130;
+        DM.CreateTicket(Vector3.zero, 1, 1);
+        DM.m_vSpecialSkillItemList[SpecialSkillItemType.FairyQueen] = true;
+        DM.TotalPlayTime = 145;
+        DM.CreateTicket(Vector3.zero, 1, 1);
+        Engine.Run(1.1f);
+        Assert.Equal("[FF0000]x2[-]", gm.BossStageTicketLabel.text);
+        DM.AddTicket(1);
+        Assert.Equal(2, DM.BossTicket);
+        DM.AddTicket(1, true);
+        Assert.Equal("[FF0000]x3[-]", gm.BossStageTicketLabel.text);
+    }
 
     [Fact] // job 17
     public void PlayRewardCountsDownPaysAndStartsTheNext()
@@ -36,6 +123,44 @@ public class HudTests
         Assert.False(Open(PopupType.PlayRewardPopup));
     }
 
+    [Fact] // job 18
+    public void ComebackAfterAPausePaysForTheMinutesAway()
+    {
+        GameMain gm = GameRun.Start();
+        Engine.Pause(true);
+        Engine.Run(30 * 60);
+        Engine.Pause(false);
+        Assert.True(gm.ComebackGoldButton.activeSelf && gm.ContinueButton.activeSelf);
+        long gold = DM.m_nGold, pay = DM.m_nWaveInMaxGoldCount * 3;
+        OfflineMoneyPopup popup = Comeback(gm);
+        Assert.Equal(Gold(pay), popup.MoneyLabel.text);
+        popup.ClickYesButton();
+        Assert.Equal(gold + pay, DM.m_nGold);
+        Assert.False(gm.ComebackGoldButton.activeSelf);
+        gm.ContinueEndProcess();
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact] // comeback: not under a minute away; ten hours at most, the rich cat's x50 after that
+    public void ComebackNeedsAMinuteAndStopsAtTenHours()
+    {
+        GameMain gm = GameRun.Start();
+        Engine.Pause(true);
+        Engine.Run(50);
+        Engine.Pause(false);
+        Assert.False(gm.ComebackGoldButton.activeSelf);
+        long cap = (long)(DM.m_nWaveInMaxGoldCount * 0.1f * 600f);
+        DM.ServerRealTime = HDModel.NTPClient.CurrentTime().AddHours(-20);
+        foreach (bool richCat in new[] { false, true })
+        {
+            DM.m_vSpecialSkillItemList[SpecialSkillItemType.RichCat] = richCat;
+            OfflineMoneyPopup popup = Comeback(gm);
+            Assert.Equal(Gold(richCat ? cap * 50 : cap), popup.MoneyLabel.text);
+            popup.ClosePopup();
+            Engine.Step();
+        }
+    }
+
     [Fact] // job 22
     public void SavedLanguageIsTakenAtStart()
     {
@@ -46,6 +171,10 @@ public class HudTests
         Assert.Equal(HDCountryCode.JP, DM.m_eCountryCode);
         Assert.Equal("Font_JP", gm.m_WaveLabel.trueTypeFont.name);
         Assert.Equal("ui_clear", gm.WaveClearObject.GetComponent<UISprite>().spriteName);
+        // In Japanese the fairy gives tips from wave 6.
+        DM.m_nLastPlayWave = 6;
+        Engine.Run(30);
+        Assert.Equal("Upgrade your equipment with materials.", gm.SpeechBubble.GetComponentInChildren<UILabel>().text);
     }
 
     [Fact] // job 23
@@ -83,6 +212,32 @@ public class HudTests
         Assert.Contains("HDLogger value gem/gem_remain 1000", output.ToString());
     }
 
+    [Fact] // job 26
+    public void DebugButtonsSetMoneyGemsSpeedAndTheAiPlays()
+    {
+        GameMain gm = GameRun.Start();
+        gm.GameMoney1000Button();
+        Assert.Equal("50,020,000", gm.m_GoldCountLabel.text);
+        gm.GameWaveResetButton();
+        Assert.Equal("1,000", gm.m_MagicStoneCountLabel.text);
+        gm.GameSpeedResetButton();
+        Assert.Equal("게임속도 2.2X", gm.GameSpeedLabel.text);
+        gm.CheetButtonClick();
+        Assert.True(Open(PopupType.CheetPopup));
+
+        // The AI spends the gold on stats, then on skills, never past what is held.
+        gm.AutoAchievementCheck();
+        try
+        {
+            Engine.Run(6);
+            Assert.True(gm.AutoNextFlag && DM.m_nHeroAttLevel > 1 && DM.m_vHeroSkillData[0].nSkillLevel > 1);
+            Assert.InRange(DM.m_nGold, 0, 50020000);
+        }
+        finally { gm.AutoAchievementCheck(); }
+        gm.GameMoneyResetButton();
+        Assert.Equal("0", gm.m_GoldCountLabel.text);
+    }
+
     [Fact] // job 27
     public void NativeCallsReachTheirCallbacks()
     {
@@ -94,5 +249,49 @@ public class HudTests
         DraleRia.NativeManager.instance.GetPackageInstalled();
         Engine.Step();
         Assert.False(DM.mInstalledStores);
+    }
+
+    [Fact] // job 28
+    public void TabsPotionAndSpecialItems()
+    {
+        GameMain gm = GameRun.Start();
+        gm.ClickHideTab();
+        Assert.True(DM.m_bHideFlag);
+        gm.GotoStore();
+        Assert.False(DM.m_bHideFlag);
+        Assert.True(gm.StoreToggleObject.value);
+        Assert.Equal(ActiveTabType.Store, DM.m_eActiveTabType);
+        gm.ClickSkillStatButton();
+        Assert.Equal(ActiveTabType.Skill, DM.m_eActiveTabType);
+
+        // The potion: no gems does nothing; with gems it fills HP and the next one costs less.
+        UnitStat hero = DM.HeroManager[0].Stat;
+        hero.HP = hero.HPMax / 2;
+        gm.MagicPosionClick();
+        Assert.Equal(hero.HPMax / 2, hero.HP);
+        DM.AddMagicStone(5, false);
+        gm.MagicPosionClick();
+        Assert.Equal(hero.HPMax, hero.HP);
+        Assert.Equal(2, DM.m_nMagicStone);
+        Assert.Equal("x2", gm.PosionLabel.text);
+        Assert.Equal("33% off", gm.PosionDiscountLabel.text);
+
+        DM.m_vSpecialSkillItemList[SpecialSkillItemType.RichCat] = true;
+        gm.CheckSpecialSkillItemUI();
+        Assert.True(gm.RichCatSprites[0].activeSelf && gm.SpecialBuffParent.activeSelf);
+
+        // The back key: the exit popup and the pause; again: it closes; after the device's
+        // pause: the continue button goes.
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Assert.True(Open(PopupType.ExitPopup) && Time.timeScale == 0f);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Assert.False(Open(PopupType.ExitPopup) || Time.timeScale == 0f);
+        Engine.Pause(true);
+        Engine.Pause(false);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Assert.False(gm.ContinueButton.activeSelf || Time.timeScale == 0f);
     }
 }
