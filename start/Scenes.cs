@@ -23,6 +23,15 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => Engine.CreateSceneObject("GameMain").AddComponent<GameMain>());
+        SceneManager.Register("Game", () =>
+        {
+            GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
+            // The store tab lists its rows in GameMain's store grid; a row is a StoreCellObject.
+            StoreTabScript storeTab = Engine.CreateSceneObject("StoreTab").AddComponent<StoreTabScript>();
+            storeTab.ScrollGrid = main.StoreScrollGrid;
+            var storeCell = (GameObject)Resources.Load("Prefab/Cell/StoreCell");
+            storeCell.GetComponent<StoreCellObject>();
+            main.StoreScrollGrid.m_CellPrefab = storeCell;
+        });
     }
 }

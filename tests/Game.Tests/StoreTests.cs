@@ -1,0 +1,115 @@
+using System.Linq;
+using DefineEnum;
+using HDStore;
+using UnityEngine;
+using Xunit;
+
+// Jobs 13-15: the store tab's cells (0-5 cash, 10-14 buffs for gems, 15-19 buffs for an ad),
+// package popups and the buff timers, over the billing stand-in (unpaid) and the stand-in ad.
+[Collection("Engine")]
+public class StoreTests
+{
+    static StoreCellObject Cell(int i) { return GameObject.Find("StoreCell" + i).GetComponent<StoreCellObject>(); }
+
+    // As a tap does: the object's button is the one being clicked.
+    static void Click(Component target, System.Action click)
+    {
+        UIButton.current = target.GetComponent<UIButton>();
+        click();
+        UIButton.current = null;
+    }
+
+    static int Open(string popup) { return Engine.Objects.Count(g => g.name == popup && g.activeInHierarchy); }
+
+    [Fact]
+    public void GemBuffSpendsStonesAndRunsOutWithItsTime()
+    {
+        GameMain main = GameRun.Start();
+        DataManager dm = DataManager.instance;
+        dm.m_nMagicStone = 30;
+
+        Cell(13).BuyButtonClick();
+        Assert.Equal(10, dm.m_nMagicStone);
+        Assert.Equal(2f, dm.GameSpeed);
+        Engine.Step();
+        Assert.Equal("29:59", main.BuffButtonTimeLabel[(int)StoreBuffType.GameSpeed].text);
+
+        Cell(14).BuyButtonClick();
+        Assert.Equal(10, dm.m_nMagicStone);
+        Assert.False(dm.m_vStoreBuffData[(int)StoreBuffType.Gold].bUseFlag);
+        Assert.Equal(1, Open("GotoStorePopup"));
+
+        dm.m_vStoreBuffData[(int)StoreBuffType.GameSpeed].fTime = 1f;
+        Engine.Run(1.1f);
+        Assert.Equal("OFF", main.BuffButtonTimeLabel[(int)StoreBuffType.GameSpeed].text);
+        Assert.Equal(1.2f, dm.GameSpeed, 4);
+    }
+
+    [Fact]
+    public void CashPurchaseGrantsNothingUnlessPaid()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        int stones = dm.m_nMagicStone;
+
+        Click(Cell(0), Cell(0).BuyButtonClick);
+        Assert.True(StoreManager.instance.m_bNowBuyFlag);
+        Engine.Step();
+        Assert.Equal(stones, dm.m_nMagicStone);
+        Assert.Equal(1, Open("TextPopup"));
+        Assert.False(StoreManager.instance.m_bNowBuyFlag);
+        Assert.False(Indicator.instance.m_bIndicatorFlag);
+        Assert.False(dm.AdPlayFlag);
+
+        BillingStore.PayNextPurchase();
+        Click(Cell(1), Cell(1).BuyButtonClick);
+        Engine.Step();
+        Assert.Equal(stones + dm.vStoreCashInfo[1].nRewardMagicStone, dm.m_nMagicStone);
+    }
+
+    [Fact]
+    public void AdBonusTimeCountsFromTheSecondAdOfOneRun()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        int gold = (int)StoreBuffType.Gold, bonus = CommonHeader.GetInstance().AddBuffTime[gold];
+
+        dm.UseBuffItem(StoreBuffType.Gold, 100, true);
+        dm.UseBuffItem(StoreBuffType.Gold, 100, true);
+        dm.UseBuffItem(StoreBuffType.Gold, 100, false);
+        Assert.Equal(300 + bonus, dm.m_vStoreBuffData[gold].fTime, 1);
+
+        dm.m_vStoreBuffData[gold].fTime = 0.5f;
+        Engine.Run(1f);
+        dm.UseBuffItem(StoreBuffType.Gold, 100, true);
+        Assert.Equal(100, dm.m_vStoreBuffData[gold].fTime, 1);
+    }
+
+    [Fact]
+    public void PackageOffersFollowEquipmentLevelAndWhatIsOwned()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+
+        Assert.Equal(-1, dm.GetPackageProduct(6));
+        Assert.Equal(0, dm.GetPackageProduct(7));
+        Assert.Equal(3, dm.GetPackageProduct(70));
+        dm.vPackageProductData[3].bPackageBuyFlag = true;
+        Assert.Equal(2, dm.GetPackageProduct(70));
+
+        Assert.True(dm.GetFairyPackageBuyPossible());
+        dm.vAttackerFairyInfo[1].ePurchaseState = FairyState.Open;
+        Assert.True(dm.GetFairyPackageBuyPossible());
+        dm.vHealerFairyInfo[1].ePurchaseState = FairyState.Use;
+        Assert.False(dm.GetFairyPackageBuyPossible());
+
+        Assert.True(dm.GetSpecialFairyPackageBuyPossible(SpecialSkillItemType.RichCat));
+        dm.m_vSpecialSkillItemList[SpecialSkillItemType.RichCat] = true;
+        Assert.False(dm.GetSpecialFairyPackageBuyPossible(SpecialSkillItemType.RichCat));
+
+        dm.TotalPlayTime = 599;
+        Assert.False(dm.GetPackagePopupActivePossible());
+        dm.TotalPlayTime = 600;
+        Assert.True(dm.GetPackagePopupActivePossible());
+    }
+}
