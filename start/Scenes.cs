@@ -20,18 +20,44 @@ public static class Scenes
     public static void Register()
     {
         foreach (var (field, length) in GameMainArrays) Engine.SceneArrayLengths["GameMain." + field] = length;
+        // The treasure box prefab opens when tapped.
+        ((GameObject)Resources.Load("Prefab/Object/Treasure")).GetComponent<TreasureBox>();
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
         SceneManager.Register("Game", () =>
         {
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
-            // The store tab lists its rows in GameMain's store grid; a row is a StoreCellObject.
-            StoreTabScript storeTab = Engine.CreateSceneObject("StoreTab").AddComponent<StoreTabScript>();
-            storeTab.ScrollGrid = main.StoreScrollGrid;
-            var storeCell = (GameObject)Resources.Load("Prefab/Cell/StoreCell");
-            storeCell.GetComponent<StoreCellObject>();
-            main.StoreScrollGrid.m_CellPrefab = storeCell;
+            WaveEndSigns(main);
+            StoreTab(main);
         });
+    }
+
+    // The store tab lists its rows in GameMain's store grid; a row is a StoreCellObject.
+    static void StoreTab(GameMain main)
+    {
+        StoreTabScript storeTab = Engine.CreateSceneObject("StoreTab").AddComponent<StoreTabScript>();
+        storeTab.ScrollGrid = main.StoreScrollGrid;
+        var storeCell = (GameObject)Resources.Load("Prefab/Cell/StoreCell");
+        storeCell.GetComponent<StoreCellObject>();
+        main.StoreScrollGrid.m_CellPrefab = storeCell;
+    }
+
+    // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
+    // until a wave is won, the revival buttons until it is lost.
+    static void WaveEndSigns(GameMain main)
+    {
+        Nest(main.WaveClearObject);
+        Nest(main.PerfectClearObject, main.PerfectWaveCount);
+        Nest(main.RevivalToAdButton, main.RevivalTextLabel, main.RevivalToAdLabel1, main.RevivalToAdLabel2);
+        Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
+        Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
+        Nest(main.PrevWaveButton, main.PreWaveButtonLebel, main.PreWaveTimeLabel);
+    }
+
+    static void Nest(GameObject button, params UILabel[] labels)
+    {
+        foreach (UILabel label in labels) label.transform.parent = button.transform;
+        button.SetActive(false);
     }
 }
