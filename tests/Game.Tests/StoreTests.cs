@@ -68,6 +68,43 @@ public class StoreTests
     }
 
     [Fact]
+    public void AdBuffStartsWhenTheAdEnds()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+
+        Cell(17).BuyButtonClick();
+        Assert.True(dm.AdPlayFlag);
+        Engine.Step();
+        Assert.False(dm.AdPlayFlag);
+        Assert.True(dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].bUseFlag);
+        Assert.Equal(dm.vStoreBuffInfo[7].nTime, dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].fTime, 0);
+    }
+
+    [Fact]
+    public void PackagePurchaseGrantsNothingUnlessPaid()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        var popup = HDPopup.PopupManager.instance.CreatePopup(PopupType.PackagePopup).GetComponent<PackagePopup>();
+        popup.PackageSetting(dm.vPackageProductData[(int)PackageProductType.FairyPackage2]);
+        long gold = dm.m_nGold;
+
+        Click(popup, popup.BuyPackage);
+        Engine.Step();
+        Assert.Equal(gold, dm.m_nGold);
+        Assert.Equal(1, Open("TextPopup"));
+        Assert.Equal(1, Open("PackagePopup"));
+
+        BillingStore.PayNextPurchase();
+        Click(popup, popup.BuyPackage);
+        Engine.Step();
+        Assert.Equal(gold + 500000, dm.m_nGold);
+        Assert.True(dm.m_vStoreBuffData[(int)StoreBuffType.AutoSword].bUseFlag);
+    }
+
+
+    [Fact]
     public void AdBonusTimeCountsFromTheSecondAdOfOneRun()
     {
         GameRun.Start();
@@ -83,6 +120,25 @@ public class StoreTests
         Engine.Run(1f);
         dm.UseBuffItem(StoreBuffType.Gold, 100, true);
         Assert.Equal(100, dm.m_vStoreBuffData[gold].fTime, 1);
+    }
+
+    [Fact]
+    public void OutsideKoreaEachBuffsAdWaitsItsOwnLimit()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        dm.m_eCountryCode = HDCountryCode.US;
+
+        Cell(16).BuyButtonClick();
+        Engine.Step();
+        Assert.Equal(60, dm.m_vStoreBuffData[(int)StoreBuffType.AutoSword].fTime, 0);
+
+        Cell(16).BuyButtonClick();
+        Assert.False(dm.AdPlayFlag);
+        Assert.Equal("Next ad in 10 min 0 s.", GameObject.Find("TextPopup").transform.FindChild("TextLabel").GetComponent<UILabel>().text);
+
+        Cell(18).BuyButtonClick();
+        Assert.True(dm.AdPlayFlag);
     }
 
     [Fact]
