@@ -30,6 +30,8 @@ public static class Scenes
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
             WaveEndSigns(main);
             StoreTab(main);
+            // The ad listener GameMain names to AppLovin.
+            Engine.CreateSceneObject("AppLovinReceive").AddComponent<AdsManager>();
         });
     }
 

@@ -4,8 +4,9 @@ using HDStore;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-15: the store tab's cells (0-5 cash, 10-14 buffs for gems, 15-19 buffs for an ad),
-// package popups and the buff timers, over the billing stand-in (unpaid) and the stand-in ad.
+// Jobs 13-15: the store tab's cells (0-5 cash, 10-14 buffs for gems, 15-19 buffs for an ad, 20
+// materials for an ad), package popups and the buff timers, over the billing stand-in (unpaid)
+// and the stand-in ad.
 [Collection("Engine")]
 public class StoreTests
 {
@@ -72,6 +73,8 @@ public class StoreTests
     {
         GameRun.Start();
         DataManager dm = DataManager.instance;
+        Cell(20).BuyButtonClick();
+        Engine.Step();
 
         Cell(17).BuyButtonClick();
         Assert.True(dm.AdPlayFlag);
