@@ -4,10 +4,11 @@
 
 namespace DefineEnum
 {
-    // ORDER MATTERS: values = achievement index in Data/Achievement and save file; (AchievementConditionType)int casts in DataManager.3/.7; index 11 special-cased in ReadAchievementData.
+    // ORDER MATTERS: values = achievement index in Data/Achievement and save file; (AchievementConditionType)int casts in DataManager.3/.7.
+    // ReadAchievementData reads index 11's maximum in units of 10000: the gold total, so GetTotalGold = 11.
     public enum AchievementConditionType
     {
-        GetTotalGold,
+        SkillUpgrade,
         BuyMagicStone,
         TotalPlayTime,
         AchievementClear,
@@ -18,7 +19,7 @@ namespace DefineEnum
         GetTreasureBox,
         BuyEquipment,
         MonsterKill,
-        SkillUpgrade,
+        GetTotalGold,
         SkillUse,
         TouchHeal,
         WatchAD,
@@ -333,6 +334,7 @@ namespace DefineEnum
         GoldBuyPopup,
         CouponTextPopup,
         AppUpdatePopup,
+        MissionRewardPopup,
     }
     // ORDER MATTERS: Max is a loop bound, (RuneType)i casts, rune type read as Int32 from Data/Rune, save file by index. Order S,C,E,A,H inferred from consistent listing order, not proven.
     public enum RuneType

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 using DefineEnum;
 
 /// <summary>
 /// The tutorial: starting a part shows its text; ending it records the part as done in
-/// DataManager.m_bTutorialProgress, which the save keeps.
+/// DataManager.m_bTutorialProgress, which the save keeps, so GameMain does not start it again.
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
@@ -27,32 +28,31 @@ public class TutorialManager : MonoBehaviour
     }
 
     public TutorialType CharacterUpgradeType;
-    UILabel m_TutorialLabel;
+    readonly Dictionary<TutorialType, UILabel> m_vTutorialLabel = new Dictionary<TutorialType, UILabel>();
 
-    UILabel TutorialLabel
-    {
-        get
-        {
-            if (m_TutorialLabel == null)
-            {
-                var labelObject = new GameObject("TutorialLabel");
-                labelObject.transform.parent = transform;
-                m_TutorialLabel = labelObject.AddComponent<UILabel>();
-                HDTextLanguage.TextManager.instance.SetFont(m_TutorialLabel);
-            }
-            return m_TutorialLabel;
-        }
-    }
-
+    /// <summary>Shows the part's own text, beside any other part still showing.</summary>
     public void TutorialStart(TutorialType type)
     {
-        TutorialLabel.text = HDTextLanguage.TextManager.instance.GetText("Tutorial_" + type);
-        TutorialLabel.gameObject.SetActive(true);
+        UILabel label;
+        if (!m_vTutorialLabel.TryGetValue(type, out label) || label == null)
+        {
+            var labelObject = new GameObject("Tutorial_" + type);
+            labelObject.transform.parent = transform;
+            label = labelObject.AddComponent<UILabel>();
+            HDTextLanguage.TextManager.instance.SetFont(label);
+            m_vTutorialLabel[type] = label;
+        }
+        label.text = HDTextLanguage.TextManager.instance.GetText("Tutorial_" + type);
+        label.gameObject.SetActive(true);
     }
 
+    /// <summary>Records the part as done and hides its text. The callers all pass false for flag,
+    /// and nothing tells what true would do, so it is not used.</summary>
     public void TutorialEnd(TutorialType type, bool flag)
     {
         DataManager.instance.m_bTutorialProgress[(int)type] = true;
-        TutorialLabel.gameObject.SetActive(false);
+        UILabel label;
+        if (m_vTutorialLabel.TryGetValue(type, out label) && label != null)
+            label.gameObject.SetActive(false);
     }
 }

@@ -23,6 +23,12 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => Engine.CreateSceneObject("GameMain").AddComponent<GameMain>());
+        SceneManager.Register("Game", () =>
+        {
+            GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
+            // The story tab's row prefab.
+            ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
+            main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
+        });
     }
 }

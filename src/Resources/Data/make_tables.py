@@ -116,8 +116,8 @@ table('Fairy_Upgrade', [i32(n, t, f, lv, 100 * lv, 10 * lv) for n, (t, f, lv) in
     (t, f, lv) for t in (1, 0) for f in (1, 2, 3) for lv in range(1, 6))])
 
 # Data/Achievement: three steps per AchievementConditionType (index = enum value), reward in
-# magic stones. The code reads index 11's maximum in units of 10000.
-ACHIEVEMENTS = [('Gold Hoarder', 'Collect gold.', [50000, 200000, 1000000]),
+# magic stones. The code reads index 11's (GetTotalGold) maximum in units of 10000.
+ACHIEVEMENTS = [('Scholar', 'Upgrade skills.', [1, 2, 3]),
                 ('Stone Buyer', 'Buy magic stones.', [100, 500, 1000]),
                 ('Veteran', 'Play for a while (seconds).', [300, 1800, 3600]),
                 ('Achiever', 'Clear achievements.', [5, 10, 20]),
@@ -128,7 +128,7 @@ ACHIEVEMENTS = [('Gold Hoarder', 'Collect gold.', [50000, 200000, 1000000]),
                 ('Treasure Hunter', 'Open treasure boxes.', [1, 10, 30]),
                 ('Smith', 'Upgrade equipment.', [1, 10, 30]),
                 ('Hunter', 'Defeat monsters.', [50, 500, 2000]),
-                ('Scholar', 'Upgrade skills.', [1, 2, 3]),
+                ('Gold Hoarder', 'Collect gold.', [5, 20, 100]),  # x10000 gold
                 ('Caster', 'Use skills.', [10, 100, 500]),
                 ('Healer', 'Heal by touch.', [100, 1000, 5000]),
                 ('Viewer', 'Watch ads.', [1, 5, 20]),
@@ -382,6 +382,9 @@ TabText_Store = Store
 TabText_Story = Story
 TreasurePopup_ButtonText2 = Watch ad
 StoryPopupTitle = Story
+StoryCell_Bonus = Gold +{0}%
+StoryCell_Complete = Completed
+StoryCell_CompleteButton = Complete the chapter
 Tutorial_NextStage = Tap Next to go on to the next wave.
 Tutorial_Part1 = Monsters are coming! Defend the hero.
 Tutorial_Part2_2 = Hide the tabs to see the whole field.
