@@ -1137,7 +1137,7 @@ public bool SkillUpgrade (int index, int level)
 
     public void AchievementCreateMagicStone (int stone, GameObject parentObject)
     {
-        StartCoroutine (TimeGapCreateCoin (0.08f, stone, parentObject, false, DefineEnum.CoinGetType.Achievement));
+        StartCoroutine (TimeGapCreateCoin (0.08f, stone, parentObject, true, DefineEnum.CoinGetType.Achievement));
     }
 
     public void CreateCoin (int Gold, GameObject parentObject, DefineEnum.CoinGetType type)

@@ -117,7 +117,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             CoinObjects.transform.parent = GM.NGUICoinParent;
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
-            CoinTemp.Init(type, false);
+            CoinTemp.Init(type, magicstone);
             CoinTemp.m_fGold = GoldCreateCount == 0 ? gold : (float)gold / (float)GoldCreateCount;
             Backup -= (int)CoinTemp.m_fGold;
 
@@ -141,7 +141,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             CoinObjects.transform.parent = GM.NGUICoinParent;
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
-            CoinTemp.Init(type, false);
+            CoinTemp.Init(type, magicstone);
             CoinTemp.m_fGold = Backup;
 
 

@@ -192,7 +192,6 @@ public class MonsterObject : MonoBehaviour
         DM.AddMonsterKill(m_StatData.nIndex);
         DM.m_nMonsterKillScore++;
         DM.UpAddAchievementCount(AchievementConditionType.MonsterKill);
-        DM.AddSpecialMissionValue(SpecialMissionType.MonsterHunt, 1);
         if (bBossMonsterFlag)
             DM.AddSpecialMissionValue(SpecialMissionType.BossHunt, 1);
 

@@ -8,38 +8,80 @@ using Xunit;
 [Collection("Engine")]
 public class StoryTests
 {
-    static string Toast()
+    // The text of the live object's label after this frame's destroys (a toast or a tab row
+    // replaced this frame is gone).
+    static string Text(string name)
     {
         Engine.Step();
-        GameObject toast = Engine.Objects.FirstOrDefault(g => g.name == "Toast");
-        return toast == null ? null : toast.transform.FindChild("TextLabel").GetComponent<UILabel>().text;
+        GameObject go = Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        return go == null ? null : go.GetComponentInChildren<UILabel>().text;
     }
 
-    static bool Shown(string name)
+    // Job 10: the chapter's wanted kills fill its row on the story tab (up to its count); once
+    // completed, its 5% bonus is added to later gold.
+    [Fact]
+    public void StoryChapterCountsKillsAndPaysItsBonus()
     {
-        return Engine.Objects.Any(g => g.name == name && g.activeInHierarchy);
+        GameMain main = GameRun.Start();
+        DataManager dm = DataManager.instance;
+        for (int i = 0; i < 12; i++) dm.AddMonsterKill(1);
+        main.StoryTabObject.AddList();
+        Assert.Equal("Wanted monsters defeated 10/10", Text("CountLabel"));
+
+        dm.m_nLastPlayWave = 11;
+        dm.Storyinitialize();
+        main.StoryTabObject.AddList();
+        Assert.Equal("Complete the chapter", Text("CompleteLabel"));
+        dm.CompeleteStory(0);
+        long gold = dm.m_nGold;
+        dm.AddGold(30);
+        Assert.Equal(gold + 31, dm.m_nGold);
     }
 
-    // Job 12: the hunt mission toasts at 50% and 100%, its claim pays 1000 gold in a reward
-    // toast that fades away, and the next mission begins.
+    // Job 11: a reached achievement is paid in gems flying in by the auto button, and the
+    // chain's next step begins.
+    [Fact]
+    public void AchievementPaysGemsAndStartsItsNextStep()
+    {
+        GameMain main = GameRun.Start();
+        DataManager dm = DataManager.instance;
+        dm.UpAddAchievementCount(AchievementConditionType.Death);
+        Assert.Equal("\"Fallen\" complete!", GameRun.Label("AchievementPopLabel"));
+        long gold = dm.m_nGold;
+        main.AutoAchievementButtonClick();
+        Engine.Run(3);
+        Assert.Equal(gold, dm.m_nGold);
+        Assert.Equal(5, dm.m_nMagicStone);
+        Assert.Equal(2, dm.m_vAchievementData[AchievementConditionType.Death].nOrder);
+        Assert.Equal(10, dm.m_vAchievementData[AchievementConditionType.Death].nRewardConditionCountMax);
+    }
+
+    // Job 12: the hunt mission counts each kill of wave play once, toasts at 50% and 100%; its
+    // claim pays 1000 gold in a reward toast that fades away, and the next mission begins.
     [Fact]
     public void SpecialMissionToastsAndPays()
     {
-        GameRun.Start();
+        GameMain main = GameRun.Start();
         DataManager dm = DataManager.instance;
+        Engine.Run(2);
+        Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
         dm.m_nLastPlayWave = 7;
+        main.ReTryButtonProcess();
+        for (int f = 0; f < 60 * 30 && dm.m_nMonsterKillScore < 3; f++) Engine.Step();
+        Assert.Equal(3, dm.nNowMissionCompleteValue);
+
+        for (int i = 0; i < 12; i++) dm.UpAddAchievementCount(AchievementConditionType.MonsterKill);
+        Assert.Equal("Hunt mission 50% done", Text("Toast"));
         for (int i = 0; i < 15; i++) dm.UpAddAchievementCount(AchievementConditionType.MonsterKill);
-        Assert.Equal("Hunt mission 50% done", Toast());
-        for (int i = 0; i < 15; i++) dm.UpAddAchievementCount(AchievementConditionType.MonsterKill);
-        Assert.Equal("Hunt mission 100% done", Toast());
+        Assert.Equal("Hunt mission 100% done", Text("Toast"));
 
         long gold = dm.m_nGold;
         dm.GetSpecialMissionReward();
         Assert.Equal(gold + 1000, dm.m_nGold);
         Assert.Equal(1, dm.nNowMissionIndex);
-        Assert.True(Shown("MissionRewardPopup"));
+        Assert.Equal("1000 received", Text("MissionRewardPopup"));
         Engine.Run(2);
-        Assert.False(Shown("MissionRewardPopup"));
+        Assert.Null(Text("MissionRewardPopup"));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -49,19 +91,19 @@ public class StoryTests
     {
         string folder = GameRun.NewSaveFolder();
         GameRun.Start(folder);
-        Assert.True(Shown("Tutorial_Part1"));
+        Assert.Equal("Monsters are coming! Defend the hero.", Text("Tutorial_Part1"));
         TutorialManager.instance.TutorialEnd(TutorialType.Part1, false);
-        Assert.False(Shown("Tutorial_Part1"));
+        Assert.Null(Text("Tutorial_Part1"));
         Engine.Quit();
 
         GameRun.Start(folder);
-        Assert.False(Shown("Tutorial_Part1"));
+        Assert.Null(Text("Tutorial_Part1"));
     }
 
-    // Missions count nothing before wave 7 nor in boss mode; a claim before the count is full
-    // pays nothing.
+    // Nothing counts in boss mode, missions nothing before wave 7; a claim before the count is
+    // full pays nothing.
     [Fact]
-    public void MissionCountsFromWaveSevenOutsideBoss()
+    public void NothingCountsBeforeWaveSevenOrInBossMode()
     {
         GameRun.Start();
         DataManager dm = DataManager.instance;
@@ -71,11 +113,35 @@ public class StoryTests
         dm.m_nLastPlayWave = 7;
         dm.eGameMode = GameMode.Boss;
         dm.AddSpecialMissionValue(SpecialMissionType.MonsterHunt, 20);
+        dm.AddMonsterKill(1);
         Assert.Equal(0, dm.nNowMissionCompleteValue);
+        Assert.Equal(0, dm.m_vStoryData[0].nWantedNowCount);
+
         dm.eGameMode = GameMode.Single;
         dm.AddSpecialMissionValue(SpecialMissionType.MonsterHunt, 14);
-        Assert.Null(Toast());
+        Assert.Null(Text("Toast"));
         dm.GetSpecialMissionReward();
         Assert.Equal(0, dm.nNowMissionIndex);
+    }
+
+    // Story bonuses add up; a count past later steps claims them all and ends the chain; the
+    // gold chain's steps are in units of 10000.
+    [Fact]
+    public void BonusesSumAndChainsRunToTheirEnd()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        Assert.Equal(50000, dm.m_vAchievementData[AchievementConditionType.GetTotalGold].nRewardConditionCountMax);
+        for (int i = 0; i < 50; i++) dm.UpAddAchievementCount(AchievementConditionType.Death);
+        dm.GetCompleteAchievement(null, false);
+        Assert.Equal(5 + 10 + 15, dm.m_nMagicStone);
+        Assert.True(dm.GetAchievementCompleteFlag(AchievementConditionType.Death));
+        Assert.Equal(2, dm.m_nAchievementCompleteCount);
+
+        dm.m_nLastPlayWave = 21;
+        dm.Storyinitialize();
+        dm.CompeleteStory(0);
+        dm.CompeleteStory(1);
+        Assert.Equal(10f, dm.StoryGoldBonus(), 3);
     }
 }
