@@ -28,9 +28,28 @@ public static class Scenes
         SceneManager.Register("Game", () =>
         {
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
+            WaveEndSigns(main);
             // The story tab's row prefab.
             ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
             main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
         });
+    }
+
+    // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
+    // until a wave is won, the revival buttons until it is lost.
+    static void WaveEndSigns(GameMain main)
+    {
+        Nest(main.WaveClearObject);
+        Nest(main.PerfectClearObject, main.PerfectWaveCount);
+        Nest(main.RevivalToAdButton, main.RevivalTextLabel, main.RevivalToAdLabel1, main.RevivalToAdLabel2);
+        Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
+        Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
+        Nest(main.PrevWaveButton, main.PreWaveButtonLebel, main.PreWaveTimeLabel);
+    }
+
+    static void Nest(GameObject button, params UILabel[] labels)
+    {
+        foreach (UILabel label in labels) label.transform.parent = button.transform;
+        button.SetActive(false);
     }
 }
