@@ -650,7 +650,7 @@ public partial class DataManager : MonoBehaviour
 
         // Also true when the current special mission is complete, so the achievement button covers
         // missions too.
-        if (nNowMissionCompleteValue >= m_vSpecialMissionList[nNowMissionIndex].nMissionCompleteValue)
+        if (GetPossibleSpecialMission() && nNowMissionCompleteValue >= m_vSpecialMissionList[nNowMissionIndex].nMissionCompleteValue)
             return true;
 
         return false;

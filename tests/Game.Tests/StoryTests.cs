@@ -101,7 +101,7 @@ public class StoryTests
     }
 
     // Nothing counts in boss mode, missions nothing before wave 7; a claim before the count is
-    // full pays nothing.
+    // full pays nothing; after the last mission's claim the waves go on.
     [Fact]
     public void NothingCountsBeforeWaveSevenOrInBossMode()
     {
@@ -122,6 +122,12 @@ public class StoryTests
         Assert.Null(Text("Toast"));
         dm.GetSpecialMissionReward();
         Assert.Equal(0, dm.nNowMissionIndex);
+
+        dm.nNowMissionIndex = dm.m_vSpecialMissionList.Count - 1;
+        dm.AddSpecialMissionValue(SpecialMissionType.BossHunt, 1);
+        dm.GetSpecialMissionReward();
+        Assert.Equal(dm.m_vSpecialMissionList.Count, dm.nNowMissionIndex);
+        dm.GameResetDataInit();
     }
 
     // Story bonuses add up; a count past later steps claims them all and ends the chain; the
