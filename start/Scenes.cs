@@ -29,6 +29,9 @@ public static class Scenes
         {
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
             WaveEndSigns(main);
+            // The story tab's row prefab.
+            ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
+            main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
             StoreTab(main);
             // The ad listener GameMain names to AppLovin.
             Engine.CreateSceneObject("AppLovinReceive").AddComponent<AdsManager>();
