@@ -46,6 +46,8 @@ public static class Scenes
         var storeCell = (GameObject)Resources.Load("Prefab/Cell/StoreCell");
         storeCell.GetComponent<StoreCellObject>();
         main.StoreScrollGrid.m_CellPrefab = storeCell;
+        // Each buff button's offer to extend it by an ad holds its label and shows near the end.
+        for (int i = 0; i < main.BuffAddPopup.Length; i++) Nest(main.BuffAddPopup[i], main.BuffAddPopupLabel[i]);
     }
 
     // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
