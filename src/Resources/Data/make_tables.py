@@ -210,7 +210,7 @@ table('Store_Buff', [
        if i < 5 else key('StoreBuff_AdText_%d' % (i % 5), '%s for {0} minutes.' % BUFFS[i % 5]))
     for i in range(10)])
 
-# Data/Fairy: five of each FairyType; fairy 0 is in use from the start. Skill = FairyAbilityType:
+# Data/Fairy: six of each FairyType (package 6 gives fairy 5); fairy 0 is in use from the start. Skill = FairyAbilityType:
 # 0 Revival (attacker: critical sword hits), 1 AddHeal10Percent (healer: heal + level %),
 # 2 AutoHeal (attacker: auto attack). index, type, fairy index, skill, name, skill text, price
 FAIRIES = [(0, 'Sprout', 1, 'A small friend who cheers you on.', 0),
@@ -218,12 +218,14 @@ FAIRIES = [(0, 'Sprout', 1, 'A small friend who cheers you on.', 0),
            (0, 'Blaze', 2, 'Attacks by itself.', 200),
            (0, 'Storm', 0, 'Sword energy can hit critically.', 300),
            (0, 'Comet', 2, 'Attacks by itself.', 500),
+           (0, 'Nova', 0, 'Sword energy can hit critically.', 800),
            (1, 'Dew', 1, 'A small friend who cheers you on.', 0),
            (1, 'Bloom', 1, 'Touch heals heal more.', 100),
            (1, 'Angel', 0, 'Lets you rise again.', 200),
            (1, 'Spring', 2, 'Heals by itself.', 300),
-           (1, 'Aurora', 2, 'Heals by itself.', 500)]
-table('Fairy', [i32(i, t, i % 5, skill) + key('Fairy_Name_%d' % i, name) + key('Fairy_Skill_%d' % i, text) + i32(price)
+           (1, 'Aurora', 2, 'Heals by itself.', 500),
+           (1, 'Halo', 1, 'Touch heals heal more.', 800)]
+table('Fairy', [i32(i, t, i % 6, skill) + key('Fairy_Name_%d' % i, name) + key('Fairy_Skill_%d' % i, text) + i32(price)
                 for i, (t, name, skill, text, price) in enumerate(FAIRIES)])
 
 # Data/PlayReward: index, play seconds, PlayRewardType, count (seconds for buffs)
