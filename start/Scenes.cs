@@ -25,12 +25,35 @@ public static class Scenes
 
         SceneManager.Register("Logo", () => Engine.CreateSceneObject("LogoManager").AddComponent<LogoManager>());
         SceneManager.Register("Title", () => Engine.CreateSceneObject("TitleManager").AddComponent<TitleManager>());
-        SceneManager.Register("Game", () => PauseAndBossSigns(WaveEndSigns(Engine.CreateSceneObject("GameMain").AddComponent<GameMain>())));
+        SceneManager.Register("Game", () =>
+        {
+            GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
+            WaveEndSigns(main);
+            PauseAndBossSigns(main);
+            // The story tab's row prefab.
+            ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
+            main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
+            StoreTab(main);
+            // The ad listener GameMain names to AppLovin.
+            Engine.CreateSceneObject("AppLovinReceive").AddComponent<AdsManager>();
+        });
+    }
+
+    // The store tab lists its rows in GameMain's store grid; a row is a StoreCellObject.
+    static void StoreTab(GameMain main)
+    {
+        StoreTabScript storeTab = Engine.CreateSceneObject("StoreTab").AddComponent<StoreTabScript>();
+        storeTab.ScrollGrid = main.StoreScrollGrid;
+        var storeCell = (GameObject)Resources.Load("Prefab/Cell/StoreCell");
+        storeCell.GetComponent<StoreCellObject>();
+        main.StoreScrollGrid.m_CellPrefab = storeCell;
+        // Each buff button's offer to extend it by an ad holds its label and shows near the end.
+        for (int i = 0; i < main.BuffAddPopup.Length; i++) Nest(main.BuffAddPopup[i], main.BuffAddPopupLabel[i]);
     }
 
     // The signs of a wave's end hold their labels and are hidden until it comes: the clear signs
     // until a wave is won, the revival buttons until it is lost.
-    static GameMain WaveEndSigns(GameMain main)
+    static void WaveEndSigns(GameMain main)
     {
         Nest(main.WaveClearObject);
         Nest(main.PerfectClearObject, main.PerfectWaveCount);
@@ -38,7 +61,6 @@ public static class Scenes
         Nest(main.RevivalToMagicStoneButton, main.RevivalToMagicTextLabel2, main.RevivalToMagicStoneLabel1, main.RevivalToMagicStoneLabel2);
         Nest(main.FreeRevivalButton, main.FreeRevivalLabel);
         Nest(main.PrevWaveButton, main.PreWaveButtonLebel, main.PreWaveTimeLabel);
-        return main;
     }
 
     // Hidden until they are needed: the continue button until the game comes back from a pause,

@@ -32,7 +32,7 @@ public class HudTests
     {
         GameMain gm = GameRun.Start();
         gm.ClickBossStageButton();
-        Assert.Equal("The boss stage opens at wave 21.", GameRun.Label("TextLabel"));
+        Assert.Equal("The boss stage opens at wave 21.", GameObject.Find("Toast").transform.FindChild("TextLabel").GetComponent<UILabel>().text);
         Assert.False(Open(PopupType.BossStagePopup));
 
         DM.m_nLastPlayWave = DM.m_nNowWave = 21;

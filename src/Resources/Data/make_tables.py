@@ -116,8 +116,8 @@ table('Fairy_Upgrade', [i32(n, t, f, lv, 100 * lv, 10 * lv) for n, (t, f, lv) in
     (t, f, lv) for t in (1, 0) for f in (1, 2, 3) for lv in range(1, 6))])
 
 # Data/Achievement: three steps per AchievementConditionType (index = enum value), reward in
-# magic stones. The code reads index 11's maximum in units of 10000.
-ACHIEVEMENTS = [('Gold Hoarder', 'Collect gold.', [50000, 200000, 1000000]),
+# magic stones. The code reads index 11's (GetTotalGold) maximum in units of 10000.
+ACHIEVEMENTS = [('Scholar', 'Upgrade skills.', [1, 2, 3]),
                 ('Stone Buyer', 'Buy magic stones.', [100, 500, 1000]),
                 ('Veteran', 'Play for a while (seconds).', [300, 1800, 3600]),
                 ('Achiever', 'Clear achievements.', [5, 10, 20]),
@@ -128,7 +128,7 @@ ACHIEVEMENTS = [('Gold Hoarder', 'Collect gold.', [50000, 200000, 1000000]),
                 ('Treasure Hunter', 'Open treasure boxes.', [1, 10, 30]),
                 ('Smith', 'Upgrade equipment.', [1, 10, 30]),
                 ('Hunter', 'Defeat monsters.', [50, 500, 2000]),
-                ('Scholar', 'Upgrade skills.', [1, 2, 3]),
+                ('Gold Hoarder', 'Collect gold.', [5, 20, 100]),  # x10000 gold
                 ('Caster', 'Use skills.', [10, 100, 500]),
                 ('Healer', 'Heal by touch.', [100, 1000, 5000]),
                 ('Viewer', 'Watch ads.', [1, 5, 20]),
@@ -210,7 +210,7 @@ table('Store_Buff', [
        if i < 5 else key('StoreBuff_AdText_%d' % (i % 5), '%s for {0} minutes.' % BUFFS[i % 5]))
     for i in range(10)])
 
-# Data/Fairy: five of each FairyType; fairy 0 is in use from the start. Skill = FairyAbilityType:
+# Data/Fairy: six of each FairyType (package 6 gives fairy 5); fairy 0 is in use from the start. Skill = FairyAbilityType:
 # 0 Revival (attacker: critical sword hits), 1 AddHeal10Percent (healer: heal + level %),
 # 2 AutoHeal (attacker: auto attack). index, type, fairy index, skill, name, skill text, price
 FAIRIES = [(0, 'Sprout', 1, 'A small friend who cheers you on.', 0),
@@ -218,12 +218,14 @@ FAIRIES = [(0, 'Sprout', 1, 'A small friend who cheers you on.', 0),
            (0, 'Blaze', 2, 'Attacks by itself.', 200),
            (0, 'Storm', 0, 'Sword energy can hit critically.', 300),
            (0, 'Comet', 2, 'Attacks by itself.', 500),
+           (0, 'Nova', 0, 'Sword energy can hit critically.', 800),
            (1, 'Dew', 1, 'A small friend who cheers you on.', 0),
            (1, 'Bloom', 1, 'Touch heals heal more.', 100),
            (1, 'Angel', 0, 'Lets you rise again.', 200),
            (1, 'Spring', 2, 'Heals by itself.', 300),
-           (1, 'Aurora', 2, 'Heals by itself.', 500)]
-table('Fairy', [i32(i, t, i % 5, skill) + key('Fairy_Name_%d' % i, name) + key('Fairy_Skill_%d' % i, text) + i32(price)
+           (1, 'Aurora', 2, 'Heals by itself.', 500),
+           (1, 'Halo', 1, 'Touch heals heal more.', 800)]
+table('Fairy', [i32(i, t, i % 6, skill) + key('Fairy_Name_%d' % i, name) + key('Fairy_Skill_%d' % i, text) + i32(price)
                 for i, (t, name, skill, text, price) in enumerate(FAIRIES)])
 
 # Data/PlayReward: index, play seconds, PlayRewardType, count (seconds for buffs)
@@ -383,6 +385,9 @@ TabText_Store = Store
 TabText_Story = Story
 TreasurePopup_ButtonText2 = Watch ad
 StoryPopupTitle = Story
+StoryCell_Bonus = Gold +{0}%
+StoryCell_Complete = Completed
+StoryCell_CompleteButton = Complete the chapter
 Tutorial_NextStage = Tap Next to go on to the next wave.
 Tutorial_Part1 = Monsters are coming! Defend the hero.
 Tutorial_Part2_2 = Hide the tabs to see the whole field.
