@@ -888,7 +888,7 @@ public bool SkillUpgrade (int index, int level)
 
                     CoinObjects.SetActive (true);
                     CoinObject CoinTemp = CoinObjects.GetComponent <CoinObject> ();
-                    CoinTemp.Init (DefineEnum.CoinGetType.None, true);
+                    CoinTemp.Init (DefineEnum.CoinGetType.None, false);
                     CoinTemp.m_fGold = (float)Gold / (float)GoldCreateCount;
                     CoinObjects.transform.parent = CoinParent;
                     CoinObjects.transform.localScale = new Vector3 (0.21f, 0.21f);
