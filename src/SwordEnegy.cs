@@ -1,34 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
-
-/// <summary>
-/// The touch attack's sword energy (pooled by DataManager): flies ahead from the hero and hits the
-/// first monster it meets (DataManager.AttackMonster), else leaves the screen.
-/// </summary>
-public class SwordEnegy : MonoBehaviour
+/// <summary>The touch attack's sword energy (DataManager.AttackMonster).</summary>
+public class SwordEnegy : LaneMissile
 {
-    // World units a second, and how near a monster counts as a hit.
-    const float Speed = 2f;
-    const float HitRange = 0.05f;
-
-    void Update()
+    protected override void Hit(MonsterObject monster)
     {
-        DataManager DM = DataManager.instance;
-        transform.localPosition += new Vector3(Speed * Time.deltaTime * DM.GameSpeed, 0f, 0f);
-        MonsterObject monster = DM.GetNearMonster(transform.localPosition);
-        if (monster != null && monster.transform.localPosition.x - transform.localPosition.x <= HitRange)
-        {
-            DM.AttackMonster(monster);
-            gameObject.SetActive(false);
-        }
-        else if (!Util.instance.isObjectInScreen(gameObject))
-        {
-            gameObject.SetActive(false);
-        }
+        DataManager.instance.AttackMonster(monster);
     }
 }
