@@ -1,10 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
 
 /// <summary>
 /// Shows a rewarded ad through AppLovin and reports whether it was watched to the end. It is the

@@ -1,10 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
 
 /// <summary>
 /// The attacker fairy's bonus missile (pooled by DataManager, fired by CreateBonusMissile): flies

@@ -1,10 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
 using DefineEnum;
-using DefineStruct;
 
 /// <summary>
 /// A pooled coin worth m_fGold: a dropped coin (a monster's or the treasure box's) lies where it

@@ -1,11 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Spine.Unity;
-using DefineEnum;
-using DefineStruct;
-
+/// <summary>
+/// Lists what a coupon gave (Web_Coupon fills TextLabel); ResetFlag is set when a reward needs
+/// the wave restarted.
+/// </summary>
 public class CouponTextPopup : HDPopup.PopupBase
 {
     public UILabel TextLabel;

@@ -1,9 +1,7 @@
 // The game's own data records (DefineStruct); most are read from the binary tables under
 // Resources/Data. A class where the code needs one shared object (null checks, changes made
 // through a list or dictionary), a struct where it copies.
-using System;
 using System.Collections.Generic;
-using UnityEngine;
 using DefineEnum;
 
 namespace DefineStruct

@@ -1,10 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
 using DefineEnum;
-using DefineStruct;
 
 /// <summary>The stats of the hero or of a monster.</summary>
 public class UnitStat

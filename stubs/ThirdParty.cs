@@ -2,7 +2,6 @@
 // ad that is always loaded, plays at once and reports to the listener object by name), and the
 // Google Play plugin (signed out: nothing is sent, each call prints what it would send). The
 // namespaces at the end are imported by the game's files but none of their types is used.
-using System;
 using UnityEngine;
 
 public static class AppLovin
