@@ -316,6 +316,21 @@ namespace UnityEngine
         static void DestroyComponent(Component c)
         {
             if (c.m_Destroyed) return;
+            Teardown(c);
+            c.m_GameObject.m_Components.Remove(c);
+        }
+        internal static void DestroyNow(GameObject go)
+        {
+            if (go.m_Destroyed) return;
+            foreach (var child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
+            foreach (var c in go.m_Components.ToArray()) Teardown(c);
+            go.m_Destroyed = true;
+            go.transform.m_Parent?.m_Children.Remove(go.transform);
+            s_Objects.Remove(go);
+        }
+        // OnDisable and OnDestroy, the component's coroutines stop, and it leaves the loop.
+        static void Teardown(Component c)
+        {
             if (c is Behaviour b)
             {
                 Sleep(b);
@@ -324,26 +339,6 @@ namespace UnityEngine
                 s_Behaviours.Remove(b);
             }
             c.m_Destroyed = true;
-            c.m_GameObject.m_Components.Remove(c);
-        }
-        internal static void DestroyNow(GameObject go)
-        {
-            if (go.m_Destroyed) return;
-            foreach (var child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
-            foreach (var c in go.m_Components.ToArray())
-            {
-                if (c is Behaviour b)
-                {
-                    Sleep(b);
-                    if (b.m_Awoken) Call(b, "OnDestroy");
-                    if (b is MonoBehaviour mb) StopCoroutines(mb, x => true);
-                    s_Behaviours.Remove(b);
-                }
-                c.m_Destroyed = true;
-            }
-            go.m_Destroyed = true;
-            go.transform.m_Parent?.m_Children.Remove(go.transform);
-            s_Objects.Remove(go);
         }
         /// <summary>Destroys the scene's objects, all but those kept by DontDestroyOnLoad.</summary>
         internal static void UnloadScene()
