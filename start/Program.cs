@@ -54,13 +54,14 @@ public static class Program
                     case "quit": Engine.Quit(); return 0;
                     default: Console.WriteLine("unknown command: " + words[0]); break;
                 }
+                if (Engine.HasQuit) return 0;
             }
             catch (Exception e) when (!(e is TargetInvocationException))
             {
                 Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
             }
         }
-        Engine.Quit();
+        if (!Engine.HasQuit) Engine.Quit();
         return 0;
     }
 

@@ -40,13 +40,14 @@ namespace UnityEngine
             Time.Reset();
             SceneManager.Reset();
             Input.Reset();
+            HasQuit = false;
         }
 
         /// <summary>Runs frames until that much unscaled game time has passed.</summary>
         public static void Run(float seconds)
         {
             int frames = Mathf.RoundToInt(seconds * FramesPerSecond);
-            for (int i = 0; i < frames; i++) Step();
+            for (int i = 0; i < frames && !HasQuit; i++) Step();
         }
 
         public static void Step()
@@ -86,7 +87,9 @@ namespace UnityEngine
 
         /// <summary>Sends OnApplicationPause(pause) to every live behaviour, as the device does.</summary>
         public static void Pause(bool pause) { BroadcastAll("OnApplicationPause", pause); }
-        public static void Quit() { BroadcastAll("OnApplicationQuit", null); }
+        public static void Quit() { BroadcastAll("OnApplicationQuit", null); HasQuit = true; }
+        /// <summary>Set once the game has quit (the device's quit or Application.Quit): no more frames run.</summary>
+        public static bool HasQuit { get; private set; }
 
         static void Broadcast(string message)
         {

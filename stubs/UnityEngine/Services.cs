@@ -122,6 +122,8 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
+        /// <summary>The game quits as the device's quit does (OnApplicationQuit, then no more frames).</summary>
+        public static void Quit() { Engine.Quit(); }
     }
 
     public static class SleepTimeout
