@@ -44,6 +44,29 @@ public class WavePlayTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Wave 1000, the tables' last (where a coupon or play leaves the player): its monsters come
+    // and fall, and the next start goes on there.
+    [Fact]
+    public void TheLastWavePlaysAndTheNextStartGoesOnThere()
+    {
+        string folder = GameRun.NewSaveFolder();
+        GameMain main = GameRun.Start(folder);
+        DataManager dm = DataManager.instance;
+        Engine.Run(2f);
+        Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
+        dm.m_nLastPlayWave = dm.m_nNowWave = 1000;
+        dm.CharacterStatLevelUp(HeroStatType.Att, 10000);
+        main.ReTryButtonProcess();
+        RunUntil(() => dm.m_nMonsterKillScore > 0);
+        Assert.Equal(12, dm.m_nWaveInMaxMonsterCount);
+        Assert.Empty(Engine.Exceptions);
+        Engine.Quit();
+
+        GameRun.Start(folder);
+        Assert.Equal("1000", GameRun.Label("m_WaveCountLabel"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void TheTouchAttackAndTheFairysMissileKillAMonsterBeforeItReachesTheHero()
     {

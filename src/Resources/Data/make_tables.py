@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
 """Writes every Data/*.bytes table in the exact layout its DataManager Read* method parses:
 an Int32 row count, then per row little-endian Int32 fields and strings as an Int16 byte length
-plus UTF-8 bytes. The values are plain ones chosen so the game's jobs run over the first 100
-waves (one story world); the shipped game's tables are not available. Change a value and run
-`python3 src/Resources/Data/make_tables.py` again."""
+plus UTF-8 bytes. The values are plain ones chosen so the game's jobs run over waves 1 to 1000
+(one total level: 100 story chapters, ten worlds, ten boss stages); the shipped game's tables are
+not available. Change a value and run `python3 src/Resources/Data/make_tables.py` again."""
 import os
 import struct
 
@@ -39,7 +39,8 @@ table('Hero', [i32(0, 1, 20, 10, milli(1.0), milli(1.0), 300, 5, milli(150), 10,
 # index, att, sword, hp, def, crit power, heal
 table('Hero_Upgrade', [i32(0, 100, 100, 100, 100, 50, 100)])
 
-# Data/Monster: one block of 170; wave w fights monsters w - 1 .. w - 3 (see Data/Wave).
+# Data/Monster: one block of 170, total level 1 (DataManager makes each later level's block from
+# it); wave w fights monsters w - 1 .. w - 3, counted round the 170 (see Data/Wave).
 KINDS = ['Slime', 'Bat', 'Goblin', 'Wolf', 'Skeleton', 'Orc', 'Ghost', 'Spider', 'Golem', 'Troll']
 
 
@@ -58,16 +59,18 @@ def monster(i):
 
 table('Monster', [monster(i) for i in range(170)])
 
-# Data/Wave: one row per monster. Wave w has 3 + (w - 1) // 10 monsters, 1.5 s apart; the last
-# one of every 10th wave is strong (MonsterStrongType Good, Better on wave 50, Best on wave 100).
+# Data/Wave: one row per monster, waves 1 to 1000 (the code plays wave w as table wave
+# (w - 1) % 1000 + 1). In each world of 100 waves, wave w has 3 + (w - 1) % 100 // 10 monsters,
+# 1.5 s apart; the last one of every 10th wave is strong (MonsterStrongType Good, Better on each
+# 50th wave, Best on each 100th).
 waves = []
-for w in range(1, 101):
-    count = 3 + (w - 1) // 10
+for w in range(1, 1001):
+    count = 3 + (w - 1) % 100 // 10
     for j in range(count):
         strong = 0
         if j == count - 1 and w % 10 == 0:
             strong = 3 if w % 100 == 0 else 2 if w % 50 == 0 else 1
-        waves.append(i32(len(waves), w, max(0, w - 1 - j % 3), strong, milli(1.5 * j)))
+        waves.append(i32(len(waves), w, max(0, w - 1 - j % 3) % 170, strong, milli(1.5 * j)))
 table('Wave', waves)
 
 # Data/Tip: one tip per FairyTipType, in its order.
@@ -100,7 +103,7 @@ table('Equipment', rows)
 # Data/Story: story scenes, two pictures each; scene c (0-based) belongs to chapter c.
 # skipped Int32, scene, image, y position
 table('Story', [i32(r, r // 2) + s('story_%02d_%d' % (r // 2 + 1, r % 2 + 1)) + i32(0)
-                for r in range(20)])
+                for r in range(200)])
 
 # Data/Google_Achievement: Play Games ids 0-9 monster kills, 10-19 waves, 20-24 deaths,
 # 25-34 play seconds, 35-44 equipment upgrades (DataManager.UpAddAchievementCount).
@@ -146,11 +149,12 @@ TITLES = ['Beginner', 'Fighter', 'Knight', 'Hero', 'Legend']
 table('Title', [i32(i, need) + key('Title_%d' % i, title)
                 for i, (need, title) in enumerate(zip([0, 3, 10, 20, 40], TITLES))])
 
-# Data/Map_Change: story chapter c covers waves 10c+1 .. 10c+10 (CommonHeader.StoryGap = 10);
-# 10 kills of its wanted monsters finish it for a 5% gold bonus; its scene is c + 1 (0 = none).
+# Data/Map_Change: 100 chapters (the code reads chapter i % 100); chapter c covers waves
+# 10c+1 .. 10c+10 (CommonHeader.StoryGap = 10); 10 kills of its wanted monsters (from its waves)
+# finish it for a 5% gold bonus; its scene is c + 1 (0 = none).
 rows = []
-for c in range(10):
-    wanted = [10 * c + n for n in (1, 3, 5, 7, 9)]
+for c in range(100):
+    wanted = [(10 * c + n) % 170 for n in (1, 3, 5, 7, 9)]
     rows.append(i32(c, *wanted) + i32(10, 5, c + 1)
                 + key('Story_Title_%d' % c, 'Chapter %d' % (c + 1))
                 + key('Story_Text_%d' % c, 'Monsters gather near waves %d to %d.' % (10 * c + 1, 10 * c + 10))
@@ -244,9 +248,10 @@ MISSIONS = [(0, 30, 0, 1000), (5, 200, 1, 10), (7, 5, 2, 5), (3, 10, 6, 300), (6
             (10, 1, 1, 20)]
 table('SpecialMission', [i32(i, *row) for i, row in enumerate(MISSIONS)])
 
-# Data/WorldBossMonster: boss stage k + 1 (row k) is open from wave 100k + 1. The boss keeps 5M
-# hp (GameMain); att is a percent added to the wave monster's. Each of 6 steps lasts 20 s and
-# raises att by 10%.
+# Data/WorldBossMonster: boss stage k + 1 (row k) is open from wave 100k + 1; ten stages, as the
+# boss ticket cap reads row ceil(last wave / 100) - 1: up to wave 1000, the last that plays. The
+# boss keeps 5M hp (GameMain); att is a percent added to the wave monster's. Each of 6 steps
+# lasts 20 s and raises att by 10%.
 rows = []
 for k in range(10):
     rows.append(i32(k, 0, 50 + 10 * k, milli(1.0), milli(2.0), 5000000, 0, 150, 5, 0,
@@ -404,6 +409,6 @@ buffButtonLabel_GameSpeed = 2x speed
 buffButtonLabel_Gold2X = 2x gold
 """.strip().splitlines())
 # The story pictures' texts (StoryPopup shows each picture with the text of its name).
-TEXT.update(('story_%02d_%d' % (c, p), 'Chapter %d, picture %d' % (c, p)) for c in range(1, 11) for p in (1, 2))
+TEXT.update(('story_%02d_%d' % (c, p), 'Chapter %d, picture %d' % (c, p)) for c in range(1, 101) for p in (1, 2))
 # skipped Int32, key, then KR, US, ES, JP, FR, CN, TW
 table('Text', [i32(i) + s(name) + s(text) * 7 for i, (name, text) in enumerate(TEXT.items())])
