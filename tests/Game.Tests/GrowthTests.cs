@@ -52,16 +52,6 @@ public class GrowthTests
     }
 
     [Fact]
-    public void SkillUpgradeRaisesItsLevelAndAbility()
-    {
-        DataManager dm = Game();
-        float ability = dm.m_vHeroSkillData[9].fSkillAbility;
-        Assert.True(dm.SkillUpgrade(9, 1));
-        Assert.Equal(1, dm.m_vHeroSkillData[9].nSkillLevel);
-        Assert.True(dm.m_vHeroSkillData[9].fSkillAbility > ability);
-    }
-
-    [Fact]
     public void BoughtFairiesGiveTheirAbilitiesAndLevelsRaiseThem()
     {
         DataManager dm = Game();
@@ -133,17 +123,20 @@ public class GrowthTests
         Assert.Equal((int)(ct * 0.8f), dm.GetHeroStatToUpgradeCostData(HeroStatType.CtPower, 1));
     }
 
-    // A skill rises to one below its table's top level; upgrades need it unlocked and affordable.
+    // A skill rises, and its ability with it, to one below its table's top level; upgrades need
+    // it unlocked and affordable.
     [Fact]
     public void SkillUpgradeStopsBelowItsTopLevel()
     {
         DataManager dm = Game();
         dm.m_nGold = 1000000;
+        float ability = dm.m_vHeroSkillData[9].fSkillAbility;
         Assert.False(dm.isSkillUpgradePossible());
         dm.CharacterStatLevelUp(HeroStatType.Heal, 4);
         dm.CheckSkillUnlock();
         Assert.True(dm.isSkillUpgradePossible());
         for (int level = 1; level < dm.SkillUpgradeMax[9] - 1; level++) Assert.True(dm.SkillUpgrade(9, level));
+        Assert.True(dm.m_vHeroSkillData[9].fSkillAbility > ability);
         Assert.False(dm.SkillUpgrade(9, dm.SkillUpgradeMax[9] - 1));
         Assert.Equal(dm.SkillUpgradeMax[9] - 1, dm.m_vHeroSkillData[9].nSkillLevel);
         Assert.False(dm.isSkillUpgradePossible());

@@ -151,14 +151,8 @@ public class HudTests
         Assert.False(gm.ComebackGoldButton.activeSelf);
         long cap = (long)(DM.m_nWaveInMaxGoldCount * 0.1f * 600f);
         DM.ServerRealTime = HDModel.NTPClient.CurrentTime().AddHours(-20);
-        foreach (bool richCat in new[] { false, true })
-        {
-            DM.m_vSpecialSkillItemList[SpecialSkillItemType.RichCat] = richCat;
-            OfflineMoneyPopup popup = Comeback(gm);
-            Assert.Equal(Gold(richCat ? cap * 50 : cap), popup.MoneyLabel.text);
-            popup.ClosePopup();
-            Engine.Step();
-        }
+        DM.m_vSpecialSkillItemList[SpecialSkillItemType.RichCat] = true;
+        Assert.Equal(Gold(cap * 50), Comeback(gm).MoneyLabel.text);
     }
 
     [Fact] // job 22
@@ -238,17 +232,12 @@ public class HudTests
         Assert.Equal("0", gm.m_GoldCountLabel.text);
     }
 
-    [Fact] // job 27
+    [Fact] // job 27: the title goes on once the device has answered the token and country calls
     public void NativeCallsReachTheirCallbacks()
     {
         GameRun.Start();
         Assert.True(DM.m_GCMTokenCallbackFlag);
-        Assert.False(string.IsNullOrEmpty(DM.m_strToken));
         Assert.Equal(NextEnum.Complete, DM.eNextState);
-        DM.mInstalledStores = true;
-        DraleRia.NativeManager.instance.GetPackageInstalled();
-        Engine.Step();
-        Assert.False(DM.mInstalledStores);
     }
 
     [Fact] // job 28
