@@ -4,9 +4,9 @@ using HDStore;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-15: the store tab's cells (0-5 cash, 10-14 buffs for gems, 15-19 buffs for an ad, 20
-// materials for an ad), package popups and the buff timers, over the billing stand-in (unpaid)
-// and the stand-in ad.
+// Jobs 13-15: the store tab's cells (0-5 cash, 6 the gold chest, 10-14 buffs for gems, 15-19
+// buffs for an ad, 20 materials for an ad), package popups, the buff timers and the HUD buff
+// buttons, over the billing stand-in (unpaid) and the stand-in ad.
 [Collection("Engine")]
 public class StoreTests
 {
@@ -82,6 +82,24 @@ public class StoreTests
         Assert.False(dm.AdPlayFlag);
         Assert.True(dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].bUseFlag);
         Assert.Equal(dm.vStoreBuffInfo[7].nTime, dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].fTime, 0);
+    }
+
+    [Fact]
+    public void GoldChestPaysTheGoldItsCellShows()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        dm.m_nMagicStone = 50;
+        long gold = dm.m_nGold;
+
+        Cell(6).BuyButtonClick();
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Object.FindObjectOfType<GoldBuyPopup>().ClickYesButton();
+        Assert.Equal(0, dm.m_nMagicStone);
+        Assert.True(dm.m_nGold > gold);
+        Assert.Equal(string.Format(HDTextLanguage.TextManager.instance.GetText("StoreCell_GoldTreasureComment"), dm.m_nGold - gold), Cell(6).TextLabel.text);
+        Assert.False(dm.GoldBuyCompleteFlag);
     }
 
     [Fact]
