@@ -103,6 +103,34 @@ public class StoreTests
     }
 
     [Fact]
+    public void HudBuffButtonsAdAddsItsTimeAndItsExtendOfferAddsMore()
+    {
+        GameMain main = GameRun.Start();
+        DataManager dm = DataManager.instance;
+        int speed = (int)StoreBuffType.GameSpeed, ad = CommonHeader.GetInstance().AdBuffTime;
+
+        main.BuffButtonClick3();
+        Object.FindObjectOfType<BuffAdPopup>().ClickWatchButton();
+        Engine.Step();
+        Assert.Equal(ad, dm.m_vStoreBuffData[speed].fTime, 0);
+        Assert.Equal(2f, dm.GameSpeed);
+
+        // Under 30 s with the tabs hidden the extend offer shows; its ad adds the bonus as well.
+        main.ClickHideTab();
+        dm.m_vStoreBuffData[speed].fTime = 29f;
+        Engine.Step();
+        Assert.True(main.BuffAddPopup[speed].activeSelf);
+        main.BuffButtonClick3();
+        Object.FindObjectOfType<BuffAdPopup>().ClickWatchButton();
+        // No ad is ready while one plays.
+        main.BuffButtonClick3();
+        Object.FindObjectsOfType<BuffAdPopup>().Last().ClickWatchButton();
+        Assert.Equal(1, Open("TextPopup"));
+        Engine.Step();
+        Assert.Equal(29f + ad + CommonHeader.GetInstance().AddBuffTime[speed], dm.m_vStoreBuffData[speed].fTime, 0);
+    }
+
+    [Fact]
     public void PackagePurchaseGrantsNothingUnlessPaid()
     {
         GameRun.Start();
