@@ -38,7 +38,8 @@ public class StoreTests
         Cell(14).BuyButtonClick();
         Assert.Equal(10, dm.m_nMagicStone);
         Assert.False(dm.m_vStoreBuffData[(int)StoreBuffType.Gold].bUseFlag);
-        Assert.Equal(1, Open("GotoStorePopup"));
+        Object.FindObjectOfType<GotoStorePopup>().ClickGotoStoreButton();
+        Assert.Equal(ActiveTabType.Store, dm.m_eActiveTabType);
 
         dm.m_vStoreBuffData[(int)StoreBuffType.GameSpeed].fTime = 1f;
         Engine.Run(1.1f);
