@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows a rewarded ad through AppLovin and reports whether it was watched to the end. It is the
-/// listener object GameMain names to AppLovin ("AppLovinReceive"), which sends it the ad's events.
+/// listener object GameMain names to AppLovin ("AppLovinReceive"), which sends it the ad's events,
+/// and pays the store's material ad, which StoreCellObject shows through AppLovin itself.
 /// </summary>
 public class AdsManager : MonoBehaviour
 {
@@ -40,7 +41,6 @@ public class AdsManager : MonoBehaviour
             return false;
         }
         m_OnResult = onResult;
-        m_bRewarded = false;
         AppLovin.ShowRewardedInterstitial();
         return true;
     }
@@ -55,9 +55,18 @@ public class AdsManager : MonoBehaviour
         {
             AppLovin.LoadRewardedInterstitial();
             Action<bool> onResult = m_OnResult;
+            bool rewarded = m_bRewarded;
             m_OnResult = null;
+            m_bRewarded = false;
             if (onResult != null)
-                onResult(m_bRewarded);
+                onResult(rewarded);
+            else if (rewarded)
+            {
+                // An ad that no caller waits for is the store's equipment material ad (shown
+                // straight through AppLovin): it pays as the store pays the bought material.
+                GameObject popup = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.EquipmentMaterialPopup);
+                popup.GetComponent<EquipmentMaterialPopup>().GambleMaterial(CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
+            }
         }
     }
 }

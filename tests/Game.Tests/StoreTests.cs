@@ -74,8 +74,10 @@ public class StoreTests
     {
         GameRun.Start();
         DataManager dm = DataManager.instance;
+        int items = dm.GetAllItemGetCount();
         Cell(20).BuyButtonClick();
         Engine.Step();
+        Assert.InRange(dm.GetAllItemGetCount() - items, CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
 
         Cell(17).BuyButtonClick();
         Assert.True(dm.AdPlayFlag);
