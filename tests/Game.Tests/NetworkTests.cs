@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using UnityEngine;
@@ -16,7 +17,7 @@ public class NetworkTests : IDisposable
     public void Dispose() { server.Stop(); Environment.SetEnvironmentVariable("GAME_SERVER_URL", null); }
 
     [Fact]
-    public void TitleSignsInAndKeepsItsUuid()
+    public void TitleSignsInKeepsItsUuidAndAnOldAppGetsTheUpdate()
     {
         string folder = GameRun.NewSaveFolder();
         GameRun.Start(folder);
@@ -31,6 +32,19 @@ public class NetworkTests : IDisposable
         for (int frame = 0; frame < 600 && !DataManager.instance.bSignFlag; frame++) Engine.Step();
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
         Assert.Equal(uuid, DataManager.instance.UniqueID);
+
+        // An app older than the server's minimum stays on the title with the update popup, whose
+        // button opens the market page of the reply.
+        CommonHeader.GetInstance().GameVersion = "0.9.0";
+        try
+        {
+            Engine.Reset();
+            SceneManager.LoadScene("Logo");
+            for (int frame = 0; frame < 600 && UnityEngine.Object.FindObjectOfType<AppUpdatePopup>() == null; frame++) Engine.Step();
+        }
+        finally { CommonHeader.GetInstance().GameVersion = "1.0.0"; }
+        Assert.Equal("OpenURL market://details?id=com.example.game", Printed(UnityEngine.Object.FindObjectOfType<AppUpdatePopup>().ClickUpdateButton).Trim());
+        Assert.False(DataManager.instance.bSignFlag);
     }
 
     [Fact]
@@ -57,6 +71,16 @@ public class NetworkTests : IDisposable
         Assert.Equal(Text("Common_NetworkError"), TextPopupText());
         Assert.Equal(gold + 50000, dm.m_nGold);
         Assert.Equal(stones + 100, dm.m_nMagicStone);
+    }
+
+    static string Printed(Action act)
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { act(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     static void Redeem(string code)

@@ -264,6 +264,7 @@ TEXT.update(line.split(' = ', 1) for line in """
 ADFail = The ad could not be shown.
 ADImpossible = No ad is available now.
 Ad_TimeLImitText = Next ad in {0} min {1} s.
+AppUpdateText = A new version is out. Update the game to go on playing.
 AutoNextWave = Auto: wave {0}
 AutoNextWaveLabel = Auto next
 BackCharacterAutoAchievement = Auto rewards
