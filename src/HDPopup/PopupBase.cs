@@ -52,7 +52,7 @@ namespace HDPopup
             }
         }
 
-        public void ClosePopup()
+        public virtual void ClosePopup()
         {
             PopupManager.instance.RemovePopup(this);
             Destroy(gameObject);

@@ -48,9 +48,10 @@ public class NetworkTests : IDisposable
     }
 
     [Fact]
-    public void CouponGrantsItsRewardsUnknownAndNetworkErrorGrantNothing()
+    public void CouponGrantsItsRewardsAWaveCouponRestartsThereUnknownAndNetworkErrorGrantNothing()
     {
-        GameRun.Start();
+        string folder = GameRun.NewSaveFolder();
+        GameRun.Start(folder);
         DataManager dm = DataManager.instance;
         long gold = dm.m_nGold;
         int stones = dm.m_nMagicStone;
@@ -65,6 +66,14 @@ public class NetworkTests : IDisposable
 
         Redeem("NOT-A-COUPON");
         Assert.Equal(Text("Coupon_NotCouponText"), TextPopupText());
+
+        // A wave coupon's popup, closed, quits the game; the next start is at that wave.
+        Redeem("WAVE30");
+        UnityEngine.Object.FindObjectOfType<CouponTextPopup>().ClosePopup();
+        Assert.True(Engine.HasQuit);
+        GameRun.Start(folder);
+        dm = DataManager.instance;
+        Assert.Equal(30, dm.m_nNowWave);
 
         server.Stop();
         Redeem("WELCOME");
