@@ -11,8 +11,8 @@ namespace HDNetwork
 
     /// <summary>
     /// Sends the game's server requests: POSTs a request's JSON to its URL and hands the answer to
-    /// its Receive, with -1 when the request failed. Web_DirectRequest sends a plain GET whose
-    /// answer is ignored.
+    /// its Receive, with -1 when the request failed. Web_DirectRequest sends a plain GET to the game
+    /// server's host, whose answer is ignored.
     /// </summary>
     public class NetworkManager : MonoBehaviour
     {
@@ -74,9 +74,12 @@ namespace HDNetwork
             if (del != null) del();
         }
 
+        /// <summary>Sends url's path and query to the game server's scheme, host and port (DefaultURL).</summary>
         public void Web_DirectRequest(string url)
         {
-            StartCoroutine(DirectRequest(url));
+            Uri server = new Uri(DefaultURL);
+            UriBuilder request = new UriBuilder(url) { Scheme = server.Scheme, Host = server.Host, Port = server.Port };
+            StartCoroutine(DirectRequest(request.Uri.AbsoluteUri));
         }
 
         IEnumerator DirectRequest(string url)

@@ -1,7 +1,8 @@
 // Stand-in for the game server (HDNetwork.NetworkManager.DefaultURL): a small HTTP server on
 // 127.0.0.1 that answers sign/sign and sign/coupon from the table beside it (ServerTable.json:
 // the minimum app version and market URL of the update reply, the uuids that have purchased,
-// the coupons with their rewards) and prints each request it gets.
+// the coupons with their rewards), answers any other GET with an empty object and prints each
+// request it gets.
 // Port: the first argument, else GAME_SERVER_PORT, else 5080.
 using System;
 using System.Collections.Generic;
@@ -49,7 +50,7 @@ public static class GameServer
             try { context = listener.GetContext(); }
             catch (Exception) { return; }
             string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-            Console.WriteLine("server: " + context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + body);
+            Console.WriteLine("server: " + context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " " + body);
             JsonNode table = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerTable.json")));
             JsonObject reply = null;
             try
@@ -58,6 +59,8 @@ public static class GameServer
                 {
                     case "/sign/sign": reply = Sign(JsonNode.Parse(body), table); break;
                     case "/sign/coupon": reply = Coupon(JsonNode.Parse(body), table, used); break;
+                    // A plain GET (Web_DirectRequest, such as the banner's click) is only printed.
+                    default: if (context.Request.HttpMethod == "GET") reply = new JsonObject(); break;
                 }
             }
             catch (Exception e) { Console.WriteLine("server: bad request: " + e.Message); }

@@ -6,8 +6,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 19 and 20: sign-in and coupons through NetworkManager, against the server stand-in
-// started here on a free port and named by GAME_SERVER_URL, as the start does.
+// Jobs 19 and 20: sign-in and coupons through NetworkManager, and job 18's banner request,
+// against the server stand-in started here on a free port and named by GAME_SERVER_URL, as the
+// start does.
 [Collection("Engine")]
 public class NetworkTests : IDisposable
 {
@@ -80,6 +81,18 @@ public class NetworkTests : IDisposable
         Assert.Equal(Text("Common_NetworkError"), TextPopupText());
         Assert.Equal(gold + 50000, dm.m_nGold);
         Assert.Equal(stones + 100, dm.m_nMagicStone);
+    }
+
+    [Fact] // job 18: the comeback popup's banner request goes to the game server
+    public void ComebackBannerRequestReachesTheServer()
+    {
+        GameMain gm = GameRun.Start();
+        gm.ClickComebackGoldButton();
+        Engine.Step();
+        OfflineMoneyPopup popup = UnityEngine.Object.FindObjectOfType<OfflineMoneyPopup>();
+        string printed = Printed(() => { popup.ClickBannerButton(); Engine.Run(0.1f); });
+        Assert.Contains("server: GET /logger/event?appName=mywife&deviceId=%7B" + DataManager.instance.UniqueID + "%7D", printed);
+        Assert.Contains("server: answers 200", printed);
     }
 
     static string Printed(Action act)
