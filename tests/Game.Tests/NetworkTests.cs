@@ -1,12 +1,14 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 19 and 20: sign-in and coupons through NetworkManager, against the server stand-in
-// started here on a free port and named by GAME_SERVER_URL, as the start does.
+// Jobs 19 and 20: sign-in and coupons through NetworkManager, and job 18's banner request,
+// against the server stand-in started here on a free port and named by GAME_SERVER_URL, as the
+// start does.
 [Collection("Engine")]
 public class NetworkTests : IDisposable
 {
@@ -16,7 +18,7 @@ public class NetworkTests : IDisposable
     public void Dispose() { server.Stop(); Environment.SetEnvironmentVariable("GAME_SERVER_URL", null); }
 
     [Fact]
-    public void TitleSignsInAndKeepsItsUuid()
+    public void TitleSignsInKeepsItsUuidAndAnOldAppGetsTheUpdate()
     {
         string folder = GameRun.NewSaveFolder();
         GameRun.Start(folder);
@@ -31,12 +33,26 @@ public class NetworkTests : IDisposable
         for (int frame = 0; frame < 600 && !DataManager.instance.bSignFlag; frame++) Engine.Step();
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
         Assert.Equal(uuid, DataManager.instance.UniqueID);
+
+        // An app older than the server's minimum stays on the title with the update popup, whose
+        // button opens the market page of the reply.
+        CommonHeader.GetInstance().GameVersion = "0.9.0";
+        try
+        {
+            Engine.Reset();
+            SceneManager.LoadScene("Logo");
+            for (int frame = 0; frame < 600 && UnityEngine.Object.FindObjectOfType<AppUpdatePopup>() == null; frame++) Engine.Step();
+        }
+        finally { CommonHeader.GetInstance().GameVersion = "1.0.0"; }
+        Assert.Equal("OpenURL market://details?id=com.example.game", Printed(UnityEngine.Object.FindObjectOfType<AppUpdatePopup>().ClickUpdateButton).Trim());
+        Assert.False(DataManager.instance.bSignFlag);
     }
 
     [Fact]
-    public void CouponGrantsItsRewardsUnknownAndNetworkErrorGrantNothing()
+    public void CouponGrantsItsRewardsAWaveCouponRestartsThereUnknownAndNetworkErrorGrantNothing()
     {
-        GameRun.Start();
+        string folder = GameRun.NewSaveFolder();
+        GameRun.Start(folder);
         DataManager dm = DataManager.instance;
         long gold = dm.m_nGold;
         int stones = dm.m_nMagicStone;
@@ -52,11 +68,41 @@ public class NetworkTests : IDisposable
         Redeem("NOT-A-COUPON");
         Assert.Equal(Text("Coupon_NotCouponText"), TextPopupText());
 
+        // A wave coupon's popup, closed, quits the game; the next start is at that wave.
+        Redeem("WAVE30");
+        UnityEngine.Object.FindObjectOfType<CouponTextPopup>().ClosePopup();
+        Assert.True(Engine.HasQuit);
+        GameRun.Start(folder);
+        dm = DataManager.instance;
+        Assert.Equal(30, dm.m_nNowWave);
+
         server.Stop();
         Redeem("WELCOME");
         Assert.Equal(Text("Common_NetworkError"), TextPopupText());
         Assert.Equal(gold + 50000, dm.m_nGold);
         Assert.Equal(stones + 100, dm.m_nMagicStone);
+    }
+
+    [Fact] // job 18: the comeback popup's banner request goes to the game server
+    public void ComebackBannerRequestReachesTheServer()
+    {
+        GameMain gm = GameRun.Start();
+        gm.ClickComebackGoldButton();
+        Engine.Step();
+        OfflineMoneyPopup popup = UnityEngine.Object.FindObjectOfType<OfflineMoneyPopup>();
+        string printed = Printed(() => { popup.ClickBannerButton(); Engine.Run(0.1f); });
+        Assert.Contains("server: GET /logger/event?appName=mywife&deviceId=%7B" + DataManager.instance.UniqueID + "%7D", printed);
+        Assert.Contains("server: answers 200", printed);
+    }
+
+    static string Printed(Action act)
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { act(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     static void Redeem(string code)

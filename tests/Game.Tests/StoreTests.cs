@@ -4,9 +4,9 @@ using HDStore;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-15: the store tab's cells (0-5 cash, 10-14 buffs for gems, 15-19 buffs for an ad, 20
-// materials for an ad), package popups and the buff timers, over the billing stand-in (unpaid)
-// and the stand-in ad.
+// Jobs 13-15: the store tab's cells (0-5 cash, 6 the gold chest, 10-14 buffs for gems, 15-19
+// buffs for an ad, 20 materials for an ad), package popups, the buff timers and the HUD buff
+// buttons, over the billing stand-in (unpaid) and the stand-in ad.
 [Collection("Engine")]
 public class StoreTests
 {
@@ -38,7 +38,8 @@ public class StoreTests
         Cell(14).BuyButtonClick();
         Assert.Equal(10, dm.m_nMagicStone);
         Assert.False(dm.m_vStoreBuffData[(int)StoreBuffType.Gold].bUseFlag);
-        Assert.Equal(1, Open("GotoStorePopup"));
+        Object.FindObjectOfType<GotoStorePopup>().ClickGotoStoreButton();
+        Assert.Equal(ActiveTabType.Store, dm.m_eActiveTabType);
 
         dm.m_vStoreBuffData[(int)StoreBuffType.GameSpeed].fTime = 1f;
         Engine.Run(1.1f);
@@ -73,8 +74,10 @@ public class StoreTests
     {
         GameRun.Start();
         DataManager dm = DataManager.instance;
+        int items = dm.GetAllItemGetCount();
         Cell(20).BuyButtonClick();
         Engine.Step();
+        Assert.InRange(dm.GetAllItemGetCount() - items, CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
 
         Cell(17).BuyButtonClick();
         Assert.True(dm.AdPlayFlag);
@@ -82,6 +85,52 @@ public class StoreTests
         Assert.False(dm.AdPlayFlag);
         Assert.True(dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].bUseFlag);
         Assert.Equal(dm.vStoreBuffInfo[7].nTime, dm.m_vStoreBuffData[(int)StoreBuffType.AutoHeal].fTime, 0);
+    }
+
+    [Fact]
+    public void GoldChestPaysTheGoldItsCellShows()
+    {
+        GameRun.Start();
+        DataManager dm = DataManager.instance;
+        dm.m_nMagicStone = 50;
+        long gold = dm.m_nGold;
+
+        Cell(6).BuyButtonClick();
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Object.FindObjectOfType<GoldBuyPopup>().ClickYesButton();
+        Assert.Equal(0, dm.m_nMagicStone);
+        Assert.True(dm.m_nGold > gold);
+        Assert.Equal(string.Format(HDTextLanguage.TextManager.instance.GetText("StoreCell_GoldTreasureComment"), dm.m_nGold - gold), Cell(6).TextLabel.text);
+        Assert.False(dm.GoldBuyCompleteFlag);
+    }
+
+    [Fact]
+    public void HudBuffButtonsAdAddsItsTimeAndItsExtendOfferAddsMore()
+    {
+        GameMain main = GameRun.Start();
+        DataManager dm = DataManager.instance;
+        int speed = (int)StoreBuffType.GameSpeed, ad = CommonHeader.GetInstance().AdBuffTime;
+
+        main.BuffButtonClick3();
+        Object.FindObjectOfType<BuffAdPopup>().ClickWatchButton();
+        Engine.Step();
+        Assert.Equal(ad, dm.m_vStoreBuffData[speed].fTime, 0);
+        Assert.Equal(2f, dm.GameSpeed);
+
+        // Under 30 s with the tabs hidden the extend offer shows; its ad adds the bonus as well.
+        main.ClickHideTab();
+        dm.m_vStoreBuffData[speed].fTime = 29f;
+        Engine.Step();
+        Assert.True(main.BuffAddPopup[speed].activeSelf);
+        main.BuffButtonClick3();
+        Object.FindObjectOfType<BuffAdPopup>().ClickWatchButton();
+        // No ad is ready while one plays.
+        main.BuffButtonClick3();
+        Object.FindObjectsOfType<BuffAdPopup>().Last().ClickWatchButton();
+        Assert.Equal(1, Open("TextPopup"));
+        Engine.Step();
+        Assert.Equal(29f + ad + CommonHeader.GetInstance().AddBuffTime[speed], dm.m_vStoreBuffData[speed].fTime, 0);
     }
 
     [Fact]
