@@ -30,6 +30,8 @@ public static class Scenes
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
             WaveEndSigns(main);
             PauseAndBossSigns(main);
+            TouchArea(main, "LeftTouchObject", DefineEnum.GameTouchState.Heal, main.LeftTouchObject, main.LeftTouchLabel);
+            TouchArea(main, "RightTouchObject", DefineEnum.GameTouchState.Attack, main.RightTouchObject, main.RightTouchLabel);
             // The story tab's row prefab.
             ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
             main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
@@ -70,6 +72,20 @@ public static class Scenes
         Nest(main.ContinueButton, main.ContinuButtonLabel);
         Nest(main.BossBottomUI, main.BossBottomUITitleLabel, main.BossBottomUIScoreLabel, main.BossBottomUIScoreTitleLabel,
             main.BossBottomUIHealLabel, main.BossBottomUIAttackLabel, main.BossBottomUIPercentLabel, main.BossBottomUIBoxLabel);
+    }
+
+    // A side of the screen that the player presses (NGUI's OnPress to TouchArea); it holds that
+    // side's "tap here" hints, which GameMain shows in the first waves, each with its label.
+    static void TouchArea(GameMain main, string name, DefineEnum.GameTouchState state, GameObject[] hints, UILabel[] labels)
+    {
+        GameObject area = Engine.CreateSceneObject(name);
+        area.transform.parent = main.transform;
+        area.AddComponent<TouchArea>().TouchState = state;
+        for (int i = 0; i < hints.Length; i++)
+        {
+            hints[i].transform.parent = area.transform;
+            Nest(hints[i], labels[i]);
+        }
     }
 
     static void Nest(GameObject button, params UILabel[] labels)

@@ -61,14 +61,24 @@ public class WavePlayTests
         Engine.Run(0.6f);
         Assert.Equal(first.Stat.HPMax - dm.HeroManager[0].Stat.SwordEnergyAtt, first.Stat.HP);
 
-        for (int i = 0; i < 6; i++)
-        {
-            main.AttackTouchProcess();
-            Engine.Run(0.1f);
-        }
+        // Holding the right touch area attacks in Push mode (the default), not in Normal mode.
+        TouchArea right = GameObject.Find("RightTouchObject").GetComponent<TouchArea>();
+        main.ChangeTouchType();
+        right.OnPress(true);
+        Engine.Run(0.6f);
+        Assert.Equal(first.Stat.HPMax - dm.HeroManager[0].Stat.SwordEnergyAtt, first.Stat.HP);
+        main.ChangeTouchType();
+        Engine.Run(0.6f);
+        right.OnPress(false);
         Assert.Equal(0, first.Stat.HP);
         Assert.DoesNotContain(first, dm.MonsterManager);
         Assert.Equal(dm.HeroManager[0].Stat.HPMax, dm.HeroManager[0].Stat.HP);
+
+        // Holding the left one heals.
+        dm.HeroManager[0].Stat.HP = 100;
+        GameObject.Find("LeftTouchObject").GetComponent<TouchArea>().OnPress(true);
+        Engine.Run(0.2f);
+        Assert.True(dm.HeroManager[0].Stat.HP > 100);
     }
 
     [Fact]
