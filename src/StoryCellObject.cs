@@ -13,6 +13,7 @@ public class StoryCellObject : UIReuseScrollViewCell
     public UILabel CountLabel;
     public UILabel BonusLabel;
     public UILabel CompleteLabel;
+    StoryCellData m_CellData;
 
     void Awake()
     {
@@ -27,6 +28,7 @@ public class StoryCellObject : UIReuseScrollViewCell
     {
         StoryCellData Item = CellData as StoryCellData;
         if (Item == null) return;
+        m_CellData = Item;
         DefineStruct.StoryInfo info = Item.m_StoryInfo;
 
         TitleLabel.text = TextManager.instance.GetText(info.strTitleText);
@@ -39,5 +41,13 @@ public class StoryCellObject : UIReuseScrollViewCell
             CompleteLabel.text = TextManager.instance.GetText("StoryCell_CompleteButton");
         else
             CompleteLabel.text = string.Empty;
+    }
+
+    // The row's button: completes the chapter where the row offers it, and the tab shows it.
+    public void ClickCompleteButton()
+    {
+        if (m_CellData.m_StoryInfo.bCompleteFlag || m_CellData.LastCellFlag) return;
+        DataManager.instance.CompeleteStory(m_CellData.Index);
+        DataManager.instance.StoryGrid.UpdateAllCellData();
     }
 }

@@ -32,7 +32,12 @@ public class StoryTests
         dm.Storyinitialize();
         main.StoryTabObject.AddList();
         Assert.Equal("Complete the chapter", Text("CompleteLabel"));
-        dm.CompeleteStory(0);
+        // The row's button completes it, and the row says so at once; the chapter being played
+        // (the last row) offers none.
+        GameObject.Find("StoryCellObject1").GetComponent<StoryCellObject>().ClickCompleteButton();
+        GameObject.Find("StoryCellObject0").GetComponent<StoryCellObject>().ClickCompleteButton();
+        Assert.Equal("Completed", GameRun.Label("CompleteLabel"));
+        Assert.False(dm.m_vStoryData[1].bCompleteFlag);
         long gold = dm.m_nGold;
         dm.AddGold(30);
         Assert.Equal(gold + 31, dm.m_nGold);
