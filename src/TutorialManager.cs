@@ -39,6 +39,7 @@ public class TutorialManager : MonoBehaviour
             var labelObject = new GameObject("Tutorial_" + type);
             labelObject.transform.parent = transform;
             label = labelObject.AddComponent<UILabel>();
+            labelObject.AddComponent<TutorialText>().Type = type;
             HDTextLanguage.TextManager.instance.SetFont(label);
             m_vTutorialLabel[type] = label;
         }
@@ -54,5 +55,16 @@ public class TutorialManager : MonoBehaviour
         UILabel label;
         if (m_vTutorialLabel.TryGetValue(type, out label) && label != null)
             label.gameObject.SetActive(false);
+    }
+}
+
+/// <summary>A tutorial part's text: tapped, it ends its part, as a tutorial overlay does.</summary>
+public class TutorialText : MonoBehaviour
+{
+    public TutorialType Type;
+
+    public void OnClick()
+    {
+        TutorialManager.instance.TutorialEnd(Type, false);
     }
 }

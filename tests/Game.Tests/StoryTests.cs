@@ -90,19 +90,21 @@ public class StoryTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 24: the first part shows on the first start; once ended it does not come back.
+    // Job 24: the first parts show on the first start; a part's text, tapped, ends it, and it
+    // does not come back.
     [Fact]
     public void EndedTutorialStaysEnded()
     {
         string folder = GameRun.NewSaveFolder();
         GameRun.Start(folder);
         Assert.Equal("Monsters are coming! Defend the hero.", Text("Tutorial_Part1"));
-        TutorialManager.instance.TutorialEnd(TutorialType.Part1, false);
-        Assert.Null(Text("Tutorial_Part1"));
+        Assert.Equal("Spend gold here to make the hero stronger.", Text("Tutorial_Part3"));
+        GameObject.Find("Tutorial_Part3").GetComponent<TutorialText>().OnClick();
+        Assert.Null(Text("Tutorial_Part3"));
         Engine.Quit();
 
         GameRun.Start(folder);
-        Assert.Null(Text("Tutorial_Part1"));
+        Assert.Null(Text("Tutorial_Part3"));
     }
 
     // Nothing counts in boss mode, missions nothing before wave 7; a claim before the count is
