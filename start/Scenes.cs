@@ -30,6 +30,7 @@ public static class Scenes
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
             WaveEndSigns(main);
             PauseAndBossSigns(main);
+            AchievementAndItemSigns(main);
             TouchArea(main, "LeftTouchObject", DefineEnum.GameTouchState.Heal, main.LeftTouchObject, main.LeftTouchLabel);
             TouchArea(main, "RightTouchObject", DefineEnum.GameTouchState.Attack, main.RightTouchObject, main.RightTouchLabel);
             // The story tab's row prefab.
@@ -72,6 +73,15 @@ public static class Scenes
         Nest(main.ContinueButton, main.ContinuButtonLabel);
         Nest(main.BossBottomUI, main.BossBottomUITitleLabel, main.BossBottomUIScoreLabel, main.BossBottomUIScoreTitleLabel,
             main.BossBottomUIHealLabel, main.BossBottomUIAttackLabel, main.BossBottomUIPercentLabel, main.BossBottomUIBoxLabel);
+    }
+
+    // The achievement pop holds its text; a special item's sign holds its label and shows while
+    // the item is owned (the Rich Cat doubles offline gold, the Fairy Queen lowers upgrade costs).
+    static void AchievementAndItemSigns(GameMain main)
+    {
+        Nest(main.AchievementPop, main.AchievementPopLabel);
+        Nest(main.RichCatSprites[0], main.OfflineBuffLabel);
+        Nest(main.FairyQueenSprites[0], main.FiaryQueenLabel);
     }
 
     // A side of the screen that the player presses (NGUI's OnPress to TouchArea); it holds that

@@ -55,6 +55,7 @@ public class StoryTests
         long gold = dm.m_nGold;
         main.AutoAchievementButtonClick();
         Engine.Run(3);
+        Assert.Null(Text("AchievementPopLabel"));
         Assert.Equal(gold, dm.m_nGold);
         Assert.Equal(5, dm.m_nMagicStone);
         Assert.Equal(2, dm.m_vAchievementData[AchievementConditionType.Death].nOrder);
