@@ -22,8 +22,11 @@ namespace UnityEngine
                     value = Guid.NewGuid().ToString("N");
                     break;
                 case "GetCountry":
+                    // This machine's region, from its own locale (the start runs on the invariant
+                    // culture); nothing where the locale names no region.
                     callback = "GetCountryCode";
-                    value = CultureInfo.CurrentCulture.Name.Length == 0 ? string.Empty : new RegionInfo(CultureInfo.CurrentCulture.Name).TwoLetterISORegionName;
+                    CultureInfo machine = CultureInfo.InstalledUICulture;
+                    value = machine.Name.Length == 0 || machine.IsNeutralCulture ? string.Empty : new RegionInfo(machine.Name).TwoLetterISORegionName;
                     break;
                 case "GetPackageInstalled":
                     // No store app runs on this machine.
