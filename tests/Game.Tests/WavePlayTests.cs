@@ -117,6 +117,20 @@ public class WavePlayTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // After a lost wave the next one brings a treasure box; untapped, it leaves as that wave ends.
+    [Fact]
+    public void AnUntappedTreasureBoxLeavesWhenItsWaveEnds()
+    {
+        StartWave();
+        DataManager dm = DataManager.instance;
+        dm.m_nLastPlayWave = 3;
+        dm.GameLoseTreasureBoxFlag = true;
+        RunUntil(() => Object.FindObjectOfType<TreasureBox>() != null);
+        RunUntil(() => dm.m_eGameResultType == GameResultType.WIN);
+        Engine.Step();
+        Assert.Null(Object.FindObjectOfType<TreasureBox>());
+    }
+
     [Fact]
     public void AMonsterHitIsDodgedOrCostsAttackLessDefenceAtLeastTen()
     {
