@@ -30,6 +30,9 @@ public static class Scenes
             GameMain main = Engine.CreateSceneObject("GameMain").AddComponent<GameMain>();
             WaveEndSigns(main);
             PauseAndBossSigns(main);
+            AchievementAndItemSigns(main);
+            TouchArea(main, "LeftTouchObject", DefineEnum.GameTouchState.Heal, main.LeftTouchObject, main.LeftTouchLabel);
+            TouchArea(main, "RightTouchObject", DefineEnum.GameTouchState.Attack, main.RightTouchObject, main.RightTouchLabel);
             // The story tab's row prefab.
             ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
             main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
@@ -70,6 +73,29 @@ public static class Scenes
         Nest(main.ContinueButton, main.ContinuButtonLabel);
         Nest(main.BossBottomUI, main.BossBottomUITitleLabel, main.BossBottomUIScoreLabel, main.BossBottomUIScoreTitleLabel,
             main.BossBottomUIHealLabel, main.BossBottomUIAttackLabel, main.BossBottomUIPercentLabel, main.BossBottomUIBoxLabel);
+    }
+
+    // The achievement pop holds its text; a special item's sign holds its label and shows while
+    // the item is owned (the Rich Cat doubles offline gold, the Fairy Queen lowers upgrade costs).
+    static void AchievementAndItemSigns(GameMain main)
+    {
+        Nest(main.AchievementPop, main.AchievementPopLabel);
+        Nest(main.RichCatSprites[0], main.OfflineBuffLabel);
+        Nest(main.FairyQueenSprites[0], main.FiaryQueenLabel);
+    }
+
+    // A side of the screen that the player presses (NGUI's OnPress to TouchArea); it holds that
+    // side's "tap here" hints, which GameMain shows in the first waves, each with its label.
+    static void TouchArea(GameMain main, string name, DefineEnum.GameTouchState state, GameObject[] hints, UILabel[] labels)
+    {
+        GameObject area = Engine.CreateSceneObject(name);
+        area.transform.parent = main.transform;
+        area.AddComponent<TouchArea>().TouchState = state;
+        for (int i = 0; i < hints.Length; i++)
+        {
+            hints[i].transform.parent = area.transform;
+            Nest(hints[i], labels[i]);
+        }
     }
 
     static void Nest(GameObject button, params UILabel[] labels)

@@ -32,7 +32,12 @@ public class StoryTests
         dm.Storyinitialize();
         main.StoryTabObject.AddList();
         Assert.Equal("Complete the chapter", Text("CompleteLabel"));
-        dm.CompeleteStory(0);
+        // The row's button completes it, and the row says so at once; the chapter being played
+        // (the last row) offers none.
+        GameObject.Find("StoryCellObject1").GetComponent<StoryCellObject>().ClickCompleteButton();
+        GameObject.Find("StoryCellObject0").GetComponent<StoryCellObject>().ClickCompleteButton();
+        Assert.Equal("Completed", GameRun.Label("CompleteLabel"));
+        Assert.False(dm.m_vStoryData[1].bCompleteFlag);
         long gold = dm.m_nGold;
         dm.AddGold(30);
         Assert.Equal(gold + 31, dm.m_nGold);
@@ -50,6 +55,7 @@ public class StoryTests
         long gold = dm.m_nGold;
         main.AutoAchievementButtonClick();
         Engine.Run(3);
+        Assert.Null(Text("AchievementPopLabel"));
         Assert.Equal(gold, dm.m_nGold);
         Assert.Equal(5, dm.m_nMagicStone);
         Assert.Equal(2, dm.m_vAchievementData[AchievementConditionType.Death].nOrder);
@@ -85,19 +91,21 @@ public class StoryTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 24: the first part shows on the first start; once ended it does not come back.
+    // Job 24: the first parts show on the first start; a part's text, tapped, ends it, and it
+    // does not come back.
     [Fact]
     public void EndedTutorialStaysEnded()
     {
         string folder = GameRun.NewSaveFolder();
         GameRun.Start(folder);
         Assert.Equal("Monsters are coming! Defend the hero.", Text("Tutorial_Part1"));
-        TutorialManager.instance.TutorialEnd(TutorialType.Part1, false);
-        Assert.Null(Text("Tutorial_Part1"));
+        Assert.Equal("Spend gold here to make the hero stronger.", Text("Tutorial_Part3"));
+        GameObject.Find("Tutorial_Part3").GetComponent<TutorialText>().OnClick();
+        Assert.Null(Text("Tutorial_Part3"));
         Engine.Quit();
 
         GameRun.Start(folder);
-        Assert.Null(Text("Tutorial_Part1"));
+        Assert.Null(Text("Tutorial_Part3"));
     }
 
     // Nothing counts in boss mode, missions nothing before wave 7; a claim before the count is

@@ -84,14 +84,24 @@ public class WavePlayTests
         Engine.Run(0.6f);
         Assert.Equal(first.Stat.HPMax - dm.HeroManager[0].Stat.SwordEnergyAtt, first.Stat.HP);
 
-        for (int i = 0; i < 6; i++)
-        {
-            main.AttackTouchProcess();
-            Engine.Run(0.1f);
-        }
+        // Holding the right touch area attacks in Push mode (the default), not in Normal mode.
+        TouchArea right = GameObject.Find("RightTouchObject").GetComponent<TouchArea>();
+        main.ChangeTouchType();
+        right.OnPress(true);
+        Engine.Run(0.6f);
+        Assert.Equal(first.Stat.HPMax - dm.HeroManager[0].Stat.SwordEnergyAtt, first.Stat.HP);
+        main.ChangeTouchType();
+        Engine.Run(0.6f);
+        right.OnPress(false);
         Assert.Equal(0, first.Stat.HP);
         Assert.DoesNotContain(first, dm.MonsterManager);
         Assert.Equal(dm.HeroManager[0].Stat.HPMax, dm.HeroManager[0].Stat.HP);
+
+        // Holding the left one heals.
+        dm.HeroManager[0].Stat.HP = 100;
+        GameObject.Find("LeftTouchObject").GetComponent<TouchArea>().OnPress(true);
+        Engine.Run(0.2f);
+        Assert.True(dm.HeroManager[0].Stat.HP > 100);
     }
 
     [Fact]
@@ -128,6 +138,20 @@ public class WavePlayTests
         Assert.Equal(5, dm.m_nMagicStone);
         Assert.Equal(GameState.PLAY, dm.m_eGameState);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    // After a lost wave the next one brings a treasure box; untapped, it leaves as that wave ends.
+    [Fact]
+    public void AnUntappedTreasureBoxLeavesWhenItsWaveEnds()
+    {
+        StartWave();
+        DataManager dm = DataManager.instance;
+        dm.m_nLastPlayWave = 3;
+        dm.GameLoseTreasureBoxFlag = true;
+        RunUntil(() => Object.FindObjectOfType<TreasureBox>() != null);
+        RunUntil(() => dm.m_eGameResultType == GameResultType.WIN);
+        Engine.Step();
+        Assert.Null(Object.FindObjectOfType<TreasureBox>());
     }
 
     [Fact]
