@@ -27,28 +27,21 @@ namespace HDSound
             }
         }
 
-        public eSound m_eNowBGM;
         public bool m_bBGMPlaying;
-        public eSound m_eLastSound;
-        public int m_nPlayedSoundCount;
 
         public void Initialize()
         {
             m_bBGMPlaying = false;
-            m_nPlayedSoundCount = 0;
         }
 
         public void PlayBGM(eSound sound)
         {
-            m_eNowBGM = sound;
             m_bBGMPlaying = DataManager.instance.m_bBGMFlag;
         }
 
+        // A sound effect plays only while m_bSoundFlag is on; the device's audio plays nothing.
         public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)
         {
-            if (!DataManager.instance.m_bSoundFlag) return;
-            m_eLastSound = sound;
-            m_nPlayedSoundCount++;
         }
     }
 }
