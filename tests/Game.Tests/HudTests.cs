@@ -39,12 +39,14 @@ public class HudTests
         gm.GameMoney1000Button();
         gm.AutoUpgradeButtonClick();
         gm.ClickBossStageButton();
-        Assert.True(Open(PopupType.BossStagePopup));
-        PopupManager.instance.PopupReset();
+        BossStagePopup stages = Object.FindObjectOfType<BossStagePopup>();
+        Assert.Equal("1. Boss Slime x1", stages.TextLabel.text);
+        // Too few tickets: a text, and no boss stage.
+        stages.ClickStageButton(1);
+        Assert.True(GameObject.Find("TextPopup") != null && DM.eGameMode == GameMode.Single);
         DM.AddTicket(1);
-        DM.UseTicket(1);
+        stages.ClickStageButton(1);
         Assert.Equal("[000000]x0[-]", gm.BossStageTicketLabel.text);
-        DM.GoBossWave(1);
         RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
         Assert.Equal("Boss Lv.1", gm.BossBottomUITitleLabel.text);
         Assert.True(gm.BossBottomUI.activeSelf && DM.MonsterManager[0].bBossMonsterFlag);

@@ -270,6 +270,7 @@ BackCharacterAutoAchievement = Auto rewards
 BackCharacterAutoUpgrade = Auto upgrade
 BossIngame_ScoreText = Score
 BossLockText = The boss stage opens at wave 21.
+BossTicketLack = Not enough boss tickets.
 BuyTicketText = You got {0} boss tickets.
 ComebackRewardText = Welcome back! Here is the gold earned while you were away.
 Common_Attack = Attack
