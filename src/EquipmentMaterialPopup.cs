@@ -9,7 +9,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
 {
     public UILabel TextLabel;
 
-    static readonly string[] MaterialText = { "Coupon_WeaponMaterialText", "Coupon_ArmorMaterialText", "Coupon_ShieldMaterialText", "Coupon_HelmetMaterialText" };
+    internal static readonly string[] MaterialText = { "Coupon_WeaponMaterialText", "Coupon_ArmorMaterialText", "Coupon_ShieldMaterialText", "Coupon_HelmetMaterialText" };
 
     public void GambleMaterial(int min, int max)
     {

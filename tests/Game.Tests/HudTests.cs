@@ -47,15 +47,19 @@ public class HudTests
         DM.AddTicket(1);
         stages.ClickStageButton(1);
         Assert.Equal("[000000]x0[-]", gm.BossStageTicketLabel.text);
+        long gold = DM.m_nGold, stones = DM.m_nMagicStone;
         RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
         Assert.Equal("Boss Lv.1", gm.BossBottomUITitleLabel.text);
         Assert.True(gm.BossBottomUI.activeSelf && DM.MonsterManager[0].bBossMonsterFlag);
         RunUntil(() => Open(PopupType.BossResultPopup), 130);
         Assert.Equal("Boss Lv.6", gm.BossBottomUITitleLabel.text);
-        Assert.True(DM.BossClearFlag);
+        // Cleared at step 6: each reward's roll x7 (100% a step, Data/WorldBossMonster), kept.
+        Assert.InRange(DM.m_nGold - gold, 1000 * 7, 3000 * 7);
+        Assert.InRange(DM.m_nMagicStone - stones, 5 * 7, 10 * 7);
+        DefineStruct.WorldBossStageData record = DM.vWorldBossStageData[0];
+        Assert.True(record.bStageClearFlag && record.nBestStep == 6 && record.nBestScore == DM.BossStageScore);
 
-        PopupManager.instance.PopupReset();
-        DM.StartGameMode(GameMode.Single);
+        Object.FindObjectOfType<BossResultPopup>().ClickOkButton();
         RunUntil(() => DM.m_eGameState == GameState.PLAY && DM.MonsterManager.Count > 0, 10);
         Assert.False(gm.BossBottomUI.activeSelf);
         Assert.Equal(21, DM.m_nNowWave);
