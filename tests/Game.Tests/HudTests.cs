@@ -109,23 +109,40 @@ public class HudTests
     public void PlayRewardCountsDownPaysAndStartsTheNext()
     {
         GameMain gm = GameRun.Start();
+        gm.PlayRewardButtonClick();
+        PlayRewardPopup popup = Object.FindObjectOfType<PlayRewardPopup>();
+        Assert.Equal("Gold +500", popup.TextLabel.text);
+        popup.ClickGetButton();
+        Assert.Equal(0, DM.NowPlayRewardIndex);
+        popup.ClickCloseButton();
         Engine.Run(60);
         Assert.Equal("Get reward", gm.PlayRewardTimeLabel.text);
+
+        // Gold flies in as coins, with the game paused around them; closing goes on with it.
         gm.PlayRewardButtonClick();
-        Assert.True(Open(PopupType.PlayRewardPopup));
+        popup = Object.FindObjectOfType<PlayRewardPopup>();
         long gold = DM.m_nGold;
-        DM.GetPlayReward();
-        Engine.Step();
+        popup.ClickGetButton();
+        popup.ClickCloseButton();
+        RunUntil(() => !DM.m_bPlayRewardWaitingFlag, 3);
         Assert.Equal(gold + 500, DM.m_nGold);
+        Assert.Equal(0f, Time.timeScale);
+        popup.ClickCloseButton();
+        Engine.Step();
         Assert.Equal("02:59", gm.PlayRewardTimeLabel.text);
 
-        // The last reward taken: the label says so and the button opens nothing more.
-        PopupManager.instance.PopupReset();
+        // The last reward (magic stones) taken: the label says so and the button opens nothing more.
         DM.m_vPlayRewardData.ForEach(r => r.bRewardCompleteFlag = true);
+        DM.NowPlayRewardIndex = DM.m_vPlayRewardData.Count - 1;
         DM.m_vPlayRewardData[DM.NowPlayRewardIndex].bRewardCompleteFlag = false;
-        DM.GetPlayRewardGold();
+        DM.PlayRewardTime = 1800;
+        long stones = DM.m_nMagicStone;
         gm.PlayRewardButtonClick();
+        Object.FindObjectOfType<PlayRewardPopup>().ClickGetButton();
+        Assert.Equal(stones + 20, DM.m_nMagicStone);
         Assert.Equal("All rewards received", gm.PlayRewardTimeLabel.text);
+        PopupManager.instance.PopupReset();
+        gm.PlayRewardButtonClick();
         Assert.False(Open(PopupType.PlayRewardPopup));
     }
 
