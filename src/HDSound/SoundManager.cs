@@ -39,6 +39,13 @@ namespace HDSound
             m_bBGMPlaying = DataManager.instance.m_bBGMFlag;
         }
 
+        /// <summary>The player turns the BGM on or off: the music plays again, or stops.</summary>
+        public void SetBGMFlag(bool flag)
+        {
+            DataManager.instance.m_bBGMFlag = flag;
+            m_bBGMPlaying = flag;
+        }
+
         // A sound effect plays only while m_bSoundFlag is on; the device's audio plays nothing.
         public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)
         {

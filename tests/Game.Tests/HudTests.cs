@@ -204,15 +204,20 @@ public class HudTests
     public void SoundFlagsAreKeptAndHonoured()
     {
         string folder = GameRun.NewSaveFolder();
-        GameRun.Start(folder);
+        GameRun.Start(folder).PreferencesOpen();
         Assert.True(HDSound.SoundManager.instance.m_bBGMPlaying);
-        DM.m_bSoundFlag = false;
-        DM.m_bBGMFlag = false;
-        Engine.Quit();
-
-        GameRun.Start(folder);
-        Assert.False(DM.m_bSoundFlag);
+        PreferencesPopup2 settings = Object.FindObjectOfType<PreferencesPopup2>();
+        settings.ClickBGMButton();
+        settings.ClickSoundButton();
+        settings.ClickPushButton();
         Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
+
+        // The next start (no quit: the popup saved) keeps the flags; the music comes back on.
+        GameRun.Start(folder).PreferencesOpen();
+        Assert.False(DM.m_bSoundFlag || DM.m_bPushNotificationFlag);
+        Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
+        Object.FindObjectOfType<PreferencesPopup2>().ClickBGMButton();
+        Assert.True(HDSound.SoundManager.instance.m_bBGMPlaying);
     }
 
     [Fact] // job 25
