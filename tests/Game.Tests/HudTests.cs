@@ -305,11 +305,15 @@ public class HudTests
         gm.CheckSpecialSkillItemUI();
         Assert.True(gm.RichCatSprites[0].activeSelf && gm.SpecialBuffParent.activeSelf);
 
-        // The back key: the exit popup and the pause; again: it closes; after the device's
-        // pause: the continue button goes.
+        // The back key: the exit popup and the pause; its no, or the back key again, closes it
+        // and goes on; after the device's pause: the continue button goes; its yes quits.
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.True(Open(PopupType.ExitPopup) && Time.timeScale == 0f);
+        Object.FindObjectOfType<ExitPopup>().ClickNoButton();
+        Assert.False(Open(PopupType.ExitPopup) || Time.timeScale == 0f);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.False(Open(PopupType.ExitPopup) || Time.timeScale == 0f);
@@ -318,5 +322,9 @@ public class HudTests
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.False(gm.ContinueButton.activeSelf || Time.timeScale == 0f);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Object.FindObjectOfType<ExitPopup>().ClickYesButton();
+        Assert.True(Engine.HasQuit);
     }
 }
