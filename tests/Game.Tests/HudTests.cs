@@ -39,21 +39,27 @@ public class HudTests
         gm.GameMoney1000Button();
         gm.AutoUpgradeButtonClick();
         gm.ClickBossStageButton();
-        Assert.True(Open(PopupType.BossStagePopup));
-        PopupManager.instance.PopupReset();
+        BossStagePopup stages = Object.FindObjectOfType<BossStagePopup>();
+        Assert.Equal("1. Boss Slime x1", stages.TextLabel.text);
+        // Too few tickets: a text, and no boss stage.
+        stages.ClickStageButton(1);
+        Assert.True(GameObject.Find("TextPopup") != null && DM.eGameMode == GameMode.Single);
         DM.AddTicket(1);
-        DM.UseTicket(1);
+        stages.ClickStageButton(1);
         Assert.Equal("[000000]x0[-]", gm.BossStageTicketLabel.text);
-        DM.GoBossWave(1);
+        long gold = DM.m_nGold, stones = DM.m_nMagicStone;
         RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
         Assert.Equal("Boss Lv.1", gm.BossBottomUITitleLabel.text);
         Assert.True(gm.BossBottomUI.activeSelf && DM.MonsterManager[0].bBossMonsterFlag);
         RunUntil(() => Open(PopupType.BossResultPopup), 130);
         Assert.Equal("Boss Lv.6", gm.BossBottomUITitleLabel.text);
-        Assert.True(DM.BossClearFlag);
+        // Cleared at step 6: each reward's roll x7 (100% a step, Data/WorldBossMonster), kept.
+        Assert.InRange(DM.m_nGold - gold, 1000 * 7, 3000 * 7);
+        Assert.InRange(DM.m_nMagicStone - stones, 5 * 7, 10 * 7);
+        DefineStruct.WorldBossStageData record = DM.vWorldBossStageData[0];
+        Assert.True(record.bStageClearFlag && record.nBestStep == 6 && record.nBestScore == DM.BossStageScore);
 
-        PopupManager.instance.PopupReset();
-        DM.StartGameMode(GameMode.Single);
+        Object.FindObjectOfType<BossResultPopup>().ClickOkButton();
         RunUntil(() => DM.m_eGameState == GameState.PLAY && DM.MonsterManager.Count > 0, 10);
         Assert.False(gm.BossBottomUI.activeSelf);
         Assert.Equal(21, DM.m_nNowWave);
@@ -103,23 +109,40 @@ public class HudTests
     public void PlayRewardCountsDownPaysAndStartsTheNext()
     {
         GameMain gm = GameRun.Start();
+        gm.PlayRewardButtonClick();
+        PlayRewardPopup popup = Object.FindObjectOfType<PlayRewardPopup>();
+        Assert.Equal("Gold +500", popup.TextLabel.text);
+        popup.ClickGetButton();
+        Assert.Equal(0, DM.NowPlayRewardIndex);
+        popup.ClickCloseButton();
         Engine.Run(60);
         Assert.Equal("Get reward", gm.PlayRewardTimeLabel.text);
+
+        // Gold flies in as coins, with the game paused around them; closing goes on with it.
         gm.PlayRewardButtonClick();
-        Assert.True(Open(PopupType.PlayRewardPopup));
+        popup = Object.FindObjectOfType<PlayRewardPopup>();
         long gold = DM.m_nGold;
-        DM.GetPlayReward();
-        Engine.Step();
+        popup.ClickGetButton();
+        popup.ClickCloseButton();
+        RunUntil(() => !DM.m_bPlayRewardWaitingFlag, 3);
         Assert.Equal(gold + 500, DM.m_nGold);
+        Assert.Equal(0f, Time.timeScale);
+        popup.ClickCloseButton();
+        Engine.Step();
         Assert.Equal("02:59", gm.PlayRewardTimeLabel.text);
 
-        // The last reward taken: the label says so and the button opens nothing more.
-        PopupManager.instance.PopupReset();
+        // The last reward (magic stones) taken: the label says so and the button opens nothing more.
         DM.m_vPlayRewardData.ForEach(r => r.bRewardCompleteFlag = true);
+        DM.NowPlayRewardIndex = DM.m_vPlayRewardData.Count - 1;
         DM.m_vPlayRewardData[DM.NowPlayRewardIndex].bRewardCompleteFlag = false;
-        DM.GetPlayRewardGold();
+        DM.PlayRewardTime = 1800;
+        long stones = DM.m_nMagicStone;
         gm.PlayRewardButtonClick();
+        Object.FindObjectOfType<PlayRewardPopup>().ClickGetButton();
+        Assert.Equal(stones + 20, DM.m_nMagicStone);
         Assert.Equal("All rewards received", gm.PlayRewardTimeLabel.text);
+        PopupManager.instance.PopupReset();
+        gm.PlayRewardButtonClick();
         Assert.False(Open(PopupType.PlayRewardPopup));
     }
 
@@ -175,18 +198,20 @@ public class HudTests
     public void SoundFlagsAreKeptAndHonoured()
     {
         string folder = GameRun.NewSaveFolder();
-        GameMain gm = GameRun.Start(folder);
-        var sound = HDSound.SoundManager.instance;
-        DM.m_bSoundFlag = false;
-        DM.m_bBGMFlag = false;
-        int played = sound.m_nPlayedSoundCount;
-        gm.ClickStoryButton();
-        Assert.Equal(played, sound.m_nPlayedSoundCount);
-        Engine.Quit();
-
-        GameRun.Start(folder);
-        Assert.False(DM.m_bSoundFlag);
+        GameRun.Start(folder).PreferencesOpen();
+        Assert.True(HDSound.SoundManager.instance.m_bBGMPlaying);
+        PreferencesPopup2 settings = Object.FindObjectOfType<PreferencesPopup2>();
+        settings.ClickBGMButton();
+        settings.ClickSoundButton();
+        settings.ClickPushButton();
         Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
+
+        // The next start (no quit: the popup saved) keeps the flags; the music comes back on.
+        GameRun.Start(folder).PreferencesOpen();
+        Assert.False(DM.m_bSoundFlag || DM.m_bPushNotificationFlag);
+        Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
+        Object.FindObjectOfType<PreferencesPopup2>().ClickBGMButton();
+        Assert.True(HDSound.SoundManager.instance.m_bBGMPlaying);
     }
 
     [Fact] // job 25
@@ -269,11 +294,15 @@ public class HudTests
         gm.CheckSpecialSkillItemUI();
         Assert.True(gm.RichCatSprites[0].activeSelf && gm.SpecialBuffParent.activeSelf);
 
-        // The back key: the exit popup and the pause; again: it closes; after the device's
-        // pause: the continue button goes.
+        // The back key: the exit popup and the pause; its no, or the back key again, closes it
+        // and goes on; after the device's pause: the continue button goes; its yes quits.
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.True(Open(PopupType.ExitPopup) && Time.timeScale == 0f);
+        Object.FindObjectOfType<ExitPopup>().ClickNoButton();
+        Assert.False(Open(PopupType.ExitPopup) || Time.timeScale == 0f);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.False(Open(PopupType.ExitPopup) || Time.timeScale == 0f);
@@ -282,5 +311,9 @@ public class HudTests
         Input.PressKey(KeyCode.Escape);
         Engine.Step();
         Assert.False(gm.ContinueButton.activeSelf || Time.timeScale == 0f);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Step();
+        Object.FindObjectOfType<ExitPopup>().ClickYesButton();
+        Assert.True(Engine.HasQuit);
     }
 }
