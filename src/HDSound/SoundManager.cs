@@ -46,7 +46,7 @@ namespace HDSound
             m_bBGMPlaying = flag;
         }
 
-        // A sound effect plays only while m_bSoundFlag is on; the device's audio plays nothing.
+        // The device's audio is silent: no sound effect is heard, whatever m_bSoundFlag says.
         public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)
         {
         }
