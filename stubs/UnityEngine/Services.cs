@@ -2,7 +2,8 @@
 // Resources (Data/*.bytes from the build's Resources folder, blank placeholders for the rest),
 // PlayerPrefs (a file in Application.persistentDataPath), Application, Screen, Input, Physics2D
 // (no physics runs: collision settings are accepted), yield instructions, and the engine
-// components the game only holds (Camera, Collider2D, Animator, SpriteRenderer).
+// components the game only holds (Camera, Collider2D, Animator, SpriteRenderer), and audio on a
+// silent device (AudioSource keeps its clip and whether it plays; an AudioClip is only a name).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,7 +65,18 @@ namespace UnityEngine
             s_Loaded[path] = asset;
             return asset;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+        public static T Load<T>(string path) where T : Object
+        {
+            // An asset of another kind than a GameObject that has no file is a blank one of its type.
+            if (!typeof(T).IsAssignableFrom(typeof(GameObject)) && !s_Loaded.ContainsKey(path)
+                && !File.Exists(Path.Combine(Folder, path + ".bytes")))
+            {
+                T blank = (T)Activator.CreateInstance(typeof(T), true);
+                blank.name = Path.GetFileName(path);
+                s_Loaded[path] = blank;
+            }
+            return Load(path) as T;
+        }
     }
 
     public static class PlayerPrefs
@@ -175,6 +187,18 @@ namespace UnityEngine
     public class Font : Object
     {
         public Font(string name) { this.name = name; }
+    }
+
+    public sealed class AudioClip : Object { }
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
     }
 
     public sealed class Camera : Behaviour { }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DefineEnum;
 using HDPopup;
 using UnityEngine;
@@ -206,12 +207,25 @@ public class HudTests
         settings.ClickPushButton();
         Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
 
-        // The next start (no quit: the popup saved) keeps the flags; the music comes back on.
-        GameRun.Start(folder).PreferencesOpen();
+        // The next start (no quit: the popup saved) keeps the flags: a button plays no sound until
+        // the sound is turned on again; the music comes back on.
+        GameMain gm = GameRun.Start(folder);
+        gm.PreferencesOpen();
         Assert.False(DM.m_bSoundFlag || DM.m_bPushNotificationFlag);
         Assert.False(HDSound.SoundManager.instance.m_bBGMPlaying);
-        Object.FindObjectOfType<PreferencesPopup2>().ClickBGMButton();
+        gm.ClickAchievementButton();
+        Assert.False(Playing("ButtonClick"));
+        settings = Object.FindObjectOfType<PreferencesPopup2>();
+        settings.ClickSoundButton();
+        gm.ClickAchievementButton();
+        Assert.True(Playing("ButtonClick"));
+        settings.ClickBGMButton();
         Assert.True(HDSound.SoundManager.instance.m_bBGMPlaying);
+    }
+
+    static bool Playing(string clip)
+    {
+        return HDSound.SoundManager.instance.GetComponents<AudioSource>().Any(s => s.isPlaying && s.clip.name == clip);
     }
 
     [Fact] // job 25
