@@ -76,10 +76,13 @@ public static class Scenes
     }
 
     // The achievement pop holds its text; a special item's sign holds its label and shows while
-    // the item is owned (the Rich Cat doubles offline gold, the Fairy Queen lowers upgrade costs).
+    // the item is owned (the Rich Cat doubles offline gold, the Fairy Queen lowers upgrade costs),
+    // under the special buff parent, which is hidden while a wave or boss stage plays.
     static void AchievementAndItemSigns(GameMain main)
     {
         Nest(main.AchievementPop, main.AchievementPopLabel);
+        main.RichCatSprites[0].transform.parent = main.SpecialBuffParent.transform;
+        main.FairyQueenSprites[0].transform.parent = main.SpecialBuffParent.transform;
         Nest(main.RichCatSprites[0], main.OfflineBuffLabel);
         Nest(main.FairyQueenSprites[0], main.FiaryQueenLabel);
     }
