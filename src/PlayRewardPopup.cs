@@ -4,8 +4,9 @@ using HDTextLanguage;
 
 /// <summary>
 /// The play-time reward: shows the current reward, and its button takes it once its play time is
-/// reached (gold flies in as coins). The game is paused while it is open (the coins fly, then
-/// pause it again); closing it goes on with the game.
+/// reached (gold flies in as coins), and then shows the next one, or that all are received. The
+/// game is paused while it is open (the coins fly, then pause it again); closing it goes on with
+/// the game.
 /// </summary>
 public class PlayRewardPopup : HDPopup.PopupBase
 {
@@ -19,9 +20,19 @@ public class PlayRewardPopup : HDPopup.PopupBase
     protected override void InitializePopup()
     {
         DataManager.instance.GamePause(true);
+        ShowReward();
+        OkLabel.text = TextManager.instance.GetText("PlayRewardGetText");
+    }
+
+    void ShowReward()
+    {
+        if (DataManager.instance.PlayRewardAllCompleteFlag)
+        {
+            TextLabel.text = TextManager.instance.GetText("PlayRewardText");
+            return;
+        }
         PlayRewardData reward = DataManager.instance.NowPlayRewardData();
         TextLabel.text = string.Format(TextManager.instance.GetText(RewardText[(int)reward.eRewardType]), reward.nRewardCount);
-        OkLabel.text = TextManager.instance.GetText("PlayRewardGetText");
     }
 
     public void ClickGetButton()
@@ -38,6 +49,7 @@ public class PlayRewardPopup : HDPopup.PopupBase
         {
             DM.GetPlayReward();
         }
+        ShowReward();
     }
 
     public void ClickCloseButton()

@@ -124,6 +124,7 @@ public class HudTests
         popup = Object.FindObjectOfType<PlayRewardPopup>();
         long gold = DM.m_nGold;
         popup.ClickGetButton();
+        Assert.Equal("Magic stones +5", popup.TextLabel.text);
         popup.ClickCloseButton();
         RunUntil(() => !DM.m_bPlayRewardWaitingFlag, 3);
         Assert.Equal(gold + 500, DM.m_nGold);
@@ -139,8 +140,10 @@ public class HudTests
         DM.PlayRewardTime = 1800;
         long stones = DM.m_nMagicStone;
         gm.PlayRewardButtonClick();
-        Object.FindObjectOfType<PlayRewardPopup>().ClickGetButton();
+        popup = Object.FindObjectOfType<PlayRewardPopup>();
+        popup.ClickGetButton();
         Assert.Equal(stones + 20, DM.m_nMagicStone);
+        Assert.Equal("All rewards received", popup.TextLabel.text);
         Assert.Equal("All rewards received", gm.PlayRewardTimeLabel.text);
         PopupManager.instance.PopupReset();
         gm.PlayRewardButtonClick();
