@@ -63,7 +63,9 @@ public class AdsManager : MonoBehaviour
             else if (rewarded)
             {
                 // An ad that no caller waits for is the store's equipment material ad (shown
-                // straight through AppLovin): it pays as the store pays the bought material.
+                // straight through AppLovin): it pays as the store pays the bought material, and
+                // counts as an ad watched.
+                DataManager.instance.UpAddAchievementCount(DefineEnum.AchievementConditionType.WatchAD);
                 GameObject popup = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.EquipmentMaterialPopup);
                 popup.GetComponent<EquipmentMaterialPopup>().GambleMaterial(CommonHeader.BuyMaterialGambleMin, CommonHeader.BuyMaterialGambleMax);
             }
