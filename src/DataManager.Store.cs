@@ -67,9 +67,11 @@ public partial class DataManager : MonoBehaviour
     //		store
     //----------------------------------------------
     // The gold the monsters of the last wave played drop together (the middle of each one's gold
-    // range), found as GameResetDataInit finds the wave's monsters.
+    // range), found as GameResetDataInit finds the wave's monsters (the stat table first made to
+    // cover the last wave's stage).
     public int GetLastWaveTotalGold()
     {
+        NextLevelMonsterStatDataSetting();
         int totalLevel = (m_nLastPlayWave - 1) / 1000;
         int gold = 0;
         for (int i = 0; i < vWaveData.Count; i++)

@@ -44,8 +44,8 @@ public class WavePlayTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Wave 1000, the tables' last (where a coupon or play leaves the player): its monsters come
-    // and fall, and the next start goes on there.
+    // Wave 3000, the last (where a coupon or play leaves the player): its monsters, three stages
+    // stronger, come and fall, and the next start goes on there.
     [Fact]
     public void TheLastWavePlaysAndTheNextStartGoesOnThere()
     {
@@ -54,8 +54,9 @@ public class WavePlayTests
         DataManager dm = DataManager.instance;
         Engine.Run(2f);
         Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
-        dm.m_nLastPlayWave = dm.m_nNowWave = 1000;
-        dm.CharacterStatLevelUp(HeroStatType.Att, 10000);
+        dm.m_nLastPlayWave = dm.m_nNowWave = 3000;
+        dm.CharacterStatLevelUp(HeroStatType.Att, 50000000);
+        Engine.Step(); // the store prices the new last wave's gold before it starts
         main.ReTryButtonProcess();
         RunUntil(() => dm.m_nMonsterKillScore > 0);
         Assert.Equal(12, dm.m_nWaveInMaxMonsterCount);
@@ -63,7 +64,7 @@ public class WavePlayTests
         Engine.Quit();
 
         GameRun.Start(folder);
-        Assert.Equal("1000", GameRun.Label("m_WaveCountLabel"));
+        Assert.Equal("3000", GameRun.Label("m_WaveCountLabel"));
         Assert.Empty(Engine.Exceptions);
     }
 

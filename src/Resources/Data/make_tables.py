@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
 """Writes every Data/*.bytes table in the exact layout its DataManager Read* method parses:
 an Int32 row count, then per row little-endian Int32 fields and strings as an Int16 byte length
-plus UTF-8 bytes. The values are plain ones chosen so the game's jobs run over waves 1 to 1000
-(one total level: 100 story chapters, ten worlds, ten boss stages); the shipped game's tables are
-not available. Change a value and run `python3 src/Resources/Data/make_tables.py` again."""
+plus UTF-8 bytes. The values are plain ones chosen so the game's jobs run over waves 1 to 3000
+(one total level of 1000 waves, 100 story chapters and ten worlds, played three times over with
+stronger monsters; 30 boss stages); the shipped game's tables are not available. Change a value and run `python3 src/Resources/Data/make_tables.py` again."""
 import os
 import struct
 
@@ -248,15 +248,15 @@ MISSIONS = [(0, 30, 0, 1000), (5, 200, 1, 10), (7, 5, 2, 5), (3, 10, 6, 300), (6
             (10, 1, 1, 20)]
 table('SpecialMission', [i32(i, *row) for i, row in enumerate(MISSIONS)])
 
-# Data/WorldBossMonster: boss stage k + 1 (row k) is open from wave 100k + 1; ten stages, as the
-# boss ticket cap reads row ceil(last wave / 100) - 1: up to wave 1000, the last that plays. The
+# Data/WorldBossMonster: boss stage k + 1 (row k) is open from wave 100k + 1; 30 stages, as the
+# boss ticket cap reads row ceil(last wave / 100) - 1: up to wave 3000, the last that plays. The
 # boss keeps 5M hp (GameMain); att is a percent added to the wave monster's. Each of 6 steps
-# lasts 20 s and raises att by 10%.
+# lasts 20 s and raises att by 10%. Names and prefabs repeat the ten kinds.
 rows = []
-for k in range(10):
+for k in range(30):
     rows.append(i32(k, 0, 50 + 10 * k, milli(1.0), milli(2.0), 5000000, 0, 150, 5, 0,
                     milli(1.0), milli(1.0), 0, 0, 0, 1000, 2000, 100 * k + 1, 100 * k + 100, milli(1.5))
-                + key('Boss_Name_%d' % k, 'Boss %s' % KINDS[k]) + s('Boss%02d' % (k + 1)) + s('default')
+                + key('Boss_Name_%d' % (k % 10), 'Boss %s' % KINDS[k % 10]) + s('Boss%02d' % (k % 10 + 1)) + s('default')
                 + s('') + s('') + s('') + s('')
                 + i32(milli(1.0), milli(1.0), milli(1.0), 1)   # revisions, tickets needed
                 + i32(*[5, 10] * 4, *[1, 3] * 5)                # 4 materials, 5 runes (min, max)
