@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 ///   wait SECONDS              runs frames for that much game time
 ///   tap OBJECT METHOD [ARGS]  calls a public method on a live object (GameObject name or
 ///                             component type), as a button wired in the scene would
-///   show                      prints the screen: active labels and open popups
+///   show                      prints the screen: active labels and open popups, and the sounds
 ///   pause / resume            the device pauses or resumes the game
 ///   key KEY                   the device's key (Escape: Android's back key) is pressed
 ///   quit                      the game quits; the program ends
@@ -105,7 +105,8 @@ public static class Program
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>What a player would see: the text of the active labels, and the open popups.</summary>
+    /// <summary>What a player would see and hear: the text of the active labels, the open popups,
+    /// and the sounds playing.</summary>
     public static string Screen()
     {
         var sb = new StringBuilder();
@@ -116,6 +117,8 @@ public static class Program
                     sb.AppendLine(Path(go.transform) + ": " + label.text.Replace("\n", " / "));
         var popups = Engine.Objects.Where(g => g.activeInHierarchy && g.GetComponents<HDPopup.PopupBase>().Length > 0).Select(g => g.name).ToArray();
         sb.AppendLine("popups: " + (popups.Length == 0 ? "none" : string.Join(", ", popups)));
+        var sounds = Engine.Objects.SelectMany(g => g.GetComponents<AudioSource>()).Where(s => s.isPlaying).Select(s => s.clip.name).ToArray();
+        sb.AppendLine("sound: " + (sounds.Length == 0 ? "none" : string.Join(", ", sounds)));
         return sb.ToString();
     }
 

@@ -3,7 +3,8 @@
 // PlayerPrefs (a file in Application.persistentDataPath), Application, Screen, Input, Physics2D
 // (no physics runs: collision settings are accepted), yield instructions, and the engine
 // components the game only holds (Camera, Collider2D, Animator, SpriteRenderer), and audio on a
-// silent device (AudioSource keeps its clip and whether it plays; an AudioClip is only a name).
+// silent device (AudioSource keeps its clip and whether it plays; an AudioClip is only a name
+// and lasts no time, so a sound that does not loop ends with the frame it was played in).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -196,9 +197,11 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        bool m_Playing;
+        int m_PlayFrame;
+        public bool isPlaying { get { return m_Playing && (loop || Time.frameCount == m_PlayFrame); } }
+        public void Play() { m_Playing = true; m_PlayFrame = Time.frameCount; }
+        public void Stop() { m_Playing = false; }
     }
 
     public sealed class Camera : Behaviour { }
