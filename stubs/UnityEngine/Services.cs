@@ -57,26 +57,25 @@ namespace UnityEngine
         /// <summary>The folder Resources.Load reads: the build output's Resources folder.</summary>
         public static string Folder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-        public static Object Load(string path)
+        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        // An asset with no file is a blank placeholder: a GameObject, or a blank asset of the
+        // other kind asked for.
+        static Object Load(string path, Type type)
         {
             if (s_Loaded.TryGetValue(path, out var loaded)) return loaded;
-            string file = Path.Combine(Folder, path + ".bytes");
-            Object asset = File.Exists(file) ? new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) }
-                                             : (Object)Engine.NewAsset(Path.GetFileName(path));
+            string file = Path.Combine(Folder, path + ".bytes"), name = Path.GetFileName(path);
+            Object asset;
+            if (File.Exists(file)) asset = new TextAsset(File.ReadAllBytes(file)) { name = name };
+            else if (type.IsAssignableFrom(typeof(GameObject))) asset = Engine.NewAsset(name);
+            else
+            {
+                asset = (Object)Activator.CreateInstance(type, true);
+                asset.name = name;
+            }
             s_Loaded[path] = asset;
             return asset;
-        }
-        public static T Load<T>(string path) where T : Object
-        {
-            // An asset of another kind than a GameObject that has no file is a blank one of its type.
-            if (!typeof(T).IsAssignableFrom(typeof(GameObject)) && !s_Loaded.ContainsKey(path)
-                && !File.Exists(Path.Combine(Folder, path + ".bytes")))
-            {
-                T blank = (T)Activator.CreateInstance(typeof(T), true);
-                blank.name = Path.GetFileName(path);
-                s_Loaded[path] = blank;
-            }
-            return Load(path) as T;
         }
     }
 
