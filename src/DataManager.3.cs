@@ -569,7 +569,9 @@ public partial class DataManager : MonoBehaviour
             nextCost = 0;
             for (int i = 0; i < m_vHeroSkillData.Count; i++)
             {
-                if (m_vHeroSkillData[i].bSkillUnlockStateFlag == true && m_vHeroSkillData[i].nSkillUpCost <= m_nGold)
+                // As in isSkillUpgradePossible, a skill one level below its top is not picked.
+                if (m_vHeroSkillData[i].bSkillUnlockStateFlag == true && m_vHeroSkillData[i].nSkillUpCost <= m_nGold
+                    && m_vHeroSkillData[i].nSkillLevel + 1 < SkillUpgradeMax[i])
                 {
                     // A cost of 0 doubles as "nothing chosen yet", so a skill costing 0 is never
                     // picked here.

@@ -140,6 +140,23 @@ public class GrowthTests
         Assert.False(dm.SkillUpgrade(9, dm.SkillUpgradeMax[9] - 1));
         Assert.Equal(dm.SkillUpgradeMax[9] - 1, dm.m_vHeroSkillData[9].nSkillLevel);
         Assert.False(dm.isSkillUpgradePossible());
+
+        // The auto upgrade passes over the topped skill even where it is the cheapest: with Power
+        // Up's table costs twenty times higher, it buys one Power Up level.
+        for (int k = 0; k < dm.vHeroSkillUpgradeInfo.Count; k++)
+        {
+            DefineStruct.HeroSkillUpgradeInfo row = dm.vHeroSkillUpgradeInfo[k];
+            if (row.nSkillIndex == 0) row.nSkillUpCost *= 20;
+            dm.vHeroSkillUpgradeInfo[k] = row;
+        }
+        dm.CharacterStatLevelUp(HeroStatType.Att, 4);
+        dm.CheckSkillUnlock();
+        dm.SetSkillInitialize();
+        dm.m_nGold = dm.m_vHeroSkillData[0].nSkillUpCost + 1000;
+        dm.SkillAutoUpgrade();
+        Assert.Equal(1, dm.m_vHeroSkillData[0].nSkillLevel);
+        Assert.Equal(dm.SkillUpgradeMax[9] - 1, dm.m_vHeroSkillData[9].nSkillLevel);
+        Assert.Equal(1000, dm.m_nGold);
     }
 
     // The super attack stays in use until the hero's next blow or until the auto skill is turned
