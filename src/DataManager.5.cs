@@ -594,7 +594,9 @@ public bool SkillUpgrade (int index, int level)
         {
             int nNeedItemCount = GetEquipToIndex (i).nMaterialNeedCount;
 
-            if (GetDroptItemCount (i) >= nNeedItemCount)
+            // As in isEquipUpgradePossible, the next tier must exist.
+            if (GetEquipToIndex (i).nTypeIndex + 1 <= GetEquipDataCount ((DefineEnum.EquipmentType)i) - 1
+                && GetDroptItemCount (i) >= nNeedItemCount)
             {
                 UseItem (i, nNeedItemCount);
                 UpgradeEquip ((DefineEnum.EquipmentType)i);

@@ -74,6 +74,13 @@ public class GrowthTests
         Assert.Equal(0, dm.m_vEquipStorage[EquipmentType.Armor]);
         Assert.Equal(7, dm.GetDroptItemCount(0));
         Assert.Equal(att + (long)(att * dm.GetEquipAbility(0)), dm.HeroManager[0].Stat.Att);
+        // At its last tier the weapon goes no further and keeps its materials.
+        int last = dm.GetEquipDataCount(EquipmentType.Weapon) - 1;
+        dm.m_vEquipStorage[EquipmentType.Weapon] = last;
+        dm.AddDropItem(0, 1000);
+        dm.EquipmentAutoUpgrade();
+        Assert.Equal(last, dm.m_vEquipStorage[EquipmentType.Weapon]);
+        Assert.Equal(1007, dm.GetDroptItemCount(0));
 
         int items = dm.GetAllItemGetCount();
         PopupManager.instance.CreatePopup(PopupType.EquipmentMaterialPopup).GetComponent<EquipmentMaterialPopup>()
