@@ -313,6 +313,7 @@ public partial class DataManager : MonoBehaviour {
 				// Index is read again on each pass, so the second pass builds on entries the first
 				// pass just added.
 				int index = vMonsterStat.Count;
+				stage = index;
 				for(int i=0; i<170; i++ ){				
 					DefineStruct.MonsterStat monsterStatData = new DefineStruct.MonsterStat();
 					monsterStatData.nIndex = index + i;
@@ -322,9 +323,8 @@ public partial class DataManager : MonoBehaviour {
 					monsterStatData.HpRevisionValue = vMonsterStat[i].HpRevisionValue;
 					monsterStatData.fAttSpeed = vMonsterStat[i].fAttSpeed;
 					monsterStatData.fCoolTime = vMonsterStat[i].fCoolTime;
-					// HP is 5% above the same slot in the stage before. stage stays fixed at the
-					// starting count, so on later passes of the while loop this still reads the
-					// first generated stage.
+					// HP is 5% above the entry before it. stage is this pass's starting count, so
+					// a later pass grows on from the stage the pass before added.
 					monsterStatData.nHp = (long)(vMonsterStat[stage + (int)i - 1].nHp * 1.05f);  
 					monsterStatData.nDef = vMonsterStat[i].nDef;
 					monsterStatData.nCtp = vMonsterStat[i].nCtp;

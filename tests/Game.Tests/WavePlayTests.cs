@@ -57,7 +57,11 @@ public class WavePlayTests
         dm.m_nLastPlayWave = dm.m_nNowWave = 3000;
         dm.CharacterStatLevelUp(HeroStatType.Att, 50000000);
         Engine.Step(); // the store prices the new last wave's gold before it starts
+        // Each added stage grows on from the one before it.
+        Assert.True(dm.vMonsterStat[509].nHp > dm.vMonsterStat[339].nHp && dm.vMonsterStat[340].nGoldMin > dm.vMonsterStat[170].nGoldMin);
         main.ReTryButtonProcess();
+        RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
+        dm.HeroManager[0].Stat.Att = 10000000000000; // past what an int stat level gives
         RunUntil(() => dm.m_nMonsterKillScore > 0);
         Assert.Equal(12, dm.m_nWaveInMaxMonsterCount);
         Assert.Empty(Engine.Exceptions);
