@@ -305,14 +305,15 @@ public bool SkillUpgrade (int index, int level)
     {
         // Picks the base monster for a boss stage. For stage 12: nKindBossIndexAdd = 1100 / 1000 =
         // 1, and nMathU = 1200 % 1000 = 200, so wave 200's monster is read from the block offset
-        // by 1 * 170. Stage 10 is special-cased to 1000 because the modulo would give 0.
+        // by 1 * 170. Stages 10, 20 and 30 are special-cased to 1000 because the modulo would
+        // give 0.
         int nKindBossIndexAdd = (BossStageIndex - 1) * 100 / 1000;
 
 
         int nMathU = 0;
         int nOthers = 0;
 
-        if (BossStageIndex * 100 == 1000)
+        if (BossStageIndex * 100 % 1000 == 0)
         {
             nMathU = 1000;
         }

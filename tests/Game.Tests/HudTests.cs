@@ -67,7 +67,7 @@ public class HudTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // the boss steps: each lasts its own time, steps past the sixth repeat the sixth
+    [Fact] // the boss steps: each lasts its own time, steps past the sixth repeat the sixth; a boss's base monster
     public void BossStepTimesAndAttackAddUp()
     {
         GameRun.Start();
@@ -79,6 +79,14 @@ public class HudTests
         DM.BossStageStep = 7;
         Assert.Equal(1 + 2 + 3 + 4 + 5 + 6 * 3, DM.GetBossStageUpStepTime());
         Assert.Equal(3.3f, DM.GetBossStageUpStepAttack(), 3);
+
+        // Stage 20 takes the wave-1000 monster, as stage 10 does, from the second stat block.
+        DM.m_nLastPlayWave = 2000;
+        DM.NextLevelMonsterStatDataSetting();
+        DM.BossStageIndex = 10;
+        int tenth = DM.GetBossMonsterBasicStat().nIndex;
+        DM.BossStageIndex = 20;
+        Assert.Equal(tenth + 170, DM.GetBossMonsterBasicStat().nIndex);
     }
 
     [Fact] // tickets: one drop per 30 s of play (15 s with the fairy queen), from wave 21, to twice the need
