@@ -419,8 +419,8 @@ public partial class DataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This sums the price of the next level upgrades. The loop index is passed as Level, which is
-    /// itself added to the current level - 1 inside the cost function.
+    /// This sums the price of the next level upgrades. The cost function adds the current level - 1
+    /// itself, so each step passes its offset from beginLevel.
     /// </summary>
     public int GetHowManyGoldStatUpgrade(DefineEnum.HeroStatType type, int level)
     {
@@ -439,7 +439,7 @@ public partial class DataManager : MonoBehaviour
         argeLevel = beginLevel + level;
         for (int i = beginLevel; i < argeLevel; i++)
         {
-            allGoldSum += GetHeroStatToUpgradeCostData(type, i);
+            allGoldSum += GetHeroStatToUpgradeCostData(type, i - beginLevel);
         }
         return allGoldSum;
     }

@@ -219,5 +219,10 @@ public class StoreTests
         Assert.False(dm.GetPackagePopupActivePossible());
         dm.TotalPlayTime = 600;
         Assert.True(dm.GetPackagePopupActivePossible());
+
+        // A tier package's upgrades are priced from the stat's next level on.
+        dm.CharacterStatLevelUp(HeroStatType.Att, 9);
+        Assert.Equal(dm.GetHeroStatToUpgradeCostData(HeroStatType.Att) + dm.GetHeroStatToUpgradeCostData(HeroStatType.Att, 1),
+            dm.GetHowManyGoldStatUpgrade(HeroStatType.Att, 2));
     }
 }
