@@ -406,7 +406,7 @@ public partial class DataManager : MonoBehaviour
     {
         int leftGold = gold;
         int level = 0;
-        while (leftGold > 0)
+        while (leftGold > 0 && leftGold >= GetHeroStatToUpgradeCostData(type, level))
         {
             leftGold -= GetHeroStatToUpgradeCostData(type, level);
             level++;
