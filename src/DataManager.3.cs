@@ -711,14 +711,15 @@ public partial class DataManager : MonoBehaviour
         {
             // Uses >= and stores the index after the last threshold met. With thresholds 0, 5 and
             // 10 and a count of 7, entry 2 is returned. That is a different entry from
-            // GetAchievementTitleString for the same count.
+            // GetAchievementTitleString for the same count. At or past the last threshold, the
+            // last entry is returned.
             if (m_nAchievementCompleteCount >= vAchievementTitleInfo[i].nNeedAchievementCount)
             {
                 index = i + 1;
             }
         }
 
-        return vAchievementTitleInfo[index];
+        return vAchievementTitleInfo[Mathf.Min(index, vAchievementTitleInfo.Count - 1)];
     }
     // Achievement end //
 
