@@ -676,7 +676,7 @@ public class GameMain : MonoBehaviour {
         DM.m_eGameResultType = DefineEnum.GameResultType.WIN;
 
         AutoButton.SetActive(true);
-        int nMissionPercent = DM.GetStoryMissionPercent(Mathf.CeilToInt(DM.m_nNowWave / 10));
+        int nMissionPercent = DM.GetStoryMissionPercent(Mathf.CeilToInt(DM.m_nNowWave / 10f) - 1);
         NextButtonLabel2.text = string.Format(HDTextLanguage.TextManager.instance.GetText("NextButtonLabel2"), nMissionPercent);
         AutoButtonLabel2.text = string.Format(HDTextLanguage.TextManager.instance.GetText("NextButtonLabel2"), nMissionPercent);
 
@@ -1833,7 +1833,7 @@ public class GameMain : MonoBehaviour {
             MoveWave = DM.m_nNowWave - 1;
         }
         
-        int WaveMissionPercent = DM.GetStoryMissionPercent(Mathf.CeilToInt(DM.m_nNowWave / 10));
+        int WaveMissionPercent = DM.GetStoryMissionPercent(Mathf.CeilToInt(DM.m_nNowWave / 10f) - 1);
 
         GC.Collect();
 

@@ -41,6 +41,14 @@ public class StoryTests
         long gold = dm.m_nGold;
         dm.AddGold(30);
         Assert.Equal(gold + 31, dm.m_nGold);
+
+        // Wave 10 won, the next button shows the percent of its chapter, the first.
+        Engine.Run(2);
+        Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
+        dm.m_nNowWave = 10;
+        main.ReTryButtonProcess();
+        for (int f = 0; f < 60 * 60 && !main.AutoButton2.activeSelf; f++) Engine.Step();
+        Assert.Equal("Story 100%", main.NextButtonLabel2.text);
     }
 
     // Job 11: a reached achievement is paid in gems flying in by the auto button, and the
