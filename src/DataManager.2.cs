@@ -114,7 +114,7 @@ public partial class DataManager : MonoBehaviour {
 		m_nHeroDefLevel = 0;
 		
 		nHeroCriticalLevel = new SecValueInt32(5);
-		m_nHeroDefLevel = 0;
+		m_nHeroCriticalLevel = 0;
 		
 		nHeroRecoveryLevel = new SecValueInt32(5);
 		m_nHeroRecoveryLevel = 0;
