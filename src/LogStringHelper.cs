@@ -146,9 +146,7 @@ public class LogStringHelper {
 		case LogValues.SKILL_UPGRADE_CRITICAL_RATE: return "skill";
 		case LogValues.SKILL_UPGRADE_DAMAGE: return "skill";
 		case LogValues.SKILL_UPGRADE_DEFENCE: return "skill";
-		// Freeze returns "skil", not "skill", so it does not land in the same group as the other
-		// skill upgrades.
-		case LogValues.SKILL_UPGRADE_FREEZE: return "skil";
+		case LogValues.SKILL_UPGRADE_FREEZE: return "skill";
 		case LogValues.SKILL_UPGRADE_GOLD: return "skill";
 		case LogValues.SKILL_UPGRADE_SMASH: return "skill";
 		case LogValues.GEM: return "gem";

@@ -12,7 +12,7 @@ public class LogStringHelperTests
         Assert.Equal("purchase_equipment_material", LogStringHelper.Get(LogEventItem.PURCHASE_EQUIMENT_MATERIAL));
         Assert.Equal("char_up_att", LogStringHelper.Get(LogValues.CHARACTER_UPGRADE_ATTACK));
         Assert.Equal("char", LogStringHelper.GetApi(LogValues.CHARACTER_UPGRADE_ATTACK));
-        Assert.Equal("skil", LogStringHelper.GetApi(LogValues.SKILL_UPGRADE_FREEZE));
+        Assert.Equal("skill", LogStringHelper.GetApi(LogValues.SKILL_UPGRADE_FREEZE));
     }
 
     [Fact]
