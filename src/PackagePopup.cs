@@ -83,7 +83,7 @@ public class PackagePopup : HDPopup.PopupBase
 	protected override void UpdatePopup()
 	{
 		// 배경에 회전하는 빛
-		BackLight.transform.Rotate(new Vector3(0, 0, -20 * Time.fixedDeltaTime * 1));
+		BackLight.transform.Rotate(new Vector3(0, 0, -20 * Time.deltaTime * 1));
 
 		// This uses realtimeSinceStartup, which Time.timeScale does not affect. The busy indicator
 		// is hidden 5 seconds after the buy time even while the game is paused.
