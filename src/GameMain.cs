@@ -1106,7 +1106,7 @@ public class GameMain : MonoBehaviour {
 
         while (fTime < 2.5f)
         {
-            fTime += Time.fixedDeltaTime;
+            fTime += Time.deltaTime;
             yield return null;
         }
         PerfectClearObject.SetActive(false);
