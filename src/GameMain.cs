@@ -3176,7 +3176,6 @@ public class GameMain : MonoBehaviour {
         AutoEquipemntTickTime += Time.deltaTime * DM.GameSpeed;
         AutoSkillUpgrade += Time.deltaTime * DM.GameSpeed;
         
-        AutoBonusMissileTime += Time.deltaTime * DM.GameSpeed;
         if (AutoUpgradeTickTime > CommonHeader.GetInstance().AIAutoStatUpgradeTime)
         {
             BufferFlag = DM.HeroStatAutoUpgrade();
