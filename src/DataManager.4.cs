@@ -406,7 +406,10 @@ public partial class DataManager : MonoBehaviour
     {
         int leftGold = gold;
         int level = 0;
-        while (leftGold > 0 && leftGold >= GetHeroStatToUpgradeCostData(type, level))
+        // The loop checks each later step after paying the one before; the first is checked here.
+        if (leftGold < GetHeroStatToUpgradeCostData(type, level))
+            return 0;
+        while (leftGold > 0)
         {
             leftGold -= GetHeroStatToUpgradeCostData(type, level);
             level++;
