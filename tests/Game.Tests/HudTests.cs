@@ -67,7 +67,7 @@ public class HudTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // the boss steps: each lasts its own time, steps past the sixth repeat the sixth; a boss's base monster
+    [Fact] // the boss steps: each lasts its own time, steps past the sixth repeat the sixth; a tenth stage's base monster
     public void BossStepTimesAndAttackAddUp()
     {
         GameRun.Start();

@@ -55,7 +55,6 @@ public class WavePlayTests
         Engine.Run(2f);
         Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
         dm.m_nLastPlayWave = dm.m_nNowWave = 3000;
-        dm.CharacterStatLevelUp(HeroStatType.Att, 50000000);
         Engine.Step(); // the store prices the new last wave's gold before it starts
         // Each added stage grows on from the one before it.
         Assert.True(dm.vMonsterStat[509].nHp > dm.vMonsterStat[339].nHp && dm.vMonsterStat[340].nGoldMin > dm.vMonsterStat[170].nGoldMin);
