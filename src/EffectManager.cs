@@ -6,27 +6,8 @@ using DefineEnum;
 /// Plays the game's effects: an effect prefab placed in the world, on a UI object, or over a
 /// character (HUD), removed when it has played.
 /// </summary>
-public class EffectManager : MonoBehaviour
+public class EffectManager : Singleton<EffectManager>
 {
-    static EffectManager _instance;
-    public static EffectManager instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<EffectManager>();
-                if (_instance == null)
-                {
-                    var manager = new GameObject("EffectManager");
-                    DontDestroyOnLoad(manager);
-                    _instance = manager.AddComponent<EffectManager>();
-                }
-            }
-            return _instance;
-        }
-    }
-
     public float m_fEffectTime = 1.0f;
     readonly Dictionary<EffectType, Object> m_vEffectPrefab = new Dictionary<EffectType, Object>();
 

@@ -6,27 +6,8 @@ using DefineEnum;
 /// The tutorial: starting a part shows its text; ending it records the part as done in
 /// DataManager.m_bTutorialProgress, which the save keeps, so GameMain does not start it again.
 /// </summary>
-public class TutorialManager : MonoBehaviour
+public class TutorialManager : Singleton<TutorialManager>
 {
-    static TutorialManager _instance;
-    public static TutorialManager instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<TutorialManager>();
-                if (_instance == null)
-                {
-                    var manager = new GameObject("TutorialManager");
-                    DontDestroyOnLoad(manager);
-                    _instance = manager.AddComponent<TutorialManager>();
-                }
-            }
-            return _instance;
-        }
-    }
-
     public TutorialType CharacterUpgradeType;
     readonly Dictionary<TutorialType, UILabel> m_vTutorialLabel = new Dictionary<TutorialType, UILabel>();
 

@@ -8,27 +8,8 @@ using Spine.Unity;
 /// animation calls. The game's world is the NGUI root's: the 720 x 1280 screen spans 2 units of
 /// height, centred on 0.
 /// </summary>
-public class Util : MonoBehaviour
+public class Util : Singleton<Util>
 {
-    static Util _instance;
-    public static Util instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<Util>();
-                if (_instance == null)
-                {
-                    var manager = new GameObject("Util");
-                    DontDestroyOnLoad(manager);
-                    _instance = manager.AddComponent<Util>();
-                }
-            }
-            return _instance;
-        }
-    }
-
     public const float ScreenWidth = 720f;
     public const float ScreenHeight = 1280f;
     // World units per screen pixel.

@@ -14,27 +14,8 @@ namespace HDNetwork
     /// its Receive, with -1 when the request failed. Web_DirectRequest sends a plain GET to the game
     /// server's host, whose answer is ignored.
     /// </summary>
-    public class NetworkManager : MonoBehaviour
+    public class NetworkManager : Singleton<NetworkManager>
     {
-        static NetworkManager _instance;
-        public static NetworkManager instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<NetworkManager>();
-                    if (_instance == null)
-                    {
-                        var manager = new GameObject("NetworkManager");
-                        DontDestroyOnLoad(manager);
-                        _instance = manager.AddComponent<NetworkManager>();
-                    }
-                }
-                return _instance;
-            }
-        }
-
         // The game server: the GAME_SERVER_URL setting, else the server stand-in's default port on
         // this machine.
         public string DefaultURL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:5080/";

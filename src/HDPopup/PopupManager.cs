@@ -9,27 +9,8 @@ namespace HDPopup
     /// Opens the popups (a Prefab/Popup object with the popup's class), the text popup and the
     /// toasts, and keeps the list of the popups that are open.
     /// </summary>
-    public class PopupManager : MonoBehaviour
+    public class PopupManager : Singleton<PopupManager>
     {
-        static PopupManager _instance;
-        public static PopupManager instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<PopupManager>();
-                    if (_instance == null)
-                    {
-                        var manager = new GameObject("PopupManager");
-                        DontDestroyOnLoad(manager);
-                        _instance = manager.AddComponent<PopupManager>();
-                    }
-                }
-                return _instance;
-            }
-        }
-
         // Popup types whose class has another name.
         static readonly Dictionary<PopupType, Type> m_vPopupClass = new Dictionary<PopupType, Type>
         {

@@ -8,27 +8,8 @@ namespace HDSound
     /// player's BGM and sound flags (DataManager.m_bBGMFlag, m_bSoundFlag) allow. Each sound's
     /// clip is Resources' "Sound/" + its eSound name.
     /// </summary>
-    public class SoundManager : MonoBehaviour
+    public class SoundManager : Singleton<SoundManager>
     {
-        static SoundManager _instance;
-        public static SoundManager instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<SoundManager>();
-                    if (_instance == null)
-                    {
-                        var manager = new GameObject("SoundManager");
-                        DontDestroyOnLoad(manager);
-                        _instance = manager.AddComponent<SoundManager>();
-                    }
-                }
-                return _instance;
-            }
-        }
-
         AudioSource m_BGMSource;
         readonly Dictionary<eSound, AudioSource> m_SoundSources = new Dictionary<eSound, AudioSource>();
 

@@ -6,27 +6,8 @@ namespace HDStore
     /// The purchase flow: the buy button being clicked (a store cell's or a package popup's)
     /// gets the result of the purchase it started.
     /// </summary>
-    public class StoreManager : MonoBehaviour
+    public class StoreManager : Singleton<StoreManager>
     {
-        static StoreManager _instance;
-        public static StoreManager instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<StoreManager>();
-                    if (_instance == null)
-                    {
-                        var manager = new GameObject("StoreManager");
-                        DontDestroyOnLoad(manager);
-                        _instance = manager.AddComponent<StoreManager>();
-                    }
-                }
-                return _instance;
-            }
-        }
-
         public bool m_bNowBuyFlag;
         // The store cell or package popup whose buy button was clicked.
         MonoBehaviour m_PurchaseOwner;
