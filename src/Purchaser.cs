@@ -5,7 +5,7 @@ using HDStore;
 /// The in-app purchases through the store's billing service: prices and buying. The answer of
 /// a purchase goes to StoreManager, which hands it to the buy button that started it.
 /// </summary>
-public class Purchaser : MonoBehaviour
+public class Purchaser : SA.Common.Pattern.Singleton<Purchaser>
 {
     // VALUES MATTER: cash products are (IAPProduct)Data/Store_Cash nIndex (0..5) and the tier
     // packages 0..3 are (IAPProduct)(7 + package index); each value is also its
@@ -27,25 +27,6 @@ public class Purchaser : MonoBehaviour
         PACKAGE_FAIRY_2,
         PACKAGE_SPECIALGOLD_1,
         PACKAGE_SPECIALFAIRY_1,
-    }
-
-    static Purchaser _instance;
-    public static Purchaser Instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<Purchaser>();
-                if (_instance == null)
-                {
-                    var manager = new GameObject("Purchaser");
-                    DontDestroyOnLoad(manager);
-                    _instance = manager.AddComponent<Purchaser>();
-                }
-            }
-            return _instance;
-        }
     }
 
     bool m_bInitialized;
