@@ -32,6 +32,13 @@ public static class GameRun
         return main;
     }
 
+    /// <summary>Runs frames until done holds, for at most that much game time, and asserts it.</summary>
+    public static void RunUntil(System.Func<bool> done, float seconds = 60f)
+    {
+        for (int frame = 0; frame < seconds * 60 && !done(); frame++) Engine.Step();
+        Xunit.Assert.True(done());
+    }
+
     /// <summary>The text of the label on the live object of that name.</summary>
     public static string Label(string name)
     {

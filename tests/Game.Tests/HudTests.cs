@@ -15,12 +15,6 @@ public class HudTests
     static bool Open(PopupType type) { return PopupManager.instance.IsActivePopup(type); }
     static string Gold(long gold) { return string.Format("{0:#,##0}", gold); }
 
-    static void RunUntil(Func<bool> done, float seconds)
-    {
-        for (int frame = 0; frame < seconds * 60 && !done(); frame++) Engine.Step();
-        Assert.True(done());
-    }
-
     static OfflineMoneyPopup Comeback(GameMain gm)
     {
         gm.ClickComebackGoldButton();
@@ -49,10 +43,10 @@ public class HudTests
         stages.ClickStageButton(1);
         Assert.Equal("[000000]x0[-]", gm.BossStageTicketLabel.text);
         long gold = DM.m_nGold, stones = DM.m_nMagicStone;
-        RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
+        GameRun.RunUntil(() => DM.m_eGameState == GameState.PLAY, 5);
         Assert.Equal("Boss Lv.1", gm.BossBottomUITitleLabel.text);
         Assert.True(gm.BossBottomUI.activeSelf && DM.MonsterManager[0].bBossMonsterFlag);
-        RunUntil(() => Open(PopupType.BossResultPopup), 130);
+        GameRun.RunUntil(() => Open(PopupType.BossResultPopup), 130);
         Assert.Equal("Boss Lv.6", gm.BossBottomUITitleLabel.text);
         // Cleared at step 6: each reward's roll x7 (100% a step, Data/WorldBossMonster), kept.
         Assert.InRange(DM.m_nGold - gold, 1000 * 7, 3000 * 7);
@@ -61,7 +55,7 @@ public class HudTests
         Assert.True(record.bStageClearFlag && record.nBestStep == 6 && record.nBestScore == DM.BossStageScore);
 
         Object.FindObjectOfType<BossResultPopup>().ClickOkButton();
-        RunUntil(() => DM.m_eGameState == GameState.PLAY && DM.MonsterManager.Count > 0, 10);
+        GameRun.RunUntil(() => DM.m_eGameState == GameState.PLAY && DM.MonsterManager.Count > 0, 10);
         Assert.False(gm.BossBottomUI.activeSelf);
         Assert.Equal(21, DM.m_nNowWave);
         Assert.Empty(Engine.Exceptions);
@@ -134,7 +128,7 @@ public class HudTests
         popup.ClickGetButton();
         Assert.Equal("Magic stones +5", popup.TextLabel.text);
         popup.ClickCloseButton();
-        RunUntil(() => !DM.m_bPlayRewardWaitingFlag, 3);
+        GameRun.RunUntil(() => !DM.m_bPlayRewardWaitingFlag, 3);
         Assert.Equal(gold + 500, DM.m_nGold);
         Assert.Equal(0f, Time.timeScale);
         popup.ClickCloseButton();

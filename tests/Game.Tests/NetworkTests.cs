@@ -30,7 +30,7 @@ public class NetworkTests : IDisposable
         // The next start signs in with the uuid it was given (checked before Game reads the save).
         Engine.Reset();
         SceneManager.LoadScene("Logo");
-        for (int frame = 0; frame < 600 && !DataManager.instance.bSignFlag; frame++) Engine.Step();
+        GameRun.RunUntil(() => DataManager.instance.bSignFlag, 10);
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
         Assert.Equal(uuid, DataManager.instance.UniqueID);
 
@@ -41,7 +41,7 @@ public class NetworkTests : IDisposable
         {
             Engine.Reset();
             SceneManager.LoadScene("Logo");
-            for (int frame = 0; frame < 600 && UnityEngine.Object.FindObjectOfType<AppUpdatePopup>() == null; frame++) Engine.Step();
+            GameRun.RunUntil(() => UnityEngine.Object.FindObjectOfType<AppUpdatePopup>() != null, 10);
         }
         finally { CommonHeader.GetInstance().GameVersion = "1.0.0"; }
         Assert.Equal("OpenURL market://details?id=com.example.game", Printed(UnityEngine.Object.FindObjectOfType<AppUpdatePopup>().ClickUpdateButton).Trim());

@@ -1,4 +1,3 @@
-using System;
 using DefineEnum;
 using DefineStruct;
 using UnityEngine;
@@ -20,25 +19,19 @@ public class WavePlayTests
         return main;
     }
 
-    static void RunUntil(Func<bool> done, float seconds = 60f)
-    {
-        for (int frame = 0; frame < seconds * 60 && !done(); frame++) Engine.Step();
-        Assert.True(done());
-    }
-
     [Fact]
     public void AWaveIsWonAndTheNextBegins()
     {
         GameMain main = StartWave();
         DataManager dm = DataManager.instance;
 
-        RunUntil(() => dm.m_eGameResultType == GameResultType.WIN && main.AutoButton2.activeSelf);
+        GameRun.RunUntil(() => dm.m_eGameResultType == GameResultType.WIN && main.AutoButton2.activeSelf);
         Assert.Equal(3, dm.m_nMonsterKillScore);
         Assert.True(dm.m_nGold > 20000);
         Assert.Equal(2, dm.m_nNowWave);
 
         main.ReTryButtonProcess();
-        RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
+        GameRun.RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
         Assert.Equal("2", GameRun.Label("m_WaveCountLabel"));
         Assert.Equal(dm.vGameWaveData.Count, dm.m_nWaveInMaxMonsterCount);
         Assert.Empty(Engine.Exceptions);
@@ -59,9 +52,9 @@ public class WavePlayTests
         // Each added stage grows on from the one before it.
         Assert.True(dm.vMonsterStat[509].nHp > dm.vMonsterStat[339].nHp && dm.vMonsterStat[340].nGoldMin > dm.vMonsterStat[170].nGoldMin);
         main.ReTryButtonProcess();
-        RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
+        GameRun.RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
         dm.HeroManager[0].Stat.Att = 10000000000000; // past what an int stat level gives
-        RunUntil(() => dm.m_nMonsterKillScore > 0);
+        GameRun.RunUntil(() => dm.m_nMonsterKillScore > 0);
         Assert.Equal(12, dm.m_nWaveInMaxMonsterCount);
         Assert.Empty(Engine.Exceptions);
         Engine.Quit();
@@ -76,7 +69,7 @@ public class WavePlayTests
     {
         GameMain main = StartWave();
         DataManager dm = DataManager.instance;
-        RunUntil(() => dm.MonsterManager.Count > 0);
+        GameRun.RunUntil(() => dm.MonsterManager.Count > 0);
         MonsterObject first = dm.MonsterManager[0];
 
         // Still walking: the hero cannot hit it.
@@ -116,7 +109,7 @@ public class WavePlayTests
         HeroObject hero = dm.HeroManager[0];
         hero.Stat.HP = 1;
 
-        RunUntil(() => main.PrevWaveButton.activeSelf);
+        GameRun.RunUntil(() => main.PrevWaveButton.activeSelf);
         Assert.Equal(GameResultType.LOSE, dm.m_eGameResultType);
         Assert.Equal(CharacterState.DIE, hero.Stat.CharacterState);
         Assert.True(main.RevivalToAdButton.activeSelf && main.FreeRevivalButton.activeSelf);
@@ -124,17 +117,17 @@ public class WavePlayTests
         // The ad plays to the end: the hero stands again at full HP in the same wave.
         int killed = dm.m_nWaveinDieMonsterCount;
         main.RevivalToAdWatchButtonClick();
-        RunUntil(() => dm.m_eGameState == GameState.PLAY, 1f);
+        GameRun.RunUntil(() => dm.m_eGameState == GameState.PLAY, 1f);
         Assert.Equal(hero.Stat.HPMax, hero.Stat.HP);
         Assert.Equal(killed, dm.m_nWaveinDieMonsterCount);
-        RunUntil(() => dm.m_eGameResultType == GameResultType.WIN && main.AutoButton2.activeSelf);
+        GameRun.RunUntil(() => dm.m_eGameResultType == GameResultType.WIN && main.AutoButton2.activeSelf);
 
         // The free revival spent, the stone revival shows; without stones it sends to the store.
         main.ReTryButtonProcess();
-        RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
+        GameRun.RunUntil(() => dm.m_eGameState == GameState.PLAY, 5f);
         dm.m_nFreeRevivalCount = 1;
         hero.Stat.HP = 1;
-        RunUntil(() => main.RevivalToMagicStoneButton.activeSelf);
+        GameRun.RunUntil(() => main.RevivalToMagicStoneButton.activeSelf);
         main.RevivalToMagicStoneButtonClick();
         Assert.True(HDPopup.PopupManager.instance.IsActivePopup(PopupType.GotoStorePopup));
         dm.AddMagicStone(15, false);
@@ -152,8 +145,8 @@ public class WavePlayTests
         DataManager dm = DataManager.instance;
         dm.m_nLastPlayWave = 3;
         dm.GameLoseTreasureBoxFlag = true;
-        RunUntil(() => Object.FindObjectOfType<TreasureBox>() != null);
-        RunUntil(() => dm.m_eGameResultType == GameResultType.WIN);
+        GameRun.RunUntil(() => Object.FindObjectOfType<TreasureBox>() != null);
+        GameRun.RunUntil(() => dm.m_eGameResultType == GameResultType.WIN);
         Engine.Step();
         Assert.Null(Object.FindObjectOfType<TreasureBox>());
     }
