@@ -34,8 +34,9 @@ public static class Scenes
             TouchArea(main, "LeftTouchObject", DefineEnum.GameTouchState.Heal, main.LeftTouchObject, main.LeftTouchLabel);
             TouchArea(main, "RightTouchObject", DefineEnum.GameTouchState.Attack, main.RightTouchObject, main.RightTouchLabel);
             // The story tab's row prefab.
-            ((GameObject)Resources.Load("Prefab/Cell/StoryCellObject")).GetComponent<StoryCellObject>();
-            main.StoryGrid.m_CellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
+            var storyCell = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
+            storyCell.GetComponent<StoryCellObject>();
+            main.StoryGrid.m_CellPrefab = storyCell;
             StoreTab(main);
             // The ad listener GameMain names to AppLovin.
             Engine.CreateSceneObject("AppLovinReceive").AddComponent<AdsManager>();
