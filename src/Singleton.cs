@@ -1,27 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The one object of a manager, found as DataManager.instance finds its own: the one in the
-/// scene, or else a new object of the manager's name that is kept across scenes.
+/// The one object of a manager, as the plugin's SA.Common.Pattern.Singleton finds it: the one in
+/// the scene, or else a new object of the manager's name that is kept across scenes. The game's
+/// managers read it as lowercase instance.
 /// </summary>
-public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+public abstract class Singleton<T> : SA.Common.Pattern.Singleton<T> where T : MonoBehaviour
 {
-    static T _instance;
-    public static T instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<T>();
-                if (_instance == null)
-                {
-                    var manager = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(manager);
-                    _instance = manager.AddComponent<T>();
-                }
-            }
-            return _instance;
-        }
-    }
+    public static T instance { get { return Instance; } }
 }
