@@ -4,7 +4,7 @@
 
 namespace DefineEnum
 {
-    // ORDER MATTERS: values = achievement index in Data/Achievement and save file; (AchievementConditionType)int casts in DataManager.3/.7.
+    // ORDER MATTERS: values = achievement index in Data/Achievement and save file; (AchievementConditionType)int casts in DataManager.GoldAchievement/.Load.
     // ReadAchievementData reads index 11's maximum in units of 10000: the gold total, so GetTotalGold = 11.
     public enum AchievementConditionType
     {
@@ -230,7 +230,7 @@ namespace DefineEnum
         HelmetMaterial,
         MagicStone,
     }
-    // ORDER MATTERS: (ListViewType)(FairyType.Attaker ? 0 : 1) in DataManager.6.cs:278 - values 0 and 1 are the attacker/healer fairy lists, whose names src never spells.
+    // ORDER MATTERS: (ListViewType)(FairyType.Attaker ? 0 : 1) in DataManager.Fairy.cs - values 0 and 1 are the attacker/healer fairy lists, whose names src never spells.
     public enum ListViewType
     {
         CharacterStatTabGoldCheck,

@@ -357,7 +357,7 @@ namespace DefineStruct
         public SkillUseDataSaveState eNowUsedState;
         public int nWaitTime;
     }
-    // built in code (DataManager.8.cs hurdle rewards)
+    // built in code (DataManager.Tables.cs hurdle rewards)
     public struct HudleRewardInfo
     {
         public int nIndex;
