@@ -428,8 +428,8 @@ namespace DefineEnum
         Rune,
         Buff,
     }
-    // ORDER MATTERS: index into m_bTutorialProgress (bool[13]); GameMain checks m_bTutorialProgress[0] before
-    // Part1 and [2] before Part2_2; Wave1LevelUp + (wave-2) for waves 2..5 => four consecutive values.
+    // ORDER MATTERS: index into m_bTutorialProgress (bool[13]), which the save keeps by index;
+    // Wave1LevelUp + (wave-2) for waves 2..5 => four consecutive values.
     public enum TutorialType
     {
         Part1 = 0,

@@ -427,7 +427,7 @@ public class GameMain : MonoBehaviour {
 
     void Awake() {
         Application.targetFrameRate = 60;
-        DM = (DataManager)DataManager.instance;
+        DM = DataManager.instance;
         DM.GM = this;
         for (int i = 0; i < NewButton.Length; i++)
         {
@@ -717,7 +717,7 @@ public class GameMain : MonoBehaviour {
 
         StartCoroutine(TabLoadProcess());
 
-        if (DataManager.instance.m_bTutorialProgress[0] == false)
+        if (DataManager.instance.m_bTutorialProgress[(int)DefineEnum.TutorialType.Part1] == false)
         {
             TutorialManager.instance.TutorialStart(DefineEnum.TutorialType.Part1);
         }
@@ -749,7 +749,7 @@ public class GameMain : MonoBehaviour {
 
         if(DataManager.instance.ComebackRewardFlag)
         {
-            if (((TimeSpan)(HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime)).TotalMinutes >= 1)
+            if ((HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime).TotalMinutes >= 1)
             {
                 ComebackGoldButton.SetActive(true);
             }
@@ -764,7 +764,7 @@ public class GameMain : MonoBehaviour {
             ComebackGoldButton.SetActive(false);
             DataManager.instance.ComebackRewardFlag = false;
         }
-        int BossTicktetIndex = (int)Mathf.CeilToInt(DataManager.instance.m_nLastPlayWave / 100f) + 1;
+        int BossTicktetIndex = Mathf.CeilToInt(DataManager.instance.m_nLastPlayWave / 100f) + 1;
         int TickCount = DataManager.instance.vWorldBossMonsterInfo[BossTicktetIndex - 2].nNeedTicketValue * 2;
         if (DM.BossTicket >= TickCount)
         {
@@ -1905,7 +1905,7 @@ public class GameMain : MonoBehaviour {
                     if (Time.realtimeSinceStartup - GameWaitTime > 3f)
                     {
                         TutorialManager.instance.TutorialEnd(DefineEnum.TutorialType.Part1, false);
-                        if (DataManager.instance.m_bTutorialProgress[2] == false 
+                        if (DataManager.instance.m_bTutorialProgress[(int)DefineEnum.TutorialType.Part2_2] == false 
                             && DataManager.instance.m_nLastPlayWave >= 5)
                         {
                             TutorialManager.instance.TutorialStart(DefineEnum.TutorialType.Part2_2);
@@ -2122,7 +2122,7 @@ public class GameMain : MonoBehaviour {
                         if (Time.realtimeSinceStartup - GameWaitTime > 3f)
                         {
                             TutorialManager.instance.TutorialEnd(DefineEnum.TutorialType.Part1, false);
-                            if (DataManager.instance.m_bTutorialProgress[2] == false 
+                            if (DataManager.instance.m_bTutorialProgress[(int)DefineEnum.TutorialType.Part2_2] == false 
                                 && DataManager.instance.m_nLastPlayWave >= 5)
                             {
                                 TutorialManager.instance.TutorialStart(DefineEnum.TutorialType.Part2_2);
@@ -2221,7 +2221,7 @@ public class GameMain : MonoBehaviour {
                 fadeTime = Time.realtimeSinceStartup;
                 while(percent < 0.5f)
                 {
-                    percent = (float)Util.instance.GetTimePercent(fadeTime, 0.5f);
+                    percent = Util.instance.GetTimePercent(fadeTime, 0.5f);
                     m_BlackOut.alpha = 1.0f * percent;
 
                     yield return null;
@@ -2241,7 +2241,7 @@ public class GameMain : MonoBehaviour {
             
             while (percent < 0.5f)
             {
-                percent = (float)Util.instance.GetTimePercent(fadeTime, 0.5f);
+                percent = Util.instance.GetTimePercent(fadeTime, 0.5f);
                 m_BlackOut.alpha = 1.0f * percent;
                 yield return null;
             }
@@ -2262,7 +2262,7 @@ public class GameMain : MonoBehaviour {
             fadeTime = Time.realtimeSinceStartup;
             while (percent < 0.5f)
             {
-                percent = (float)Util.instance.GetTimePercent(fadeTime, 0.5f);
+                percent = Util.instance.GetTimePercent(fadeTime, 0.5f);
                 m_BlackOut.alpha = 1 - (1.0f * percent);
                 yield return null;
             }
@@ -2320,7 +2320,7 @@ public class GameMain : MonoBehaviour {
     {
         TutorialManager.instance.TutorialEnd(DefineEnum.TutorialType.Part1, false);
 
-        if (DataManager.instance.m_bTutorialProgress[2] == false 
+        if (DataManager.instance.m_bTutorialProgress[(int)DefineEnum.TutorialType.Part2_2] == false 
             && DataManager.instance.m_nLastPlayWave >= 5)
         {
             TutorialManager.instance.TutorialStart(DefineEnum.TutorialType.Part2_2);
@@ -2689,9 +2689,7 @@ public class GameMain : MonoBehaviour {
                         break;
                 }
             }
-            var something = HDPopup.PopupManager.instance;
-
-            GameObject DPopup = something.CreatePopup(DefineEnum.PopupType.PackagePopup, DefineEnum.PopupAddType.Overlap);
+            GameObject DPopup = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.PackagePopup, DefineEnum.PopupAddType.Overlap);
             DPopup.GetComponent<PackagePopup>().PackageSetting(DM.vPackageProductData[randPackageType]);
         }
 
@@ -2758,7 +2756,7 @@ public class GameMain : MonoBehaviour {
             m_TabObject.PlayForward();
             m_HideButtonTween.PlayForward();
 
-            if (DataManager.instance.m_bTutorialProgress[2] == false
+            if (DataManager.instance.m_bTutorialProgress[(int)DefineEnum.TutorialType.Part2_2] == false
                 && DataManager.instance.m_nLastPlayWave >= 5)
             {
                 TutorialManager.instance.TutorialEnd(DefineEnum.TutorialType.Part2_2, false);
@@ -2789,7 +2787,7 @@ public class GameMain : MonoBehaviour {
                 Indicator.instance.SetIndicator(false);
             }
 
-            if (((TimeSpan)(HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime)).TotalSeconds > 60f)
+            if ((HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime).TotalSeconds > 60f)
             {
                 ComebackGoldButton.SetActive(true);
             }
@@ -3582,13 +3580,13 @@ public class GameMain : MonoBehaviour {
     }
     IEnumerator FairySuperAttackAnimation()
     {
-        float intTime = 0f;
+        float time = 0f;
         float percent = 0f;
 
         while (true)
         {
-            intTime += Time.deltaTime;
-            percent = intTime / 0.2f;
+            time += Time.deltaTime;
+            percent = time / 0.2f;
 
             if (percent >= 1f)
             {
@@ -3603,13 +3601,13 @@ public class GameMain : MonoBehaviour {
         Util.instance.PlaySpineAnimation(SpecialFairySAs[(int)DefineEnum.SpecialSkillItemType.DogKnight], "attack", false);
         SpecialFairyObjects[(int)DefineEnum.SpecialSkillItemType.DogKnight].transform.localScale = new Vector3(2f, 2f);
 
-        intTime = 0f;
+        time = 0f;
         percent = 0f;
 
         while (true)
         {
-            intTime += Time.deltaTime;
-            percent = intTime / 0.2f;
+            time += Time.deltaTime;
+            percent = time / 0.2f;
 
             if (percent >= 1f)
             {
@@ -3625,13 +3623,13 @@ public class GameMain : MonoBehaviour {
         Util.instance.setScale(SwordEnergy.gameObject, new Vector3(0.3f, 0.3f, 1.0f));
         SwordEnergy.gameObject.SetActive(true);
 
-        intTime = 0f;
+        time = 0f;
         percent = 0f;
 
         while (true)
         {
-            intTime += Time.deltaTime;
-            percent = intTime / 0.2f;
+            time += Time.deltaTime;
+            percent = time / 0.2f;
 
             if (percent >= 1f)
             {
