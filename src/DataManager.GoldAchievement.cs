@@ -14,8 +14,8 @@ public partial class DataManager : MonoBehaviour
         {
             case DefineEnum.GameMode.Single:
             {
-                if (m_vHeroSkillData[9].bSkillUseFlag)
-                    gold = gold + (int)(gold * m_vHeroSkillData[9].fSkillAbility);                
+                if (m_vHeroSkillData[(int)DefineEnum.SkillType.GoldUp].bSkillUseFlag)
+                    gold = gold + (int)(gold * m_vHeroSkillData[(int)DefineEnum.SkillType.GoldUp].fSkillAbility);                
             }
             break;
             case DefineEnum.GameMode.Boss:
@@ -26,7 +26,7 @@ public partial class DataManager : MonoBehaviour
         // ability 0.5 becomes 150. A story bonus of 0.2 makes it 180, store buff 4 doubles it to
         // 360, and RichCat doubles it again to 720.
         int OutputGold = gold + (int)(gold * m_fStoryGoldBonus);
-        OutputGold = m_vStoreBuffData[4].bUseFlag ? OutputGold * 2 : OutputGold;
+        OutputGold = m_vStoreBuffData[(int)DefineEnum.StoreBuffType.Gold].bUseFlag ? OutputGold * 2 : OutputGold;
         if (m_vSpecialSkillItemList[DefineEnum.SpecialSkillItemType.RichCat] == true)
         {
             OutputGold *= 2;
@@ -50,16 +50,16 @@ public partial class DataManager : MonoBehaviour
 
         // The character button lights up if a stat upgrade is possible or any of the first five
         // rune types can level up.
-        bool flag = isUpgradePossible();
-        for (int i = 0; i < 5; i++)
+        bool isCharacterUpgradePossible = isUpgradePossible();
+        for (int i = 0; i < (int)DefineEnum.RuneType.Max; i++)
         {
             if (DataManager.instance.isPossibleRuneLevelup((DefineEnum.RuneType)i))
             {
-                flag = true;
+                isCharacterUpgradePossible = true;
                 break;
             }
         }
-        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, flag);
+        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, isCharacterUpgradePossible);
         SetNewButtonActive(DefineEnum.GameNewButtonUIType.SKILL, isSkillUpgradePossible());
     }
 
@@ -84,16 +84,16 @@ public partial class DataManager : MonoBehaviour
         ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.CharacterStatTabGoldCheck);
         ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.SkillGoldCheck);
 
-        bool flag = isUpgradePossible();
-        for (int i = 0; i < 5; i++)
+        bool isCharacterUpgradePossible = isUpgradePossible();
+        for (int i = 0; i < (int)DefineEnum.RuneType.Max; i++)
         {
             if (DataManager.instance.isPossibleRuneLevelup((DefineEnum.RuneType)i))
             {
-                flag = true;
+                isCharacterUpgradePossible = true;
                 break;
             }
         }
-        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, flag);
+        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, isCharacterUpgradePossible);
         SetNewButtonActive(DefineEnum.GameNewButtonUIType.SKILL, isSkillUpgradePossible());
     }
 
@@ -109,16 +109,16 @@ public partial class DataManager : MonoBehaviour
         ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.CharacterStatTabGoldCheck);
         ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.SkillGoldCheck);
 
-        bool flag = isUpgradePossible();
-        for (int i = 0; i < 5; i++)
+        bool isCharacterUpgradePossible = isUpgradePossible();
+        for (int i = 0; i < (int)DefineEnum.RuneType.Max; i++)
         {
             if (DataManager.instance.isPossibleRuneLevelup((DefineEnum.RuneType)i))
             {
-                flag = true;
+                isCharacterUpgradePossible = true;
                 break;
             }
         }
-        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, flag);
+        SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, isCharacterUpgradePossible);
         SetNewButtonActive(DefineEnum.GameNewButtonUIType.SKILL, isSkillUpgradePossible());
     }
 
@@ -217,15 +217,15 @@ public partial class DataManager : MonoBehaviour
 
     public int GetEquipDataCount(DefineEnum.EquipmentType type)
     {
-        int index = 0;
+        int count = 0;
         for (int i = 0; i < vEquipmentData.Count; i++)
         {
             if (vEquipmentData[i].nType == (int)type)
             {
-                index++;
+                count++;
             }
         }
-        return index;
+        return count;
     }
 
     public string GetEquipDataSpriteName(DefineEnum.EquipmentType type, int index)
@@ -285,7 +285,7 @@ public partial class DataManager : MonoBehaviour
     public void EquipmentInitialize()
     {
         // Assumes the first four EquipmentType values are the equipment slots.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)DefineEnum.EquipmentType.Max; i++)
         {
             EquipmentManager.GetInstance().EquipmentChangeEx(
                 (DefineEnum.EquipmentType)i,
@@ -320,7 +320,7 @@ public partial class DataManager : MonoBehaviour
     {
         // Starting at 0 means an all-negative storage still reports 0.
         int highLevel = 0;
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)DefineEnum.EquipmentType.Max; i++)
         {
             if (highLevel < m_vEquipStorage[(DefineEnum.EquipmentType)i])
             {
@@ -778,8 +778,8 @@ public partial class DataManager : MonoBehaviour
             case DefineEnum.GameMode.Single:
                 {
                     // Skill 8 adds a flat amount, and only in Single mode.
-                    Att = (m_vHeroSkillData[8].bSkillUseFlag)
-                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[8].fSkillAbility
+                    Att = (m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].bSkillUseFlag)
+                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].fSkillAbility
                         : HeroManager[0].Stat.SwordEnergyAtt;                    
                 }
             break;
@@ -816,8 +816,8 @@ public partial class DataManager : MonoBehaviour
         {
             case DefineEnum.GameMode.Single:
                 {
-                    Att = (m_vHeroSkillData[8].bSkillUseFlag)
-                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[8].fSkillAbility
+                    Att = (m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].bSkillUseFlag)
+                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].fSkillAbility
                         : HeroManager[0].Stat.SwordEnergyAtt;
                 }
             break;
@@ -850,8 +850,8 @@ public partial class DataManager : MonoBehaviour
         {
             case DefineEnum.GameMode.Single:
                 {
-                    Att = (m_vHeroSkillData[8].bSkillUseFlag)
-                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[8].fSkillAbility
+                    Att = (m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].bSkillUseFlag)
+                        ? HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].fSkillAbility
                         : HeroManager[0].Stat.SwordEnergyAtt;
                 }
             break;
@@ -894,7 +894,7 @@ public partial class DataManager : MonoBehaviour
     public void AttackAllMonsterInScreen()
     {
         // Uses base Att rather than sword energy, scaled by skill 6 regardless of game mode.
-        float Att = HeroManager[0].Stat.Att * m_vHeroSkillData[6].fSkillAbility;
+        float Att = HeroManager[0].Stat.Att * m_vHeroSkillData[(int)DefineEnum.SkillType.AreaOfEffectAttack].fSkillAbility;
 
         for (int i = 0; i < MonsterManager.Count; i++)
         {
@@ -972,7 +972,7 @@ public partial class DataManager : MonoBehaviour
         {
             case DefineEnum.GameMode.Single:
                 {                    
-                    if (m_vHeroSkillData[3].bSkillUseFlag)
+                    if (m_vHeroSkillData[(int)DefineEnum.SkillType.HeroDefUp].bSkillUseFlag)
                     {
                         // Skill 3 multiplies defence only in Single mode.
                         Deffensive *= CommonHeader.GetInstance().SkillHeroDefUp;

@@ -278,8 +278,7 @@ public partial class DataManager : MonoBehaviour {
 			SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER,	isRuneLeveupPossible);
 			SetNewButtonActive(DefineEnum.GameNewButtonUIType.SKILL,		isSkillUpgradePossible());
 			SetNewButtonActive(DefineEnum.GameNewButtonUIType.EQUIPMENT,	isEquipUpgradePossible()); 
-			bool flag = isStoryPossible();
-			SetNewButtonActive(DefineEnum.GameNewButtonUIType.STORY,		flag);
+			SetNewButtonActive(DefineEnum.GameNewButtonUIType.STORY,		isStoryPossible());
 			
 			MonsterZlayer[0] = -0.2f;
 			MonsterZlayer[1] = -0.1f;
@@ -318,14 +317,14 @@ public partial class DataManager : MonoBehaviour {
 					DefineStruct.MonsterStat monsterStatData = new DefineStruct.MonsterStat();
 					monsterStatData.nIndex = index + i;
 					monsterStatData.eType = vMonsterStat[i].eType;
-					monsterStatData.nAtt = (int)MonsterAttCalulate((int)i);
+					monsterStatData.nAtt = (int)MonsterAttCalulate(i);
 					monsterStatData.AttRevisionValue = vMonsterStat[i].AttRevisionValue;
 					monsterStatData.HpRevisionValue = vMonsterStat[i].HpRevisionValue;
 					monsterStatData.fAttSpeed = vMonsterStat[i].fAttSpeed;
 					monsterStatData.fCoolTime = vMonsterStat[i].fCoolTime;
 					// HP is 5% above the entry before it. stage is this pass's starting count, so
 					// a later pass grows on from the stage the pass before added.
-					monsterStatData.nHp = (long)(vMonsterStat[stage + (int)i - 1].nHp * 1.05f);  
+					monsterStatData.nHp = (long)(vMonsterStat[stage + i - 1].nHp * 1.05f);  
 					monsterStatData.nDef = vMonsterStat[i].nDef;
 					monsterStatData.nCtp = vMonsterStat[i].nCtp;
 					monsterStatData.nCt = vMonsterStat[i].nCt;
@@ -335,7 +334,7 @@ public partial class DataManager : MonoBehaviour {
 					monsterStatData.nDropItemIndex = vMonsterStat[i].nDropItemIndex;
 					// Drop count rises by one whenever the absolute index is a multiple of 4. For
 					// example, stage 170 with slot 2 gives 172, which adds one.
-					monsterStatData.nDropItemCount = vMonsterStat[stage + (int)i - 1].nDropItemCount + ( ( (stage + i) % 4) == 0 ? 1 : 0) ;
+					monsterStatData.nDropItemCount = vMonsterStat[stage + i - 1].nDropItemCount + ( ( (stage + i) % 4) == 0 ? 1 : 0) ;
 					monsterStatData.nDropItemPercent = vMonsterStat[i].nDropItemPercent;				
 					// Gold grows in a straight line with the absolute index, scaled by the base
 					// slot's GoldRevisionValue. Min starts at 10 and max at 50.

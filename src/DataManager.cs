@@ -323,7 +323,7 @@ public partial class DataManager : MonoBehaviour
 
 		// Seeds a zero entry for each of the first four EquipmentType values, so lookups with
 		// those keys never miss. A type cast from 4 or above has no entry.
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < (int)DefineEnum.EquipmentType.Max; i++)
 		{
 			m_vEquipStorage.Add((DefineEnum.EquipmentType) i, 0);
 		}
