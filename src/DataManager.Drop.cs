@@ -304,22 +304,22 @@ public bool SkillUpgrade (int index, int level)
     public DefineStruct.MonsterStat GetBossMonsterBasicStat ()
     {
         // Picks the base monster for a boss stage. For stage 12: nKindBossIndexAdd = 1100 / 1000 =
-        // 1, and nMathU = 1200 % 1000 = 200, so wave 200's monster is read from the block offset
+        // 1, and nWave = 1200 % 1000 = 200, so wave 200's monster is read from the block offset
         // by 1 * 170. Stages 10, 20 and 30 are special-cased to 1000 because the modulo would
         // give 0.
         int nKindBossIndexAdd = (BossStageIndex - 1) * 100 / 1000;
 
 
-        int nMathU = 0;
-        int nOthers = 0;
+        int nWave = 0;
+        int nMonsterIndex = 0;
 
         if (BossStageIndex * 100 % 1000 == 0)
         {
-            nMathU = 1000;
+            nWave = 1000;
         }
         else
         {
-            nMathU = BossStageIndex * 100 % 1000;
+            nWave = BossStageIndex * 100 % 1000;
         }
 
 		DefineStruct.WaveData wave = new DefineStruct.WaveData();
@@ -328,7 +328,7 @@ public bool SkillUpgrade (int index, int level)
         // default wave's monster index is used.
         for (int i = 0; i < vWaveData.Count; i++)
         {
-            if (vWaveData [i].nWave == nMathU)
+            if (vWaveData [i].nWave == nWave)
             {
                 wave = vWaveData [i];
             }
@@ -337,14 +337,14 @@ public bool SkillUpgrade (int index, int level)
         // A wave monster index of 169 is redirected to 168 before the block offset is added.
         if (wave.nMonsterIndex == 169)
         {
-            nOthers = 168;
+            nMonsterIndex = 168;
         }
         else
         {
-            nOthers = wave.nMonsterIndex;
+            nMonsterIndex = wave.nMonsterIndex;
         }
 
-        return vMonsterStat [nOthers + (nKindBossIndexAdd * 170)];
+        return vMonsterStat [nMonsterIndex + (nKindBossIndexAdd * 170)];
     }
 
     public DefineStruct.WorldBossMonsterInfo GetBossMonsterStat ()
@@ -591,7 +591,7 @@ public bool SkillUpgrade (int index, int level)
         // Covers the four equipment types, whose item index equals the EquipmentType value. Each
         // upgrade spends materials, records the achievement and rebuilds hero stats before moving
         // to the next type.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)DefineEnum.EquipmentType.Max; i++)
         {
             int nNeedItemCount = GetEquipToIndex (i).nMaterialNeedCount;
 
@@ -611,7 +611,7 @@ public bool SkillUpgrade (int index, int level)
 
     public bool isEquipUpgradePossible ()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)DefineEnum.EquipmentType.Max; i++)
         {
             // The last valid equipment index for this type. An upgrade needs the next tier to
             // exist as well as enough materials.
@@ -638,16 +638,16 @@ public bool SkillUpgrade (int index, int level)
 
         // Per-type drop cooldown, halved while the FairyQueen special item is owned. Boss drops
         // never create equipment items.
-        float Temptime = CommonHeader.EquipWeaponCreateTime;
+        float fCoolTime = CommonHeader.EquipWeaponCreateTime;
         if (m_vSpecialSkillItemList [DefineEnum.SpecialSkillItemType.FairyQueen])
         {
-            Temptime *= 0.5f;
+            fCoolTime *= 0.5f;
         }
 
         switch (ItemIndex)
         {
             case 0:
-                if (boss == false && TotalPlayTime - CreateWeaponEquipTime >= Temptime)
+                if (boss == false && TotalPlayTime - CreateWeaponEquipTime >= fCoolTime)
                 {
                     obj = Instantiate (ResourceManager.GetInstance ().GameItem1Object, new Vector3 (0, 0, 0), transform.rotation) as GameObject;
                     // The timestamp only moves when an item is actually spawned, so a skipped drop
@@ -660,7 +660,7 @@ public bool SkillUpgrade (int index, int level)
                 }
                 break;
             case 1:
-                if (boss == false && TotalPlayTime - CreateArmorEquipTime >= Temptime)
+                if (boss == false && TotalPlayTime - CreateArmorEquipTime >= fCoolTime)
                 {
                     obj = Instantiate (ResourceManager.GetInstance ().GameItem2Object, new Vector3 (0, 0, 0), transform.rotation) as GameObject;
                     CreateArmorEquipTime = TotalPlayTime;
@@ -671,7 +671,7 @@ public bool SkillUpgrade (int index, int level)
                 }
                 break;
             case 2:
-                if (boss == false && TotalPlayTime - CreateShieldEquipTime >= Temptime)
+                if (boss == false && TotalPlayTime - CreateShieldEquipTime >= fCoolTime)
                 {
                     obj = Instantiate (ResourceManager.GetInstance ().GameItem3Object, new Vector3 (0, 0, 0), transform.rotation) as GameObject;
                     CreateShieldEquipTime = TotalPlayTime;
@@ -682,7 +682,7 @@ public bool SkillUpgrade (int index, int level)
                 }
                 break;
             case 3:
-                if (boss == false && TotalPlayTime - CreateHelmetEquipTime >= Temptime)
+                if (boss == false && TotalPlayTime - CreateHelmetEquipTime >= fCoolTime)
                 {
                     obj = Instantiate (ResourceManager.GetInstance ().GameItem4Object, new Vector3 (0, 0, 0), transform.rotation) as GameObject;
                     CreateHelmetEquipTime = TotalPlayTime;
@@ -763,13 +763,13 @@ public bool SkillUpgrade (int index, int level)
 	public void CreateTicket (Vector3 StartPosition, int Count, int GroundIndex, bool boss = false)
     {
         // Same halving cooldown as the equipment drops.
-        float Temptime = CommonHeader.BossTicketCreateTime;
+        float fCoolTime = CommonHeader.BossTicketCreateTime;
         if (m_vSpecialSkillItemList [DefineEnum.SpecialSkillItemType.FairyQueen])
         {
-            Temptime *= 0.5f;
+            fCoolTime *= 0.5f;
         }
 
-        if (TotalPlayTime - CreateTicketTime >= Temptime)
+        if (TotalPlayTime - CreateTicketTime >= fCoolTime)
         {
             // The cooldown is stamped before the wave check, so a call blocked because the last
             // played wave is below 21 still starts a new cooldown.
@@ -1088,8 +1088,8 @@ public bool SkillUpgrade (int index, int level)
     {
         // Ticket cap is twice the need of the boss for the last played wave's hundred-block. Wave
         // 250 gives ceil(2.5) + 1 = 4, which is row 2. Wave 100 gives row 0. Wave 0 gives row -1.
-        int temp = Mathf.CeilToInt (instance.m_nLastPlayWave / 100f) + 1;
-        int max = instance.vWorldBossMonsterInfo [temp - 2].nNeedTicketValue * 2;
+        int ticketIndex = Mathf.CeilToInt (instance.m_nLastPlayWave / 100f) + 1;
+        int max = instance.vWorldBossMonsterInfo [ticketIndex - 2].nNeedTicketValue * 2;
 
         // Coupons go past the cap. The label turns red at or above it.
         if (coupon)

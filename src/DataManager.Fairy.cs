@@ -29,7 +29,7 @@ public partial class DataManager : MonoBehaviour
         Time.timeScale = 1;
 
         int GoldCreateCount = 0;
-        int Backup = gold;
+        int RemainGold = gold;
 
 
         if (gold <= 10)
@@ -51,7 +51,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
             CoinTemp.Init(type, false);
             CoinTemp.m_fGold = GoldCreateCount == 0 ? gold : (float)gold / (float)GoldCreateCount;
-            Backup -= (int)CoinTemp.m_fGold;
+            RemainGold -= (int)CoinTemp.m_fGold;
 
 
             for (var groundCount = 0; groundCount < GM.GroundCollider2D.Length; groundCount++)
@@ -64,7 +64,7 @@ public partial class DataManager : MonoBehaviour
 
         }
 
-        if (Backup > 0)
+        if (RemainGold > 0)
         {
             GameObject CoinObjects = GetNGUICoin();
             CoinObjects.SetActive(true);
@@ -74,7 +74,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.parent = GM.NGUICoinParent;
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
             CoinTemp.Init(type, false);
-            CoinTemp.m_fGold = Backup;
+            CoinTemp.m_fGold = RemainGold;
 
 
             for (var groundCount = 0; groundCount < GM.GroundCollider2D.Length; groundCount++)
@@ -97,7 +97,7 @@ public partial class DataManager : MonoBehaviour
     {
 
         int GoldCreateCount = 0;
-        int Backup = gold;
+        int RemainGold = gold;
 
 
         if (gold <= 10)
@@ -119,7 +119,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
             CoinTemp.Init(type, magicstone);
             CoinTemp.m_fGold = GoldCreateCount == 0 ? gold : (float)gold / (float)GoldCreateCount;
-            Backup -= (int)CoinTemp.m_fGold;
+            RemainGold -= (int)CoinTemp.m_fGold;
 
 
             for (var groundCount = 0; groundCount < GM.GroundCollider2D.Length; groundCount++)
@@ -132,7 +132,7 @@ public partial class DataManager : MonoBehaviour
 
         }
 
-        if (Backup > 0)
+        if (RemainGold > 0)
         {
             GameObject CoinObjects = GetNGUICoin();
             CoinObjects.SetActive(true);
@@ -142,7 +142,7 @@ public partial class DataManager : MonoBehaviour
             CoinObjects.transform.parent = GM.NGUICoinParent;
             CoinObjects.transform.localScale = new Vector3(1f, 1f);
             CoinTemp.Init(type, magicstone);
-            CoinTemp.m_fGold = Backup;
+            CoinTemp.m_fGold = RemainGold;
 
 
             for (var groundCount = 0; groundCount < GM.GroundCollider2D.Length; groundCount++)
@@ -618,9 +618,9 @@ public partial class DataManager : MonoBehaviour
     {
         for (int i = 0; i < ResourceManager.GetInstance().MonsterObjectList.Count; i++)
         {
-            var temp = ResourceManager.GetInstance().MonsterObjectList[i].MonsterObject as GameObject;
+            var monsterPrefab = ResourceManager.GetInstance().MonsterObjectList[i].MonsterObject as GameObject;
 
-            temp.GetComponent<SkeletonAnimation>().skeletonDataAsset.GetSkeletonData(false);
+            monsterPrefab.GetComponent<SkeletonAnimation>().skeletonDataAsset.GetSkeletonData(false);
         }
 
 

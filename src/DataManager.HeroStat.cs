@@ -429,7 +429,7 @@ public partial class DataManager : MonoBehaviour
     {
         int allGoldSum = 0;
         int beginLevel = 0;
-        int argeLevel = 0;
+        int endLevel = 0;
         switch (type)
         {
             case DefineEnum.HeroStatType.Att: beginLevel = m_nHeroAttLevel - 1; break;
@@ -439,8 +439,8 @@ public partial class DataManager : MonoBehaviour
             case DefineEnum.HeroStatType.CtPower: beginLevel = m_nHeroCriticalLevel - 1; break;
             case DefineEnum.HeroStatType.Heal: beginLevel = m_nHeroRecoveryLevel - 1; break;
         }
-        argeLevel = beginLevel + level;
-        for (int i = beginLevel; i < argeLevel; i++)
+        endLevel = beginLevel + level;
+        for (int i = beginLevel; i < endLevel; i++)
         {
             allGoldSum += GetHeroStatToUpgradeCostData(type, i - beginLevel);
         }
@@ -481,9 +481,8 @@ public partial class DataManager : MonoBehaviour
             instance.CheckSkillUnlock();
             instance.GameHeroDataInit(true);
             bool CanUpgrade = isUpgradePossible();
-            // The character button also lights up if any of the first five rune types can level
-            // up.
-            for (int i = 0; i < 5; i++)
+            // The character button also lights up if any rune type can level up.
+            for (int i = 0; i < (int)RuneType.Max; i++)
             {
                 if (instance.isPossibleRuneLevelup((RuneType)i) == true)
                 {
@@ -725,8 +724,8 @@ public partial class DataManager : MonoBehaviour
         int revisionValue = PerfectClearFlag == true ? 2 : 1;
         if ((m_nNowWave - revisionValue) % CommonHeader.GetInstance().StoryGap == 0)
         {
-            int currentWave = m_nNowWave / CommonHeader.GetInstance().StoryGap;
-            if (currentWave > 100)
+            int currentStoryIndex = m_nNowWave / CommonHeader.GetInstance().StoryGap;
+            if (currentStoryIndex > 100)
                 return -1;
             for (int i = 1; i < m_vStoryData.Count; i++)
             {
@@ -736,7 +735,7 @@ public partial class DataManager : MonoBehaviour
                     m_vStoryData[i - 1].bStoryScenePlayFlag = true;
                     return 11;
                 }
-                else if (m_vStoryData[i].nIndex == currentWave && m_vStoryData[i].nScenarioIndex != 0
+                else if (m_vStoryData[i].nIndex == currentStoryIndex && m_vStoryData[i].nScenarioIndex != 0
                     && m_vStoryData[i].bStoryScenePlayFlag == false)
                 {
                     m_vStoryData[i].bStoryScenePlayFlag = true;
