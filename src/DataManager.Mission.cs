@@ -21,10 +21,10 @@ public partial class DataManager : MonoBehaviour
             case SpecialMissionRewardType.Gold: StoreAndAchievAddGold(value); break;
             case SpecialMissionRewardType.MagicStone: AddMagicStone(value, false); break;
             // AddDropItem: 0 weapon, 1 armor, 2 shield, 3 helmet (as Web_Coupon pays materials).
-            case SpecialMissionRewardType.EquipWeaponMaterial: AddDropItem(0, value); break;
-            case SpecialMissionRewardType.EquipArmorMaterial: AddDropItem(1, value); break;
-            case SpecialMissionRewardType.EquipShieldMaterial: AddDropItem(2, value); break;
-            case SpecialMissionRewardType.EquipHelmetMaterial: AddDropItem(3, value); break;
+            case SpecialMissionRewardType.EquipWeaponMaterial: AddDropItem((int)EquipmentType.Weapon, value); break;
+            case SpecialMissionRewardType.EquipArmorMaterial: AddDropItem((int)EquipmentType.Armor, value); break;
+            case SpecialMissionRewardType.EquipShieldMaterial: AddDropItem((int)EquipmentType.Shield, value); break;
+            case SpecialMissionRewardType.EquipHelmetMaterial: AddDropItem((int)EquipmentType.Helmet, value); break;
             case SpecialMissionRewardType.BuffAutoSkill: UseBuffItem(StoreBuffType.AutoSkill, value, false); break;
             case SpecialMissionRewardType.BuffAutoSwordAttack: UseBuffItem(StoreBuffType.AutoSword, value, false); break;
             case SpecialMissionRewardType.BuffAutoHeal: UseBuffItem(StoreBuffType.AutoHeal, value, false); break;

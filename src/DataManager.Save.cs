@@ -255,7 +255,7 @@ public partial class DataManager : MonoBehaviour
     {
         DataPath = Application.persistentDataPath;
         SaveDataBackupPath = Path.Combine(DataPath, "SaveDataBackup.dat");
-        // One backup a minute at GameMain's 10-second save (a plain value: the code leaves it open).
+        // One backup a minute at GameMain's 10-second save.
         SaveBackupDataCount = 5;
     }
 }

@@ -4,8 +4,8 @@ using DefineEnum;
 
 public partial class DataManager : MonoBehaviour
 {
-    // Plain values (the shipped game's are not available): a package offer pops up at most once
-    // per 10 minutes of play, and an ad buff (outside KR) can be watched again 10 minutes later.
+    // A package offer pops up at most once per 10 minutes of play, and an ad buff (outside KR)
+    // can be watched again 10 minutes later.
     const float PackagePopupCycleTime = 600f;
     const double AdLimitSeconds = 600;
 

@@ -131,12 +131,12 @@ public partial class DataManager : MonoBehaviour
 			// This value is read and dropped only to advance past it. Removing the read shifts
 			// every later field.
 			reader.ReadInt32();//9XER
-			_data.nScenarioIndex = (int)reader.ReadInt32();
+			_data.nScenarioIndex = reader.ReadInt32();
 			// BinaryReader reads little-endian. The length is a signed 16-bit value, so a string
 			// holds at most 32767 bytes, and a negative length makes ReadBytes throw.
 			short _size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_data.strImageName = utf8string.GetString((byte[])reader.ReadBytes(_size));
-			_data.nPositionY = (int)reader.ReadInt32();
+			_data.strImageName = utf8string.GetString(reader.ReadBytes(_size));
+			_data.nPositionY = reader.ReadInt32();
 		
 			m_vStoryStepList.Add(_data);
 		}
@@ -485,7 +485,7 @@ public partial class DataManager : MonoBehaviour
 			_info.nIndex = reader.ReadInt32();
 			_info.eType = (DefineEnum.AchievementType)reader.ReadInt32();
 			short _size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strCode = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strCode = utf8string.GetString(reader.ReadBytes(_size));
 			_info.nRewardCondition = reader.ReadInt32();
 			_info.bCompleteFlag = false;
 			
@@ -514,10 +514,10 @@ public partial class DataManager : MonoBehaviour
 			DefineStruct.FairyLevelData _info = new DefineStruct.FairyLevelData();
 			_info.nIndex = reader.ReadInt32();
 			_info.nFairyType = (DefineEnum.FairyType)reader.ReadInt32();
-			_info.nFairySkillType = (int)reader.ReadInt32();
-			_info.nFairyLevel = (int)reader.ReadInt32();
-			_info.nFairyPrice = (int)reader.ReadInt32();
-			_info.nFairyAbility = (int)reader.ReadInt32();
+			_info.nFairySkillType = reader.ReadInt32();
+			_info.nFairyLevel = reader.ReadInt32();
+			_info.nFairyPrice = reader.ReadInt32();
+			_info.nFairyAbility = reader.ReadInt32();
 			vFairyLevelData.Add(_info);
 			
 			if (_eType != _info.nFairyType || nSkillIndex != _info.nFairySkillType)
@@ -552,26 +552,26 @@ public partial class DataManager : MonoBehaviour
 		{
 			reader.ReadInt32();//9XER
 			DefineStruct.AchievementInfo _info = new DefineStruct.AchievementInfo();
-			_info.nIndex = (int)reader.ReadInt32();
+			_info.nIndex = reader.ReadInt32();
 			_info.eRewardType = (DefineEnum.AchievementRewardType)reader.ReadInt32();
 			
 			_info.eType = (DefineEnum.AchievementType)reader.ReadInt32();
-			_info.nOrder = (int)reader.ReadInt32();
-			_info.nRewardCount = (int)reader.ReadInt32();
+			_info.nOrder = reader.ReadInt32();
+			_info.nRewardCount = reader.ReadInt32();
 			
 			short _size;
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strName = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strName = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			// Index 11 stores its maximum in units of 10000, so a file value of 5 becomes 50000.
 			// The product is unchecked int arithmetic, so file values above 214748 wrap.
 			if (_info.nIndex == 11)
-				_info.nRewardConditionCountMax =  (int)reader.ReadInt32()*10000;
+				_info.nRewardConditionCountMax =  reader.ReadInt32()*10000;
 			else
-				_info.nRewardConditionCountMax = (int)reader.ReadInt32();
+				_info.nRewardConditionCountMax = reader.ReadInt32();
 			
 			vAchievementInfo.Add(_info);
 			
@@ -615,12 +615,12 @@ public partial class DataManager : MonoBehaviour
 		for (int i = 0; i < nCount; ++i)
 		{
 			DefineStruct.AchievementTitleInfo _info = new DefineStruct.AchievementTitleInfo();
-			_info.nIndex = (int)reader.ReadInt32();
-			_info.nNeedAchievementCount = (int)reader.ReadInt32();
+			_info.nIndex = reader.ReadInt32();
+			_info.nNeedAchievementCount = reader.ReadInt32();
 			
 			short _size;
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strText = utf8string.GetString(reader.ReadBytes(_size));
 
 			vAchievementTitleInfo.Add(_info);
 		}
@@ -647,14 +647,14 @@ public partial class DataManager : MonoBehaviour
 			DefineStruct.StoryInfo _info = new DefineStruct.StoryInfo();
 			_info.nIndex = reader.ReadInt32();
 			_info.nWantedIndex = new int[5];
-			_info.nWantedIndex[0] = (int)reader.ReadInt32();
-			_info.nWantedIndex[1] = (int)reader.ReadInt32();
-			_info.nWantedIndex[2] = (int)reader.ReadInt32();
-			_info.nWantedIndex[3] = (int)reader.ReadInt32();
-			_info.nWantedIndex[4] = (int)reader.ReadInt32();
+			_info.nWantedIndex[0] = reader.ReadInt32();
+			_info.nWantedIndex[1] = reader.ReadInt32();
+			_info.nWantedIndex[2] = reader.ReadInt32();
+			_info.nWantedIndex[3] = reader.ReadInt32();
+			_info.nWantedIndex[4] = reader.ReadInt32();
 			
-			_info.nWantedMaxCount = (int)reader.ReadInt32();
-			_info.nBonusGold =(int)reader.ReadInt32();
+			_info.nWantedMaxCount = reader.ReadInt32();
+			_info.nBonusGold =reader.ReadInt32();
 			
 			_info.nScenarioIndex = reader.ReadInt32();
 			
@@ -662,16 +662,16 @@ public partial class DataManager : MonoBehaviour
 			
 			short _size;
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strTitleText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strTitleText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strQuestText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strQuestText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strProgression = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strProgression = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_info.nPortrait = reader.ReadInt32();
 			
@@ -702,21 +702,21 @@ public partial class DataManager : MonoBehaviour
 			
 			short _size;
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strSkillName = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strSkillName = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strSkillText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strSkillText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strSkillNextText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strSkillNextText = utf8string.GetString(reader.ReadBytes(_size));
 			
-			_info.nSkillType = (int)reader.ReadInt32();
+			_info.nSkillType = reader.ReadInt32();
 			
 			_size = reader.ReadInt16();
-			_info.strSkillUnlockText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strSkillUnlockText = utf8string.GetString(reader.ReadBytes(_size));
 			
-			_info.nSkillUnlockType = (int)reader.ReadInt32();
-			_info.nSkillUnlockCondition = (int)reader.ReadInt32();
+			_info.nSkillUnlockType = reader.ReadInt32();
+			_info.nSkillUnlockCondition = reader.ReadInt32();
 			vHeroSkillInfo.Add(_info);
 			
 			DefineStruct.HeroSkillData _data = new DefineStruct.HeroSkillData();
@@ -779,10 +779,10 @@ public partial class DataManager : MonoBehaviour
 			short _size;
 			
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strItemName = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strItemName = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strItemText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strItemText = utf8string.GetString(reader.ReadBytes(_size));
 			
 			vDropItemInfo.Add(_info);
 			m_vHeroItemData.Add(_info);
@@ -843,10 +843,10 @@ public partial class DataManager : MonoBehaviour
 			
 			short _size;
 			_size = reader.ReadInt16();//ÇöÀç ³»¿ëÀÇ Å©±â¸¦ °¡Á®¿Â´Ù.
-			_info.strBuffName = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strBuffName = utf8string.GetString(reader.ReadBytes(_size));
 		
 			_size = reader.ReadInt16();
-			_info.strBuffText = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strBuffText = utf8string.GetString(reader.ReadBytes(_size));
 			vStoreBuffInfo.Add(_info);
 		}
 		
@@ -871,16 +871,16 @@ public partial class DataManager : MonoBehaviour
 			DefineStruct.FairyInfo _info = new DefineStruct.FairyInfo();
 			_info.nIndex = reader.ReadInt32();
 			_info.nFairyType = (DefineEnum.FairyType)reader.ReadInt32();
-			_info.nFairyIndex = (int)reader.ReadInt32();
-			_info.nFairySkillType = (int)reader.ReadInt32();
+			_info.nFairyIndex = reader.ReadInt32();
+			_info.nFairySkillType = reader.ReadInt32();
 			
 			short _size;
 			_size = reader.ReadInt16();
-			_info.strName = utf8string.GetString((byte[])reader.ReadBytes(_size));
+			_info.strName = utf8string.GetString(reader.ReadBytes(_size));
 			
 			_size = reader.ReadInt16();
-			_info.strSkillComment = utf8string.GetString((byte[])reader.ReadBytes(_size));
-			_info.nFairyPrice = (int)reader.ReadInt32();
+			_info.strSkillComment = utf8string.GetString(reader.ReadBytes(_size));
+			_info.nFairyPrice = reader.ReadInt32();
 			
 			// Fairy index 0 of each type starts in the Use state. The rest keep their default
 			// state.
@@ -918,9 +918,9 @@ public partial class DataManager : MonoBehaviour
 		{
 			DefineStruct.PlayRewardData _info = new DefineStruct.PlayRewardData();
 			_info.nIndex = reader.ReadInt32();
-			_info.nPlayTime = (int)reader.ReadInt32();
+			_info.nPlayTime = reader.ReadInt32();
 			_info.eRewardType = (DefineEnum.PlayRewardType)reader.ReadInt32();
-			_info.nRewardCount = (int)reader.ReadInt32();
+			_info.nRewardCount = reader.ReadInt32();
 			m_vPlayRewardData.Add(_info);
 		}
 		

@@ -23,11 +23,11 @@ public partial class DataManager : MonoBehaviour
 		TextManager.instance.Reset();
 		TextAsset textAsset = (TextAsset)Resources.Load("Data/Text");
 		BinaryReader binaryReader = new BinaryReader(new MemoryStream(textAsset.bytes));
-		int num = binaryReader.ReadInt32();
+		int rowCount = binaryReader.ReadInt32();
 		// The flag only changes the preamble offered when encoding; decoding with GetString is the
 		// same either way.
-		UTF8Encoding uTF8Encoding = new UTF8Encoding(true);
-		for (int i = 0; i < num; i++)
+		UTF8Encoding encoding = new UTF8Encoding(true);
+		for (int i = 0; i < rowCount; i++)
 		{
 			// Each record starts with an Int32 that is read and thrown away; it must still be
 			// consumed so the later fields stay aligned.
@@ -35,23 +35,23 @@ public partial class DataManager : MonoBehaviour
 			// String lengths are signed 16-bit byte counts, not character counts, so one string
 			// can hold at most 32767 UTF-8 bytes.
 			short count = binaryReader.ReadInt16();
-			string @string = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			string key = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
 			// The seven translations follow the key in this fixed order: KR, US, ES, JP, FR, CN,
 			// TW. Reordering these calls misassigns every language.
-			TextManager.instance.AddText(HDCountryCode.KR, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.KR, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.US, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.US, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.ES, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.ES, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.JP, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.JP, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.FR, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.FR, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.CN, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.CN, key, encoding.GetString(binaryReader.ReadBytes(count)));
 			count = binaryReader.ReadInt16();
-			TextManager.instance.AddText(HDCountryCode.TW, @string, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			TextManager.instance.AddText(HDCountryCode.TW, key, encoding.GetString(binaryReader.ReadBytes(count)));
 		}
 		binaryReader.Close();
 		// Runs once, only after every record in every language has been added.
@@ -62,12 +62,12 @@ public partial class DataManager : MonoBehaviour
 	{
 		TextAsset textAsset = (TextAsset)Resources.Load("Data/Rune");
 		BinaryReader binaryReader = new BinaryReader(new MemoryStream(textAsset.bytes));
-		int num = binaryReader.ReadInt32();
-		UTF8Encoding uTF8Encoding = new UTF8Encoding(true);
-		for (int i = 0; i < num; i++)
+		int rowCount = binaryReader.ReadInt32();
+		UTF8Encoding encoding = new UTF8Encoding(true);
+		for (int i = 0; i < rowCount; i++)
 		{
 			binaryReader.ReadInt32();
-			int num2 = binaryReader.ReadInt32();
+			int runeType = binaryReader.ReadInt32();
 			// The file stores a 1-based level, so it is shifted to a 0-based key. For example, 1
 			// becomes 0.
 			int index = binaryReader.ReadInt32() - 1;
@@ -77,7 +77,7 @@ public partial class DataManager : MonoBehaviour
 			runeData.fAbillity = (float)binaryReader.ReadInt32() * 0.001f;
 			// A rune type outside these five is still read in full, keeping the stream aligned,
 			// but is not stored.
-			switch ((RuneType)num2)
+			switch ((RuneType)runeType)
 			{
 			case RuneType.Speed:
 				m_vRuneSpeedDataList.Add(index, runeData);
@@ -103,9 +103,9 @@ public partial class DataManager : MonoBehaviour
 	{
 		TextAsset textAsset = (TextAsset)Resources.Load("Data/SpecialMission");
 		BinaryReader binaryReader = new BinaryReader(new MemoryStream(textAsset.bytes));
-		int num = binaryReader.ReadInt32();
-		UTF8Encoding uTF8Encoding = new UTF8Encoding(true);
-		for (int i = 0; i < num; i++)
+		int rowCount = binaryReader.ReadInt32();
+		UTF8Encoding encoding = new UTF8Encoding(true);
+		for (int i = 0; i < rowCount; i++)
 		{
 			binaryReader.ReadInt32();
 			SpecialMissionInfo specialMissionInfo = new SpecialMissionInfo();
@@ -123,9 +123,9 @@ public partial class DataManager : MonoBehaviour
 	{
 		TextAsset textAsset = (TextAsset)Resources.Load("Data/WorldBossMonster");
 		BinaryReader binaryReader = new BinaryReader(new MemoryStream(textAsset.bytes));
-		int num = binaryReader.ReadInt32();
-		UTF8Encoding uTF8Encoding = new UTF8Encoding(true);
-		for (int i = 0; i < num; i++)
+		int rowCount = binaryReader.ReadInt32();
+		UTF8Encoding encoding = new UTF8Encoding(true);
+		for (int i = 0; i < rowCount; i++)
 		{
 			// Boss records have no skipped leading field; the first Int32 is the boss index
 			// itself.
@@ -155,19 +155,19 @@ public partial class DataManager : MonoBehaviour
 			// The seven length-prefixed strings sit between the fixed integer blocks, so field
 			// order must match the file exactly.
 			short count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strMonsterName = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strMonsterName = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strPrefabName = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strPrefabName = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strPrefabSkinName = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strPrefabSkinName = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strMissilePrefabName = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strMissilePrefabName = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strComment = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strComment = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strMonsterMent = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strMonsterMent = encoding.GetString(binaryReader.ReadBytes(count));
 			count = binaryReader.ReadInt16();
-			worldBossMonsterInfo.strHeroMent = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			worldBossMonsterInfo.strHeroMent = encoding.GetString(binaryReader.ReadBytes(count));
 			worldBossMonsterInfo.AttRevisionValue = (float)binaryReader.ReadInt32() * 0.001f;
 			worldBossMonsterInfo.HpRevisionValue = (float)binaryReader.ReadInt32() * 0.001f;
 			worldBossMonsterInfo.GoldRevisionValue = (float)binaryReader.ReadInt32() * 0.001f;
