@@ -45,10 +45,10 @@ public class OfflineMoneyPopup : PopupBase
 
 	protected override void StartPopup()
 	{
-		float nDistance = (float)(HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime).TotalMinutes;
+		float fMinutes = (float)(HDModel.NTPClient.CurrentTime() - DataManager.instance.ServerRealTime).TotalMinutes;
 		// Pays a tenth of the wave gold cap for each minute away; for example, a cap of 1000 over
 		// 30 minutes gives 3000.
-		nMoney = (long)(DataManager.instance.m_nWaveInMaxGoldCount * 0.1f * nDistance);
+		nMoney = (long)(DataManager.instance.m_nWaveInMaxGoldCount * 0.1f * fMinutes);
 		// Caps the payout at 600 minutes (ten hours), which is 60 times the wave gold cap.
 		if (nMoney > DataManager.instance.m_nWaveInMaxGoldCount * 0.1f * 600.0f)
 		{

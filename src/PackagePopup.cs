@@ -188,18 +188,18 @@ public class PackagePopup : HDPopup.PopupBase
 						// The character "new" marker is set if any upgrade is possible or if any
 						// of the rune types 0 to 4 can level up. The loop stops at the first rune
 						// that qualifies.
-						bool isCache = DataManager.instance.isUpgradePossible();
+						bool bCanUpgrade = DataManager.instance.isUpgradePossible();
 
-						for (int i2 = 0; i2 < 5; i2++)
+						for (int i2 = 0; i2 < (int)DefineEnum.RuneType.Max; i2++)
 						{
 							if (DataManager.instance.isPossibleRuneLevelup((DefineEnum.RuneType)i2))
 							{
-								isCache = true;
+								bCanUpgrade = true;
 								break;
 							}
 						}
 
-						DataManager.instance.SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, isCache);
+						DataManager.instance.SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, bCanUpgrade);
 
 						break;
 					}

@@ -185,29 +185,27 @@ public class Web_Coupon : NetworkBase
 				sb.Append(string.Format(HDTextLanguage.TextManager.instance.GetText("Coupon_GemText"), MagicStone));
 				sb.Append("\n");
             }
-            // The AddDropItem indices are 0 weapon, 1 armor, 2 shield and 3 helmet, matching the
-            // order of the material keys.
             if (SwordMaterial > 0)
             {
-                DataManager.instance.AddDropItem(0, SwordMaterial);
+                DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Weapon, SwordMaterial);
 				sb.Append(string.Format(HDTextLanguage.TextManager.instance.GetText("Coupon_WeaponMaterialText"), SwordMaterial));
 				sb.Append("\n");
             }
             if (ArmorMaterial > 0)
             {
-                DataManager.instance.AddDropItem(1, ArmorMaterial);
+                DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Armor, ArmorMaterial);
 				sb.Append(string.Format(HDTextLanguage.TextManager.instance.GetText("Coupon_ArmorMaterialText"), ArmorMaterial));
 				sb.Append("\n");
             }
             if (ShieldMaterial > 0)
             {
-                DataManager.instance.AddDropItem(2, ShieldMaterial);
+                DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Shield, ShieldMaterial);
 				sb.Append(string.Format(HDTextLanguage.TextManager.instance.GetText("Coupon_ShieldMaterialText"), ShieldMaterial));
 				sb.Append("\n");
             }
             if (HelmetMaterial > 0)
             {
-                DataManager.instance.AddDropItem(3, HelmetMaterial);
+                DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Helmet, HelmetMaterial);
 				sb.Append(string.Format(HDTextLanguage.TextManager.instance.GetText("Coupon_HelmetMaterialText"), HelmetMaterial));
 				sb.Append("\n");
             }
