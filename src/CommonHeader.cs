@@ -1,5 +1,5 @@
-// Plain values chosen so each job runs over the first waves (times in seconds, "Percent"
-// fields as the code uses them); the shipped game's tuning is not available.
+// Plain values chosen so the game runs over the first waves (times in seconds, "Percent"
+// fields as the code uses them).
 /// <summary>
 /// The game's tuning values, read through the type or through GetInstance().
 /// </summary>

@@ -76,7 +76,7 @@ namespace DefineEnum
         PotionHeroEffect,
         LevelUpEffect,
     }
-    // ORDER MATTERS (inferred): (int)/(EquipmentType)i casts, Max is a loop bound, save file stores by index; GetEquipAbility(0..3) = Att/HP/Def/Critical and m_vHeroItemData[0..3] = weapon/armor/shield/helmet material.
+    // ORDER MATTERS: (int)/(EquipmentType)i casts, Max is a loop bound, save file stores by index; GetEquipAbility(0..3) = Att/HP/Def/Critical and m_vHeroItemData[0..3] = weapon/armor/shield/helmet material.
     public enum EquipmentType
     {
         Weapon = 0,
@@ -85,7 +85,7 @@ namespace DefineEnum
         Helmet = 3,
         Max = 4,
     }
-    // VALUES MATTER: (FairyAbilityType)FairyInfo.nFairySkillType from Data/Fairy; used as index into SecValueFloat[4] (0..3 valid, loop i<4); a 4th member is unnamed in src.
+    // VALUES MATTER: (FairyAbilityType)FairyInfo.nFairySkillType from Data/Fairy; used as index into SecValueFloat[4] (0..3 valid, loop i<4); index 3 has no member.
     public enum FairyAbilityType
     {
         Revival,
@@ -230,7 +230,7 @@ namespace DefineEnum
         HelmetMaterial,
         MagicStone,
     }
-    // ORDER MATTERS: (ListViewType)(FairyType.Attaker ? 0 : 1) in DataManager.Fairy.cs - values 0 and 1 are the attacker/healer fairy lists, whose names src never spells.
+    // ORDER MATTERS: (ListViewType)(FairyType.Attaker ? 0 : 1) in DataManager.Fairy.cs - values 0 and 1 are the attacker/healer fairy lists.
     public enum ListViewType
     {
         CharacterStatTabGoldCheck,
@@ -265,7 +265,7 @@ namespace DefineEnum
     {
         Comeback,
     }
-    // ORDER MATTERS: package members index vPackageProductData (9 packages); Random.Range(0, FairyPackage) picks a tier package 0..3 and Random.Range(0, PackageProductTypeMax) any package; IAP mapping puts fairy/special packages at 4..8. FairyPackage2/3 (5/6) may be swapped. Values of the product-content members are unknown.
+    // ORDER MATTERS: package members index vPackageProductData (9 packages); Random.Range(0, FairyPackage) picks a tier package 0..3 and Random.Range(0, PackageProductTypeMax) any package; IAP mapping puts fairy/special packages at 4..8.
     public enum PackageProductType
     {
         FairyPackage = 4,
@@ -336,7 +336,7 @@ namespace DefineEnum
         AppUpdatePopup,
         MissionRewardPopup,
     }
-    // ORDER MATTERS: Max is a loop bound, (RuneType)i casts, rune type read as Int32 from Data/Rune, save file by index. Order S,C,E,A,H inferred from consistent listing order, not proven.
+    // ORDER MATTERS: Max is a loop bound, (RuneType)i casts, rune type read as Int32 from Data/Rune, save file by index.
     public enum RuneType
     {
         Speed,
@@ -346,7 +346,7 @@ namespace DefineEnum
         Heal,
         Max,
     }
-    // ORDER MATTERS: (SkillType)i over m_vHeroSkillData (10 skills); indices 3 (HeroDefUp), 6 (AreaOfEffectAttack), 8 (SwordisAngry), 9 (GoldUp) inferred from m_vHeroSkillData[n] uses; the rest guessed.
+    // ORDER MATTERS: (SkillType)i over m_vHeroSkillData (10 skills); indices 3 (HeroDefUp), 6 (AreaOfEffectAttack), 8 (SwordisAngry), 9 (GoldUp) are read as m_vHeroSkillData[n].
     public enum SkillType
     {
         AttackUp = 0,

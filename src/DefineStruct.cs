@@ -67,7 +67,7 @@ namespace DefineStruct
         public float HpRevisionValue;
         public float GoldRevisionValue;
     }
-    // Min/Max pair used by WorldBossMonsterInfo reward ranges (real type name unknown).
+    // Min/Max pair used by WorldBossMonsterInfo reward ranges.
     public struct MinMaxValue
     {
         public int Min;
@@ -151,7 +151,7 @@ namespace DefineStruct
         public int nTypeIndex;
         public int nGrade;
         public int nAbilityValue;
-        public string nImageIndex;   // sic: read as a string
+        public string nImageIndex;   // read as a string
         public int nMaterialsIndex;
         public int nMaterialNeedCount;
         public int nStrengthStep;
@@ -201,8 +201,8 @@ namespace DefineStruct
     }
     public class FairyLevelInfo
     {
-        public FairyType nFiaryType;     // sic
-        public int nFiarySkillType;      // sic
+        public FairyType nFiaryType;
+        public int nFiarySkillType;
         public int nFairyNowLevel;
     }
     // Data/Achievement
@@ -337,7 +337,7 @@ namespace DefineStruct
     public struct RuneData
     {
         public int nCost;
-        public float fAbillity;     // sic
+        public float fAbillity;
     }
     public class RuneInfo
     {

@@ -24,8 +24,8 @@ public class MonsterObject : MonoBehaviour
     public bool isTrigger;
     public int UnitCreateNumber;
     public bool bBossMonsterFlag;
-    public UIWidget GaugeForground;   // sic
-    public UIWidget GaugeBakcground;  // sic
+    public UIWidget GaugeForground;
+    public UIWidget GaugeBakcground;
     public GameObject BossSpriteObject;
     public GameObject CrazySpriteObject;
     public UILabel GaugeLabel;

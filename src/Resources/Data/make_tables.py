@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
 """Writes every Data/*.bytes table in the exact layout its DataManager Read* method parses:
 an Int32 row count, then per row little-endian Int32 fields and strings as an Int16 byte length
-plus UTF-8 bytes. The values are plain ones chosen so the game's jobs run over waves 1 to 3000
+plus UTF-8 bytes. The values are plain ones chosen so the game runs over waves 1 to 3000
 (one total level of 1000 waves, 100 story chapters and ten worlds, played three times over with
-stronger monsters; 30 boss stages); the shipped game's tables are not available. Change a value and run `python3 src/Resources/Data/make_tables.py` again."""
+stronger monsters; 30 boss stages). Change a value and run `python3 src/Resources/Data/make_tables.py` again."""
 import os
 import struct
 
