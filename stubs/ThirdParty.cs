@@ -61,4 +61,3 @@ namespace GUIAnimatorFREE { internal class NotUsed { } }
 namespace UnityStandardAssets.CrossPlatformInput { internal class NotUsed { } }
 namespace UnityEngine.UI { internal class NotUsed { } }
 namespace UnityEngine.Advertisements { internal class NotUsed { } }
-namespace UnityEngine.Networking { internal class NotUsed { } }

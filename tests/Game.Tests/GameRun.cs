@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>Starts the game as the start does, on a save folder, for the tests of a job.</summary>
+/// <summary>Starts the game as the start does, on a save folder, for the tests.</summary>
 public static class GameRun
 {
     public static string NewSaveFolder()
@@ -22,7 +22,7 @@ public static class GameRun
         Scenes.Register();
         SceneManager.LoadScene("Logo");
         GameMain main = null;
-        for (int frame = 0; main == null && frame < 60 * 30; frame++)
+        for (int frame = 0; main == null && frame < Engine.FramesPerSecond * 30; frame++)
         {
             Engine.Step();
             main = Object.FindObjectOfType<GameMain>();
@@ -35,7 +35,7 @@ public static class GameRun
     /// <summary>Runs frames until done holds, for at most that much game time, and asserts it.</summary>
     public static void RunUntil(System.Func<bool> done, float seconds = 60f)
     {
-        for (int frame = 0; frame < seconds * 60 && !done(); frame++) Engine.Step();
+        for (int frame = 0; frame < seconds * Engine.FramesPerSecond && !done(); frame++) Engine.Step();
         Xunit.Assert.True(done());
     }
 

@@ -4,7 +4,7 @@ using HDPopup;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-9: growing the hero, driven as the list cells and the HUD buttons drive DataManager.
+// Growing the hero, driven as the list cells and the HUD buttons drive DataManager.
 [Collection("Engine")]
 public class GrowthTests
 {
@@ -34,7 +34,7 @@ public class GrowthTests
         SkillButton golden = dm.GM.SkillButtonObject[(int)SkillType.GoldUp];
         for (int i = 0; i < 3; i++) dm.CharacterStatLevelUp(HeroStatType.Heal);
         golden.UseSkill();
-        Assert.False(dm.m_vHeroSkillData[9].bSkillUseFlag);
+        Assert.False(dm.m_vHeroSkillData[(int)SkillType.GoldUp].bSkillUseFlag);
         dm.CharacterStatLevelUp(HeroStatType.Heal);
         Assert.False(golden.LockObject.activeSelf);
         Assert.True(golden.isComplete());
@@ -43,11 +43,11 @@ public class GrowthTests
         long gold = dm.m_nGold;
         dm.AddGold(100);
         Assert.True(dm.m_nGold - gold > 100);
-        Engine.Run(dm.m_vHeroSkillData[9].nSkillCoolTime - 1);
-        Assert.True(dm.m_vHeroSkillData[9].bSkillUseFlag);
-        Assert.Equal(SkillUseDataSaveState.NotUse, dm.vSkillUsedInfo[9].eNowUsedState);
+        Engine.Run(dm.m_vHeroSkillData[(int)SkillType.GoldUp].nSkillCoolTime - 1);
+        Assert.True(dm.m_vHeroSkillData[(int)SkillType.GoldUp].bSkillUseFlag);
+        Assert.Equal(SkillUseDataSaveState.NotUse, dm.vSkillUsedInfo[(int)SkillType.GoldUp].eNowUsedState);
         Engine.Run(2);
-        Assert.False(dm.m_vHeroSkillData[9].bSkillUseFlag);
+        Assert.False(dm.m_vHeroSkillData[(int)SkillType.GoldUp].bSkillUseFlag);
         Assert.True(golden.isComplete());
     }
 
@@ -180,9 +180,9 @@ public class GrowthTests
         Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
         dm.GM.ReTryButtonProcess();
         Engine.Run(2);
-        Assert.True(dm.m_vHeroSkillData[1].bSkillUseFlag);
+        Assert.True(dm.m_vHeroSkillData[(int)SkillType.SuperAttack].bSkillUseFlag);
         Engine.Run(6);
-        Assert.False(dm.m_vHeroSkillData[1].bSkillUseFlag);
+        Assert.False(dm.m_vHeroSkillData[(int)SkillType.SuperAttack].bSkillUseFlag);
         Assert.False(super.isComplete());
 
         dm.GM.SkillTimeReset();
@@ -191,6 +191,6 @@ public class GrowthTests
         dm.GM.AutoSkillCheck();
         super.UseSkill();
         dm.GM.AutoSkillCheck();
-        Assert.False(dm.m_vHeroSkillData[1].bSkillUseFlag);
+        Assert.False(dm.m_vHeroSkillData[(int)SkillType.SuperAttack].bSkillUseFlag);
     }
 }

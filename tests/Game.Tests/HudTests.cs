@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 17, 18, 22, 23, 25, 26, 27, 28: the HUD buttons and settings, run as the player does.
+// The HUD buttons and settings, run as the player does.
 [Collection("Engine")]
 public class HudTests
 {
@@ -22,7 +22,7 @@ public class HudTests
         return Object.FindObjectOfType<OfflineMoneyPopup>();
     }
 
-    [Fact] // job 16
+    [Fact]
     public void BossStageFromTheButtonToTheResultAndBackToWaves()
     {
         GameMain gm = GameRun.Start();
@@ -108,7 +108,7 @@ public class HudTests
         Assert.Equal("[FF0000]x3[-]", gm.BossStageTicketLabel.text);
     }
 
-    [Fact] // job 17
+    [Fact]
     public void PlayRewardCountsDownPaysAndStartsTheNext()
     {
         GameMain gm = GameRun.Start();
@@ -152,7 +152,7 @@ public class HudTests
         Assert.False(Open(PopupType.PlayRewardPopup));
     }
 
-    [Fact] // job 18
+    [Fact]
     public void ComebackAfterAPausePaysForTheMinutesAway()
     {
         GameMain gm = GameRun.Start();
@@ -184,7 +184,7 @@ public class HudTests
         Assert.Equal(Gold(cap * 50), Comeback(gm).MoneyLabel.text);
     }
 
-    [Fact] // job 22
+    [Fact]
     public void SavedLanguageIsTakenAtStart()
     {
         string folder = GameRun.NewSaveFolder();
@@ -200,7 +200,7 @@ public class HudTests
         Assert.Equal("Upgrade your equipment with materials.", gm.SpeechBubble.GetComponentInChildren<UILabel>().text);
     }
 
-    [Fact] // job 23
+    [Fact]
     public void SoundFlagsAreKeptAndHonoured()
     {
         string folder = GameRun.NewSaveFolder();
@@ -233,7 +233,7 @@ public class HudTests
         return HDSound.SoundManager.instance.GetComponents<AudioSource>().Any(s => s.isPlaying && s.clip.name == clip);
     }
 
-    [Fact] // job 25
+    [Fact]
     public void ScreensAndGemsAreLoggedWithTheirLabels()
     {
         GameMain gm = GameRun.Start();
@@ -250,7 +250,7 @@ public class HudTests
         Assert.Contains("HDLogger value gem/gem_remain 1000", output.ToString());
     }
 
-    [Fact] // job 26
+    [Fact]
     public void DebugButtonsSetMoneyGemsSpeedAndTheAiPlays()
     {
         GameMain gm = GameRun.Start();
@@ -276,7 +276,7 @@ public class HudTests
         Assert.Equal("0", gm.m_GoldCountLabel.text);
     }
 
-    [Fact] // job 27: the title goes on once the device has answered the token and country calls
+    [Fact] // the title goes on once the device has answered the token and country calls
     public void NativeCallsReachTheirCallbacks()
     {
         GameRun.Start();
@@ -284,7 +284,7 @@ public class HudTests
         Assert.Equal(NextEnum.Complete, DM.eNextState);
     }
 
-    [Fact] // job 28
+    [Fact]
     public void TabsPotionAndSpecialItems()
     {
         GameMain gm = GameRun.Start();

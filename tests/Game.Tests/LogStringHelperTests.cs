@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 25: the analytics labels the game sends with each event.
+// The analytics labels the game sends with each event.
 public class LogStringHelperTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 19 and 20: sign-in and coupons through NetworkManager, and job 18's banner request,
+// Sign-in and coupons through NetworkManager, and the comeback banner's request,
 // against the server stand-in started here on a free port and named by GAME_SERVER_URL, as the
 // start does.
 [Collection("Engine")]
@@ -83,7 +83,7 @@ public class NetworkTests : IDisposable
         Assert.Equal(stones + 100, dm.m_nMagicStone);
     }
 
-    [Fact] // job 18: the comeback popup's banner request goes to the game server
+    [Fact] // the comeback popup's banner request goes to the game server
     public void ComebackBannerRequestReachesTheServer()
     {
         GameMain gm = GameRun.Start();

@@ -8,7 +8,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// Job 21: SaveDataFile writes what ReadDataFile reads back (PlayerPrefs and the backup file),
+// SaveDataFile writes what ReadDataFile reads back (PlayerPrefs and the backup file),
 // ReadGoogleSaveDataFile reads the cloud layout, and a bad save starts a new game.
 [Collection("Engine")]
 public class SaveDataTests

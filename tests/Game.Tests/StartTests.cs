@@ -2,7 +2,7 @@ using System.Linq;
 using HDPopup;
 using Xunit;
 
-// Job 1: Logo, Title and Game load; the tables are read and the main screen shows, with the
+// Logo, Title and Game load; the tables are read and the main screen shows, with the
 // first-play welcome.
 [Collection("Engine")]
 public class StartTests

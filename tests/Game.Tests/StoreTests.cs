@@ -4,7 +4,7 @@ using HDStore;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-15: the store tab's cells (0-5 cash, 6 the gold chest, 10-14 buffs for gems, 15-19
+// The store tab's cells (0-5 cash, 6 the gold chest, 10-14 buffs for gems, 15-19
 // buffs for an ad, 20 materials for an ad), package popups, the buff timers and the HUD buff
 // buttons, over the billing stand-in (unpaid) and the stand-in ad.
 [Collection("Engine")]

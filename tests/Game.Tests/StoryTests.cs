@@ -3,7 +3,7 @@ using DefineEnum;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10, 11, 12 and 24: the story, achievements, special missions and tutorials, then the
+// The story, achievements, special missions and tutorials, then the
 // rules they rest on.
 [Collection("Engine")]
 public class StoryTests
@@ -17,7 +17,7 @@ public class StoryTests
         return go == null ? null : go.GetComponentInChildren<UILabel>().text;
     }
 
-    // Job 10: the chapter's wanted kills fill its row on the story tab (up to its count); once
+    // The chapter's wanted kills fill its row on the story tab (up to its count); once
     // completed, its 5% bonus is added to later gold.
     [Fact]
     public void StoryChapterCountsKillsAndPaysItsBonus()
@@ -47,11 +47,11 @@ public class StoryTests
         Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
         dm.m_nNowWave = 10;
         main.ReTryButtonProcess();
-        for (int f = 0; f < 60 * 60 && !main.AutoButton2.activeSelf; f++) Engine.Step();
+        for (int f = 0; f < Engine.FramesPerSecond * 60 && !main.AutoButton2.activeSelf; f++) Engine.Step();
         Assert.Equal("Story 100%", main.NextButtonLabel2.text);
     }
 
-    // Job 11: a reached achievement is paid in gems flying in by the auto button, and the
+    // A reached achievement is paid in gems flying in by the auto button, and the
     // chain's next step begins.
     [Fact]
     public void AchievementPaysGemsAndStartsItsNextStep()
@@ -70,7 +70,7 @@ public class StoryTests
         Assert.Equal(10, dm.m_vAchievementData[AchievementConditionType.Death].nRewardConditionCountMax);
     }
 
-    // Job 12: the hunt mission counts each kill of wave play once, toasts at 50% and 100%; its
+    // The hunt mission counts each kill of wave play once, toasts at 50% and 100%; its
     // claim pays 1000 gold in a reward toast that fades away, and the next mission begins.
     [Fact]
     public void SpecialMissionToastsAndPays()
@@ -81,7 +81,7 @@ public class StoryTests
         Object.FindObjectOfType<StoryPopup>().ClickCloseButton();
         dm.m_nLastPlayWave = 7;
         main.ReTryButtonProcess();
-        for (int f = 0; f < 60 * 30 && dm.m_nMonsterKillScore < 3; f++) Engine.Step();
+        for (int f = 0; f < Engine.FramesPerSecond * 30 && dm.m_nMonsterKillScore < 3; f++) Engine.Step();
         Assert.Equal(3, dm.nNowMissionCompleteValue);
 
         for (int i = 0; i < 12; i++) dm.UpAddAchievementCount(AchievementConditionType.MonsterKill);
@@ -99,7 +99,7 @@ public class StoryTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 24: the first parts show on the first start; a part's text, tapped, ends it, and it
+    // The first parts show on the first start; a part's text, tapped, ends it, and it
     // does not come back.
     [Fact]
     public void EndedTutorialStaysEnded()

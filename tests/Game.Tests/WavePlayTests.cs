@@ -4,7 +4,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// Jobs 2-4: a wave is won and the next begins; the touch attack; the hero's death and revival.
+// A wave is won and the next begins; the touch attack; the hero's death and revival.
 // Then the rules they rest on: dodge and the damage floor, and the coins' gold bonuses.
 [Collection("Engine")]
 public class WavePlayTests
