@@ -127,7 +127,7 @@ public class GameMain : MonoBehaviour {
     float AutoUpgradeTickTime = 0.0f;
     float AutoAchievementTickTime = 0.0f;
     float AutoEquipemntTickTime = 0.0f;
-    float AutoSkillUpgrade = 0.0f;
+    float AutoSkillUpgradeTickTime = 0.0f;
     float AutoBonusMissileTime;
 
     public Animator PlayRewardAnimator;
@@ -3172,7 +3172,7 @@ public class GameMain : MonoBehaviour {
         AutoUpgradeTickTime += Time.deltaTime * DM.GameSpeed;
         AutoAchievementTickTime += Time.deltaTime * DM.GameSpeed;
         AutoEquipemntTickTime += Time.deltaTime * DM.GameSpeed;
-        AutoSkillUpgrade += Time.deltaTime * DM.GameSpeed;
+        AutoSkillUpgradeTickTime += Time.deltaTime * DM.GameSpeed;
         
         if (AutoUpgradeTickTime > CommonHeader.GetInstance().AIAutoStatUpgradeTime)
         {
@@ -3181,7 +3181,7 @@ public class GameMain : MonoBehaviour {
             if (!BufferFlag)
             {
                 DM.SkillAutoUpgrade();
-                AutoSkillUpgrade = 0;
+                AutoSkillUpgradeTickTime = 0;
             }
         }
         if(AutoAchievementTickTime > CommonHeader.GetInstance().AIAutoAchievementTime)
